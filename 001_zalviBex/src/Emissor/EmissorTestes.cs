@@ -1,0 +1,99 @@
+using System.Windows.Forms;
+using zalvibex.Integracao;
+using zalviBex.Dados;
+using zalviBex.Modelos;
+using zalvibex.Integracao.Menssagens;
+using zalviBex.Central;
+
+namespace zalviBex.Emissor
+{
+    /// <summary>
+    /// Test device with no hardware: every step returns true, so a sale always goes through.
+    /// </summary>
+    public class EmissorTestes : IEmissor
+    {
+        /// <summary>
+        /// Set only by IniciarVenda and never cleared, so each new sale replaces the previous one.
+        /// </summary>
+        private Venda _venda = null;
+
+        public EmissorTestes()
+        {
+
+        }
+
+        public bool PermitirTrocoCartao
+        {
+            get
+            {
+                // False unless the card-change setting is true.
+                return (Configurador.PermitirTrocoCartaoCredito == true);
+            }
+        }
+
+        public decimal ValorMaximoTrocoCartao
+        {
+            get
+            {
+                return decimal.Zero;
+            }
+        }
+
+        public bool IniciarVenda(Venda venda, Correntista cliente = null)
+        {
+            this._venda = venda;
+            return true;
+        }
+
+        public bool VenderItem(VendaItem item)
+        {
+            return true;
+        }
+
+        public bool Subtotalizar(decimal desconto = 0, decimal acrescimo = 0)
+        {
+            return true;
+        }
+
+        public bool EfetuarPagamento(decimal valorPagamento, string codigoFormaPagamento = "")
+        {
+            return true;
+        }
+
+        public bool FinalizarVenda(string numeroDAV = "", string numeroPV = "")
+        {
+            FuncoesFormulario.SetarFoco(frmCaixa.Instancia, true);
+
+            // Uses the sale kept by IniciarVenda; if no sale was started, _venda is still null
+            // here.
+            FuncoesVenda.AtualizarPontuacaoFidelidade(this._venda, numeroDAV, ModeloNota.Subtotalizacao, SIM_NAO.S);
+
+            return true;
+        }
+
+        public bool InicializarEquipamento()
+        {
+            return true;
+        }
+
+        public bool CancelarItem(VendaItem item)
+        {
+            return true;
+        }
+
+        public bool CancelarVenda()
+        {
+            return true;
+        }
+
+        public bool CancelarUltimaVenda(Venda venda = null)
+        {
+            return true;
+        }
+
+        public bool ImprimirVendaPrazo()
+        {
+            return true;
+        }
+    }
+}

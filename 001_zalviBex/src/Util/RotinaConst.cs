@@ -1,0 +1,11 @@
+namespace zalviBex.Util
+{
+    public static class RotinaConst
+    {
+        /// <summary>
+        /// A const is copied into each referencing assembly at compile time, so changing it needs
+        /// those assemblies rebuilt.
+        /// </summary>
+        public const string LIBERAR_LIMITE_CREDITO_EXCEDIDO = "LIBLIMCREDEXC";
+    }
+}

@@ -1,0 +1,45 @@
+using zalviBex.Modelos;
+using Singletons;
+using System;
+
+namespace zalviBex.Util
+{
+    public static class TributoUtil
+    {
+        /// <summary>
+        /// Returns Csosn under SimplesNacional, Cst under LucroPresumido or LucroReal, prefixed
+        /// with the origin slice when incluirOrigem is true; any other regime throws.
+        /// </summary>
+        public static string GetCST(Produto produto, bool incluirOrigem = true)
+        {
+            Int32 regimeFiscal;
+
+            if (AppInfo.Configuracao == null) throw new Exception(Frases.ObjetoConfiguracaoNaoInicializado);
+            if (string.IsNullOrEmpty(AppInfo.Configuracao.TextoChaveCodificacao)) throw new Exception(Frases.ChaveCodificacaoNaoConfigurada);
+
+            if (produto.Tributacao == null) throw new Exception(Frases.ObjetoProdutoNaoInicializado);
+
+            // A non-numeric slice leaves regimeFiscal at 0; a key shorter than the slice throws
+            // ArgumentOutOfRangeException.
+            Int32.TryParse(AppInfo.Configuracao.TextoChaveCodificacao.Substring(ArrayIndexHelper.GetArrayIndex(21024), ArrayIndexHelper.GetArrayIndex(21028)), out regimeFiscal);
+
+            // Must precede the Substring below, which fails on null.
+            if (string.IsNullOrEmpty(produto.IdSituacaoTributaria)) throw new Exception(Frases.ProdutoNaoInformouSituacaoTributaria);
+
+            var origem = produto.IdSituacaoTributaria.Substring(ArrayIndexHelper.GetArrayIndex(21032), ArrayIndexHelper.GetArrayIndex(21036));
+
+            if (regimeFiscal == (Int32)RegimeFiscalEmpresa.SimplesNacional)
+                if (incluirOrigem)
+                    return string.Format("{0}{1}", origem, produto.Tributacao.Csosn);
+                else
+                    return produto.Tributacao.Csosn;
+            else if (regimeFiscal == (Int32)RegimeFiscalEmpresa.LucroPresumido || regimeFiscal == (Int32)RegimeFiscalEmpresa.LucroReal)
+                if (incluirOrigem)
+                    return string.Format("{0}{1}", origem, produto.Tributacao.Cst);
+                else
+                    return produto.Tributacao.Cst;
+            else
+                throw new Exception(Frases.RegimeFiscalNaoMapeado);
+        }
+    }
+}

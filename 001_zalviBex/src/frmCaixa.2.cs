@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using zalviBex.Enums;
+using zalviBex.Modelos;
+using log4net;
+using NHibernate;
+using NHibernate.Criterion;
+using NHibernate.Transform;
+
+namespace zalviBex
+{
+	public partial class frmCaixa : DevExpress.XtraEditors.XtraForm
+	{
+		private void AssignSaleDetails()
+		{
+			if (Venda != null)
+			{
+				// A linked customer takes precedence over walk-in data; with neither, the fields
+				// keep their current values.
+				if (Venda.Cliente != null)
+				{
+					Venda.NomeCliente = Venda.Cliente.Nome;
+					Venda.DocCliente = Venda.Cliente.Cpf;
+					Venda.EnderecoCliente = Venda.Cliente.Endereco;
+					Venda.NumeroCliente = Venda.Cliente.Numero;
+					Venda.BairroCliente = Venda.Cliente.Bairro;
+					Venda.CidadeCliente = Venda.Cliente.Cidade;
+					Venda.UFCliente = Venda.Cliente.UF;
+				}
+				else if (DadosConsumidorFinal != null)
+				{
+					Venda.NomeCliente = DadosConsumidorFinal.Nome;
+					Venda.DocCliente = DadosConsumidorFinal.Cpf;
+					Venda.EnderecoCliente = DadosConsumidorFinal.Endereco;
+					Venda.NumeroCliente = DadosConsumidorFinal.Numero;
+					Venda.BairroCliente = DadosConsumidorFinal.Bairro;
+					Venda.CidadeCliente = DadosConsumidorFinal.Cidade;
+					Venda.UFCliente = DadosConsumidorFinal.UF;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns one entry per payment type plus SUPRIMENTOS and SANGRIAS rows, or null on any
+		/// exception.
+		/// </summary>
+		public IList<MovimentoTitulo> RetornarMovimentacaoTitulo()
+		{
+			try
+			{
+				var list = new List<MovimentoTitulo>();
+				ISession uow = AppInfo.ConexaoLocal.CreateSession();
+				var projectionList = ((IQueryOver<Titulo, Titulo>)uow.QueryOver<Titulo>()).List<Titulo>();
+				
+				foreach (Titulo titulo in projectionList)
+				{
+					// Only finalized sales of the current shift count, joined through their
+					// payments so the sum covers only payments of this type.
+					var vendas = uow
+						.CreateCriteria<Venda>()
+						.CreateAlias("Pagamentos", "pagamento")
+						.Add(Restrictions.Eq("pagamento.Titulo", titulo))
+						.Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
+						.Add(Restrictions.Eq((string)"Status", StatusVendaEnum.Finalizada));
+					// Coalesce turns the sum into 0 when no finalized sale of this shift used this
+					// payment type; the result is rounded to 2 decimals.
+					decimal valor = Math.Round(vendas
+						.SetProjection(Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernateUtil.Decimal,
+							Projections.Sum("pagamento.Valor"), Projections.Constant(decimal.Zero))))
+						.FutureValue<decimal>().Value, 2);
+					
+					MovimentoTitulo movimentoTitulo = new MovimentoTitulo();
+					movimentoTitulo.Descricao = titulo.Descricao;
+					movimentoTitulo.Titulo = titulo;
+					movimentoTitulo.ValorApurado = valor;
+					movimentoTitulo.ValorFechamento = 0;
+					list.Add(movimentoTitulo);
+				}
+				
+				decimal value = Math.Round(uow.CreateCriteria<Suprimento>().Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
+					.SetProjection(Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernateUtil.Decimal,
+						Projections.Sum<Suprimento>(s => s.Valor), Projections.Constant(decimal.Zero)))).FutureValue<decimal>().Value, 2);
+				
+				MovimentoTitulo val = new MovimentoTitulo();
+				val.Descricao = "SUPRIMENTOS";
+				val.ValorApurado = value;
+				val.ValorFechamento = new decimal(0, 0, 0, false, 0);
+				list.Add(val);
+				
+				value = Math.Round(uow.CreateCriteria<Sangria>().Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
+					.SetProjection(Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernateUtil.Decimal,
+						Projections.Sum<Sangria>(s => s.Valor), Projections.Constant(0)))).FutureValue<decimal>().Value, 2);
+				
+				MovimentoTitulo val2 = new MovimentoTitulo();
+				val2.Descricao = "SANGRIAS";
+				val2.ValorApurado = 0;
+				val2.ValorFechamento = value;
+				list.Add(val2);
+				
+				return list;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		public void FinalizarCaixa()
+		{
+			// Refresh reloads the shift so the top-up and withdrawal collections include rows
+			// saved since it was loaded, before they are summed below.
+			session.Refresh((object)AppInfo.Movimento);
+			AppInfo.Movimento.Status = StatusMovimentoEnum.Fechado;
+			AppInfo.Movimento.DataFechamento = DateTime.Now;
+			AppInfo.Movimento.HoraFechamento = DateTime.Now.TimeOfDay;
+			// Example: top-ups of 50.00 and 20.00 give an opening change of 70.00.
+			AppInfo.Movimento.TrocoAbertura = AppInfo.Movimento.Suprimentos.Sum(s => s.Valor);
+			AppInfo.Movimento.TrocoFechamento = AppInfo.Movimento.Sangrias.Sum(s => s.Valor);
+			foreach (MovimentoTitulo item in RetornarMovimentacaoTitulo())
+			{
+				AppInfo.Movimento.MovimentosTitulo.Add(item);
+			}
+			
+			ISession val = AppInfo.ConexaoLocal.CreateSession();
+			// Merge copies the shift's state into this session; Flush writes it.
+			object movimento = val.Merge((object)AppInfo.Movimento);
+			val.Flush();
+		}
+
+		private void AddPayment(VendaPag Pag)
+		{
+			try
+			{
+				Pag.Venda = Venda;
+				// Order is 1-based and taken before the add, so the first payment gets 1.
+				Pag.Ordem = Venda.Pagamentos.Count + 1;
+				Venda.Pagamentos.Add(Pag);
+				object vendaPag = session.Merge((object)Pag);
+			}
+			catch (Exception)
+			{
+			}
+		}
+	}
+}

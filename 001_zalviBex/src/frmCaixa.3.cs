@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+using NHibernate;
+using NHibernate.Criterion;
+using DevExpress.Data.Filtering;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Menu;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using zalviBex.Enums;
+using zalviBex.Controles;
+using zalviBex.Modelos;
+using Singletons;
+
+namespace zalviBex
+{
+	public partial class frmCaixa : XtraForm
+	{
+		/// <summary>
+		/// Returns the same payments reordered so each type sits together, in first-seen type
+		/// order. Types A 10, B 5, A 2 give A 10, A 2, B 5.
+		/// </summary>
+		private List<VendaPag> GroupPaymentsByType(List<VendaPag> pagamentos)
+		{
+			List<VendaPag> agrupados = new List<VendaPag>();
+			foreach (var grupo in pagamentos.GroupBy(p => p.TipoTitulo).ToList())
+			{
+				foreach (VendaPag pagamento in grupo)
+				{
+					agrupados.Add(pagamento);
+				}
+			}
+			return agrupados;
+		}
+
+		/// <summary>
+		/// Equals the sum of all values. The example above gives 17, and an empty list gives 0.
+		/// </summary>
+		private decimal SumPaymentsByType(List<VendaPag> pagamentos)
+		{
+			var grupos = pagamentos.GroupBy(p => p.TipoTitulo).ToList();
+			decimal total = 0m;
+			foreach (var grupo in grupos)
+			{
+				foreach (VendaPag pagamento in grupo)
+				{
+					total += pagamento.Valor;
+				}
+			}
+			return total;
+		}
+
+		public void LimparCampos()
+		{
+			amountLabel.ResetText();
+			lblPeso.ResetText();
+			lblDesconto.ResetText();
+			lblTroco.ResetText();
+			lblPeso.Text = StringTable.LookupName(2933);
+		}
+
+		private void OnFormStartup(object sender, EventArgs e, string[] args)
+		{
+		}
+
+		private void ApplyControlLayout(Control ctrl)
+		{
+			// Placing the control on the background picture lets its transparent back color show
+			// the image.
+			ctrl.Parent = picStatusNf;
+			ctrl.BackColor = Color.Transparent;
+			ctrl.BringToFront();
+		}
+
+		public void CarregarLayoutCaixa()
+		{
+			try
+			{
+				picStatusNf.Image = Image.FromFile(AppInfo.LayoutCaixa.ImagemFundo);
+				logoPictureBox.Image = Image.FromFile(AppInfo.LayoutCaixa.ImagemLogo);
+				Size = new Size(AppInfo.LayoutCaixa.Largura, AppInfo.LayoutCaixa.Altura);
+
+				Control[] controlesLayout = new Control[]
+				{
+					receiptRollControl, labelControl, logoPictureBox, changeLabel, discountLabel,
+					lblCaption, lblFuncionario, iconPictureBox, picSeparador, amountLabel,
+					lblPeso, customerLabel, lblDesconto, lblTroco, totalLabel,
+					lblCliente, emptyGridLabel, itemsGrid
+				};
+				foreach (Control ctrl in controlesLayout)
+				{
+					ApplyControlLayout(ctrl);
+				}
+
+				Control[] controlesRemovidos = new Control[]
+				{
+					labelControl, totalLabel, changeLabel, discountLabel, lblCaption,
+					lblFuncionario, iconPictureBox, picSeparador, amountLabel, lblPeso,
+					customerLabel, lblDesconto, lblTroco, receiptRollControl, lblCliente,
+					emptyGridLabel, itemsGrid
+				};
+				foreach (Control ctrl in controlesRemovidos)
+				{
+					Controls.Remove(ctrl);
+				}
+
+				emptyGridLabel.BringToFront();
+			}
+			catch (Exception ex)
+			{
+				string mensagem = StringTable.LookupName(34468);
+				string detalhe = ex.InnerException == null ? ex.Message : ex.InnerException.Message;
+				MessageBox.Show(mensagem + detalhe);
+			}
+		}
+
+		/// <summary>
+		/// Starts a new sale and returns false, leaving the current state untouched, when the NFC-e
+		/// issuer reports a pending web service location.
+		/// </summary>
+		public bool IniciarVenda(Correntista cliente = null, Orcamento davPV = null)
+		{
+			session.Evict(typeof(Produto));
+			ConfigurarEmissor();
+			if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.NFCe)
+			{
+				string webSrvLocation = WebSrvLocation;
+				// Any non-empty location stops the start here, before the receipt roll or status
+				// change.
+				if (!string.IsNullOrEmpty(webSrvLocation))
+				{
+					MessageBox.Show(StringTable.LookupName(34940) + webSrvLocation, StringTable.LookupName(1329), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+					return false;
+				}
+			}
+			bobina.Limpar();
+			statusPdv = StatusPDVEnum.STATUS_VENDA_ABERTA;
+			Modelos.Venda venda = new Modelos.Venda();
+			venda.Data = DateTime.Today;
+			DateTime now = DateTime.Now;
+			venda.Hora = now.TimeOfDay;
+			Venda = venda;
+			// With an ECF, the printer's clock replaces the local date and time so the sale
+			// matches the fiscal printer.
+			if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.ECF)
+			{
+				DateTime value = (Emissor as EmissorECF).ECF.DataHora;
+				Venda.Data = value.Date;
+				value = (Emissor as EmissorECF).ECF.DataHora;
+				Venda.Hora = value.TimeOfDay;
+			}
+			DAV_PV = davPV;
+			this.emissor.IniciarVenda(Venda, cliente);
+			adjustEcfProvider(true);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using ACBrFramework.AAC;
+using ACBrFramework.ECF;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using zalviBex.Modelos;
+
+namespace zalviBex
+{
+    public partial class frmNovoParametro : JanelaPDV
+    {
+        private void SaveParameter(object sender, EventArgs e)
+        {
+            // Validation failures are thrown as exceptions so that the catch block shows them as
+            // messages.
+            try
+            {
+                // Index 0 counts as no model selected.
+                if (ModelCombo.SelectedIndex < 1)
+                {
+                    ModelCombo.Focus();
+                    throw new Exception("Atenção: você precisa ter no mínimo porta COM1, para poder achar uma impressora ");
+                }
+                if (String.IsNullOrEmpty(ParameterCombo.Text))
+                {
+                    ParameterCombo.Focus();
+                    throw new Exception("Selecione ou digite a porta onde está a impressora!");
+                }
+                if (String.IsNullOrEmpty(SerialCombo.Text))
+                {
+                    SerialCombo.Focus();
+                    throw new Exception("Modelo / Classe da impressora não estava selecionava, uma busca genérica será realizada");
+                }
+                if (MessageBoxPDV.Show(
+                    String.Format("Vou procurar a impressora:{0} na Porta {1} senão encontrar a mesma pode ficar travado! Deseja continuar?", ModelCombo.Text, ParameterCombo.Text),
+                    Mensagem.TituloPadrao, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes
+                )
+                {
+                    string numeroSerie;
+                    Cursor.Current = Cursors.WaitCursor;
+                    ACBrECF ecf = new ACBrECF();
+
+                    // If the combo text is not a ModeloECF name, Enum.Parse throws and the catch
+                    // shows the message.
+                    ecf.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), ModelCombo.Text);
+                    ecf.Device.Porta = ParameterCombo.Text;
+                    ecf.Device.TimeOut = 3;
+                    // Non-numeric speed text throws here, before the port is opened.
+                    ecf.Device.Baud = Convert.ToInt32(SerialCombo.Text);
+                    ecf.Ativar();
+                    numeroSerie = ecf.NumSerie;
+                    Decimal grandeTotal = ecf.GrandeTotal;
+                    ecf.Desativar();
+                    Cursor.Current = Cursors.Default;
+                    AACECF acbecf = null;
+                    List<AACECF> lstacf = acbrAac.IdentPAF.ECFsAutorizados.ToList();
+                    // Printers are matched by serial number. If several share it, only the first
+                    // gets the new grand total, and null means the printer is not listed yet.
+                    acbecf = lstacf.Where(c => c.NumeroSerie == numeroSerie).FirstOrDefault();
+                    if (acbecf != null)
+                    {
+                        acbecf.ValorGT = grandeTotal;
+                        // lstacf was built by ToList before Clear, so the loop still has every
+                        // entry to put back, including the one whose ValorGT was just updated.
+                        acbrAac.IdentPAF.ECFsAutorizados.Clear();
+                        foreach (AACECF ecff in lstacf)
+                            acbrAac.IdentPAF.ECFsAutorizados.Add(ecff);
+                    }
+                    else
+                    {
+                        acbecf = new AACECF();
+                        acbecf.CNI = 2;
+                        acbecf.CRO = 1;
+                        acbecf.NumeroSerie = numeroSerie;
+                        acbecf.ValorGT = grandeTotal;
+                        acbrAac.IdentPAF.ECFsAutorizados.Add(acbecf);
+                    }
+                    // The grid gets a fresh list, so it must be set again after every change to
+                    // show it.
+                    ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
+                    MessageBoxPDV.Show("Se sua ECF não estiver presente na lista feche o programa abra-o novamente e tente buscar novamente!"
+, Mensagem.TituloPadrao, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                }
+            }
+            catch (Exception ex)
+            {
+                // An exception skips the reset in the try block, so the wait cursor must also be
+                // cleared here.
+                Cursor.Current = Cursors.Default;
+                MessageBoxPDV.Show(ex.Message, Mensagem.TituloPadrao, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+        private void IgnoreEvent(object sender, EventArgs e)
+        {
+
+        }
+
+        private void LoadXmlSettings() {
+
+
+            string caminho = System.IO.Path.Combine(AppInfo.Diretorio, "Arquivos\\IBPT");
+
+            if (System.IO.File.Exists(caminho))
+            {
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.Load(caminho);
+                XmlEnabledCheck.Checked = true;
+                try
+                {
+                    // If any of these elements is missing, the indexer returns null and the
+                    // exception is swallowed, leaving the combo as it was.
+                    XmlTextCombo.SelectedItem = doc["tabela_ndc"]["uf_versao"]["registro"].GetAttribute("uf");
+                }
+                catch (Exception)
+                {
+
+                }
+
+            }
+        }
+
+        private void HandleFormLoad(object sender, EventArgs e)
+        {
+
+            // The auxiliary file is opened only if it exists. Otherwise the flags below come from
+            // acbrAac as it stands.
+            if (System.IO.File.Exists(pendingDevicePath))
+            {
+                acbrAac.NomeArquivoAux = pendingDevicePath;
+                acbrAac.AbrirArquivo();
+            }
+
+            ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
+            ParamCheck03.Checked = acbrAac.IdentPAF.Paf.RealizaPreVenda;
+
+            ParamCheck02.Checked = acbrAac.IdentPAF.Paf.RealizaDAVECF;
+
+            ParamCheck01.Checked = acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal;
+
+            ParamCheck09.Checked = acbrAac.IdentPAF.Paf.RealizaDAVOS;
+
+            ParamCheck12.Checked = acbrAac.IdentPAF.Paf.DAVConfAnexoII;
+
+            ParamCheck17.Checked = acbrAac.IdentPAF.Paf.RealizaLancamentoMesa;
+
+            ParamCheck14.Checked = acbrAac.IdentPAF.Paf.IndiceTecnicoProd;
+
+            ParamCheck13.Checked = acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante;
+
+            ParamCheck05.Checked = acbrAac.IdentPAF.Paf.BarSimiliarECFComum;
+
+            ParamCheck16.Checked = acbrAac.IdentPAF.Paf.BarSimiliarBalanca;
+
+            ParamCheck10.Checked = acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal;
+
+            ParamCheck11.Checked = acbrAac.IdentPAF.Paf.DAVDiscrFormula;
+
+            ParamCheck07.Checked = acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero;
+
+            ParamCheck06.Checked = acbrAac.IdentPAF.Paf.AcumulaVolumeDiario;
+
+            ParamCheck08.Checked = acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal;
+
+            ParamCheck04.Checked = acbrAac.IdentPAF.Paf.CadastroPlacaBomba;
+
+            ParamCheck15.Checked = acbrAac.IdentPAF.Paf.IntegradoComBombas;
+
+            // SingleOrDefault throws if more than one row exists. With no row, a new unsaved
+            // Configuracao keeps the binding from being empty.
+            Configuracao config = AppInfo.ConexaoLocal.Session.QueryOver<Configuracao>().SingleOrDefault();
+            if (config == null)
+                config = new Configuracao();
+            ConfigBindingSource.DataSource = config;
+            LoadXmlSettings();
+        }
+
+    }
+}

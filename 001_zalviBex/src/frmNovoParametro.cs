@@ -1,0 +1,226 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.ServiceProcess;
+using System.Windows.Forms;
+
+using Cybevia.PDV.Controller;
+using Cybevia.PDV.Model;
+
+namespace zalviBex
+{
+    public partial class frmNovoParametro : JanelaPDV
+    {
+        private System.Windows.Forms.Panel panelRoot;
+        private DevExpress.XtraTab.XtraTabControl mainTabControl;
+        private DevExpress.XtraTab.XtraTabPage generalTabPage;
+        private DevExpress.XtraEditors.ComboBoxEdit comboTipoParametro;
+        private System.Windows.Forms.Label parameterTypeLabel;
+        private System.Windows.Forms.Label generalLabelOne;
+        private DevExpress.XtraEditors.GroupControl valueGroup;
+        private System.Windows.Forms.Label valueLabel;
+        private DevExpress.XtraEditors.TextEdit editValor;
+        private DevExpress.XtraTab.XtraTabPage choiceTabPage;
+        private System.Windows.Forms.Label detailsLabelOne;
+        private DevExpress.XtraEditors.ComboBoxEdit firstChoiceCombo;
+        private System.Windows.Forms.Label typeLabel;
+        private DevExpress.XtraEditors.GroupControl typeOptionsGroup;
+        private DevExpress.XtraEditors.CheckEdit requiredCheck;
+        private DevExpress.XtraEditors.ComboBoxEdit unitCombo;
+        private System.Windows.Forms.Label unitLabel;
+        private DevExpress.XtraEditors.ComboBoxEdit rangeCombo;
+        private System.Windows.Forms.Label rangeLabel;
+        private DevExpress.XtraEditors.ButtonEdit lookupButtonEdit;
+        private System.Windows.Forms.Label searchLabel;
+        private DevExpress.XtraEditors.TextEdit minimumTextEdit;
+        private System.Windows.Forms.Label minimumLabel;
+        private DevExpress.XtraEditors.TextEdit codeEdit;
+        private System.Windows.Forms.Label maximumLabel;
+        private DevExpress.XtraEditors.TextEdit defaultTextEdit;
+        private System.Windows.Forms.Label defaultLabel;
+        private DevExpress.XtraEditors.TextEdit formatTextEdit;
+        private System.Windows.Forms.Label formatLabel;
+        private DevExpress.XtraTab.XtraTabPage optionsTabPage;
+        private DevExpress.XtraEditors.TextEdit optionsNameTextEdit;
+        private System.Windows.Forms.Label optionsNameLabel;
+        private DevExpress.XtraEditors.TextEdit optionsCodeTextEdit;
+        private System.Windows.Forms.Label optionsCodeLabel;
+        private DevExpress.XtraEditors.TextEdit optionsDescriptionTextEdit;
+        private System.Windows.Forms.Label optionsDescriptionLabel;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck01;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck02;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck03;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck04;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck05;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck06;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck07;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck08;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck09;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck10;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck11;
+        private DevExpress.XtraEditors.TextEdit extraTextEdit;
+        private System.Windows.Forms.Label extraLabel;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck12;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck13;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck14;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck15;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck16;
+        private DevExpress.XtraEditors.CheckEdit ParamCheck17;
+        private DevExpress.XtraEditors.GroupControl extraGroupOne;
+        private DevExpress.XtraEditors.GroupControl extraGroupTwo;
+        private DevExpress.XtraEditors.GroupControl extraGroupThree;
+        private DevExpress.XtraEditors.GroupControl extraGroupFour;
+        private DevExpress.XtraTab.XtraTabPage gridTabPage;
+        private DevExpress.XtraGrid.GridControl ParametersGrid;
+        private DevExpress.XtraGrid.Views.Grid.GridView itemsGridView;
+        private DevExpress.XtraGrid.Columns.GridColumn valuesCodeColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn valuesDescriptionColumn;
+        private System.Windows.Forms.GroupBox gridBox;
+        private DevExpress.XtraEditors.SimpleButton gridAddButton;
+        private System.Windows.Forms.Label gridLabelOne;
+        private System.Windows.Forms.Label gridLabelTwo;
+        private DevExpress.XtraEditors.ComboBoxEdit ParameterCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit ModelCombo;
+        private DevExpress.XtraEditors.SimpleButton gridRemoveButton;
+        private DevExpress.XtraTab.XtraTabPage serviceTabPage;
+        private DevExpress.XtraEditors.GroupControl serviceGroup;
+        private DevExpress.XtraEditors.SimpleButton serviceCheckButton;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbModelo;
+        private System.Windows.Forms.Label serviceLabelOne;
+        private DevExpress.XtraEditors.TextEdit serviceTextEdit;
+        private System.Windows.Forms.Label serviceLabelTwo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbVelocidade;
+        private System.Windows.Forms.Label serviceLabelThree;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbPorta;
+        private System.Windows.Forms.Label serviceLabelFour;
+        private DevExpress.XtraEditors.GroupControl serviceOptionsGroup;
+        private DevExpress.XtraEditors.ComboBoxEdit serviceOptionsCombo;
+        private System.Windows.Forms.Label serviceOptionsLabel;
+        private DevExpress.XtraEditors.TextEdit serviceOptionsTextEdit;
+        private System.Windows.Forms.Label serviceOptionsLabelTwo;
+        private DevExpress.XtraEditors.ComboBoxEdit serviceOptionsFirstCombo;
+        private System.Windows.Forms.Label serviceOptionsLabelThree;
+        private DevExpress.XtraEditors.ComboBoxEdit serviceOptionsSecondCombo;
+        private System.Windows.Forms.Label serviceOptionsLabelFour;
+        private DevExpress.XtraTab.XtraTabPage actionsTabPage;
+        private DevExpress.XtraEditors.GroupControl actionsGroup;
+        private DevExpress.XtraEditors.SimpleButton actionsFirstButton;
+        private DevExpress.XtraEditors.SimpleButton actionsSecondButton;
+        private System.Windows.Forms.Label actionsLabel;
+        private DevExpress.XtraEditors.TextEdit actionsTextEdit;
+        private DevExpress.XtraEditors.SimpleButton actionsThirdButton;
+        private DevExpress.XtraEditors.ComboBoxEdit actionsCombo;
+        private System.Windows.Forms.Label actionsLabelTwo;
+        private DevExpress.XtraEditors.SimpleButton actionsFourthButton;
+        private DevExpress.XtraEditors.ComboBoxEdit actionsSecondCombo;
+        private System.Windows.Forms.Label actionsLabelThree;
+        private System.Windows.Forms.Label actionsLabelFour;
+        private DevExpress.XtraEditors.TextEdit actionsTextEdit2;
+        private DevExpress.XtraEditors.GroupControl footerGroup;
+        private System.Windows.Forms.Label footerLabelOne;
+        private System.Windows.Forms.Label footerLabelTwo;
+        private DevExpress.XtraEditors.ComboBoxEdit XmlTextCombo;
+        private DevExpress.XtraEditors.CheckEdit XmlEnabledCheck;
+        private System.Windows.Forms.Panel footerPanel;
+        private DevExpress.XtraEditors.SimpleButton footerSaveButton;
+        private DevExpress.XtraEditors.SimpleButton footerCancelButton;
+        private System.Windows.Forms.BindingSource ConfigBindingSource;
+        private System.Windows.Forms.Label footerLabelThree;
+        private DevExpress.XtraEditors.ComboBoxEdit SerialCombo;
+        /// <summary>
+        /// Field initializers run before the constructor body, so acbrAac already exists when the
+        /// Chave handler is attached.
+        /// </summary>
+        private ACBrFramework.AAC.ACBrAAC acbrAac = new ACBrFramework.AAC.ACBrAAC();
+        private string pendingDevicePath = Path.Combine(Application.StartupPath, "Todos");
+
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        public frmNovoParametro()
+        {
+            InitializeComponent();
+
+            // Subscribed after InitializeComponent, once per form instance. The acbrAac object is
+            // created by this form's field initializer, so the handler stays attached for as long
+            // as that instance lives.
+            acbrAac.Chave += new EventHandler<ACBrFramework.ChaveEventArgs>(HandleChaveEvent);
+        }
+
+        void UpdateGroupCaption()
+        {
+            // Index 0 gives "Mostrar". Every other index, including -1 when nothing is selected,
+            // gives "Ocultar".
+            valueGroup.Text = (comboTipoParametro.SelectedIndex == 0 ? "Mostrar" : "Ocultar");
+        }
+
+        /// <summary>
+        /// Acts only when option 1 is selected. Any other index, including -1 with nothing
+        /// selected, does nothing.
+        /// </summary>
+        private void CheckServiceStatus(object sender, EventArgs e)
+        {
+            if (comboTipoParametro.SelectedIndex == 1)
+            {
+                // This warning is shown every time option 1 is chosen, before the lookup, so it
+                // appears even when the service is already installed.
+                LimparCache.MostrarMensagem("Atenção!\n Este sistema será desligado até que o caixa seja aberto pelo permitido.");
+                try
+                {
+                    // Only whether the service is installed is checked, not whether it is running.
+                    // The ServiceName match is exact and case-sensitive, and FirstOrDefault yields
+                    // null when no installed service has that name.
+                    ServiceController OServico = ServiceController.GetServices().FirstOrDefault(get => get.ServiceName == "KServiceDAT");
+                    if (OServico == null)
+                    {
+                        // Both the missing-service path and the failure path hide the loading
+                        // screen before showing a dialog.
+                        LimparCache.OcultarTelaCarregando();
+                        DialogResult resdial11 = LimparCache.MostrarMensagem("Atenção!\n Este serviço não está instalado no sistema.\n Para que o serviço fique ativo e o sistema permaneça inativo só até que seja aberto,  é necessário instalar o serviço.", "Aviso", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        // Only Yes starts the install. No, or closing the dialog, shows the
+                        // manual-install notice and leaves the service absent.
+                        if (resdial11 == DialogResult.Yes)
+                        {
+                            InstalarServicos();
+                        }
+                        else
+                            LimparCache.MostrarMensagem("Serviço Verificar Abertura do Caixa não foi instalado.\n Caso queira instalar, por favor, instale manualmente.", "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // Failures from GetServices, such as a Win32Exception when the service manager
+                    // cannot be queried, and anything thrown by InstalarServicos end up here. The
+                    // loading screen is hidden and the message is shown, and nothing is rethrown,
+                    // so the form stays open.
+                    LimparCache.OcultarTelaCarregando();
+                    DialogResult dlgresult2 = LimparCache.MostrarMensagem(ex.Message, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Question);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Recomputes all three visibilities from scratch on every call, so calling it repeatedly
+        /// gives the same result as calling it once.
+        /// </summary>
+        void UpdateTabVisibility()
+        {
+            // Each of these three is visible for exactly one index of firstChoiceCombo, so at most
+            // one shows at a time. Index 0, or -1 with nothing selected, hides all three.
+            typeOptionsGroup.Visible = firstChoiceCombo.SelectedIndex == 1;
+            gridTabPage.PageVisible = firstChoiceCombo.SelectedIndex == 2;
+            optionsTabPage.PageVisible = firstChoiceCombo.SelectedIndex == 3;
+        }
+
+        /// <summary>
+        /// Refreshes the tabs only. The group caption is updated separately through
+        /// UpdateGroupCaption.
+        /// </summary>
+        private void OnParameterTypeChanged(object sender, EventArgs e)
+        {
+            UpdateTabVisibility();
+        }
+    }
+}
