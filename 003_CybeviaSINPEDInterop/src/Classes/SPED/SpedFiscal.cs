@@ -1,6 +1,5 @@
 using System;
 using Cybevia.SINPED.Interop.Interfaces.SpedFiscal;
-using Cybevia.SINPED.Interop.Classes.SpedFiscal;
 using Cybevia.SINPED.Interop.Interfaces.SPED;
 using Cybevia.SINPED.Interop.Interfaces;
 using P = Cybevia.SINPED.Interop;
