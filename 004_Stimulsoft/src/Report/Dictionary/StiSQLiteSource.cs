@@ -2,6 +2,7 @@ namespace Stimulsoft.Report.Dictionary
 {
     using System;
     using System.ComponentModel;
+    using System.Data;
     using Stimulsoft.Report.Expressions;
     using Stimulsoft.Report.Dictionary.Design;
     using Stimulsoft.Base.Localization;
