@@ -250,7 +250,7 @@ namespace Stimulsoft.Database
                 try
                 {
                     // Any error from this query is swallowed, and the method then returns null.
-                    dr = base.ExecSQL("select DATABASE()", false);
+                    dr = base.ExecSQL("select name from pragma_database_list", false);
                     if (dr.Read() && dr.FieldCount > 0 && !dr.IsDBNull(0))
                     {
                         fDefaultDatabaseName.AddName(dr.GetString(0), false);
@@ -300,10 +300,10 @@ namespace Stimulsoft.Database
                 mdFectcher.SchemaFieldName = "TABLE_SCHEMA";
                 mdFectcher.NameFieldName = "TABLE_NAME";
                 mdFectcher.TypeFieldName = "TABLE_TYPE";
-                // Only rows whose TABLE_TYPE is "BASE TABLE" count as user tables, and "SYSTEM
-                // TABLE" rows count as system tables.
-                mdFectcher.TableType = new string[] { "BASE TABLE" };
-                mdFectcher.SystemTableType = new string[] { "SYSTEM TABLE" };
+                // Only rows whose TABLE_TYPE is "table" count as user tables, and "SYSTEM_TABLE"
+                // rows count as system tables.
+                mdFectcher.TableType = new string[] { "table" };
+                mdFectcher.SystemTableType = new string[] { "SYSTEM_TABLE" };
 
                 mdFectcher.Datatable = dtable;
                 mdFectcher.LoadMetadata(AMetadataFilter, AMetadataContainer, ADatabase);
@@ -358,20 +358,20 @@ namespace Stimulsoft.Database
                 if (ASyntaxProvider.IsSupportSchemas())
                 {
                     mdFectcher.PkSchemaFieldName = "TABLE_SCHEMA";
-                    mdFectcher.FkSchemaFieldName = "REFERENCED_TABLE_SCHEMA";
+                    mdFectcher.FkSchemaFieldName = "FKEY_TO_SCHEMA";
                 }
                 else
                 {
-                    mdFectcher.PkDatabaseFieldName = "TABLE_SCHEMA";
-                    mdFectcher.FkDatabaseFieldName = "REFERENCED_TABLE_SCHEMA";
+                    mdFectcher.PkDatabaseFieldName = "TABLE_CATALOG";
+                    mdFectcher.FkDatabaseFieldName = "FKEY_TO_CATALOG";
                 }
 
                 mdFectcher.PkNameFieldName = "TABLE_NAME";
-                mdFectcher.PkFieldName = "COLUMN_NAME";
-                mdFectcher.FkNameFieldName = "REFERENCED_TABLE_NAME";
-                mdFectcher.FkFieldName = "REFERENCED_COLUMN_NAME";
-                // ORDINAL_POSITION orders the columns of multi-column keys.
-                mdFectcher.OrdinalFieldName = "ORDINAL_POSITION";
+                mdFectcher.PkFieldName = "FKEY_FROM_COLUMN";
+                mdFectcher.FkNameFieldName = "FKEY_TO_TABLE";
+                mdFectcher.FkFieldName = "FKEY_TO_COLUMN";
+                // FKEY_FROM_ORDINAL_POSITION orders the columns of multi-column keys.
+                mdFectcher.OrdinalFieldName = "FKEY_FROM_ORDINAL_POSITION";
 
 
                 mdFectcher.Datatable = dtable;

@@ -147,7 +147,7 @@ namespace Stimulsoft.Report.Dictionary
 
                                     foreach (StiDataParameter parameter in sqlSource.Parameters)
                                     {
-                                        ((SQLiteDataAdapter)sqlSource.DataAdapter).SelectCommand.Parameters.Add(parameter.Name, (DbType)parameter.Type, parameter.Size);
+                                        ((SQLiteDataAdapter)sqlSource.DataAdapter).SelectCommand.Parameters.Add(parameter.Name, (TypeAffinity)parameter.Type switch { TypeAffinity.Int64 => DbType.Int64, TypeAffinity.Double => DbType.Double, TypeAffinity.DateTime => DbType.DateTime, _ => DbType.String }, parameter.Size);
                                     }
 
                                     DataTable table = new DataTable();
