@@ -137,8 +137,8 @@ namespace Cybevia.SINPED.Interop.Classes.SPED
 
             foreach (IRegistroC400 regC400 in BlocoC.RegistrosC400)
             {
-                // ECF_MOD is passed in both the second and third positions.
-                P.SINPED.RegistroC400(regC400.COD_MOD, regC400.ECF_MOD, regC400.ECF_MOD, regC400.ECF_CX);
+                // The model goes second and the serial number (ECF_FAB) third.
+                P.SINPED.RegistroC400(regC400.COD_MOD, regC400.ECF_MOD, regC400.ECF_FAB, regC400.ECF_CX);
                 foreach (IRegistroC405 regC405 in regC400.RegistrosC405)
                 {
                     // NUM_COO_FIN is an int and is sent as text with no padding.
