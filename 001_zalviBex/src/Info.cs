@@ -61,10 +61,10 @@ namespace zalviBex
             DadosConexao dadosConexaoLocal = new DadosConexao();
 
             ArquivoINI secaoConexao = ArquivoConfiguracoes.Sessoes["DATABASE-CONEXAO"];
-            dadosConexaoLocal.TipoBanco = secaoConexao.IniValor("TIPO-BANCO").TextoParaEnum<BancoDadosEnum>();
-            dadosConexaoLocal.Host = secaoConexao.IniValor("HOST");
+            dadosConexaoLocal.TipoConexao = secaoConexao.IniValor("TIPO-BANCO").TextoParaEnum<BancoDadosEnum>();
+            dadosConexaoLocal.Servidor = secaoConexao.IniValor("HOST");
             dadosConexaoLocal.Porta = secaoConexao.IniValor("PORTA");
-            dadosConexaoLocal.Database = secaoConexao.IniValor("DATABASE");
+            dadosConexaoLocal.NomeBanco = secaoConexao.IniValor("DATABASE");
             dadosConexaoLocal.Usuario = secaoConexao.IniValor("USUARIO");
             dadosConexaoLocal.Senha = secaoConexao.IniValor("SENHA");
             // Driver and dialect fall back to the SQLite factories when not given; the data-center
@@ -77,14 +77,14 @@ namespace zalviBex
             // Only the value "1" selects data-center mode; any other value falls to Local.
             if (modoTrabalho.IgualIC("1"))
             {
-                Info.ModoTrabalho = ModoTrabalhoEnum.CentroDados;
+                Info.ModoTrabalho = ModoTrabalhoEnum.Servidor;
                 DadosConexao dadosConexaoServidor = new DadosConexao();
 
                 secaoConexao = ArquivoConfiguracoes.Sessoes["DATABASE-CONEXAO-CENTRODADOS"];
-                dadosConexaoServidor.TipoBanco = secaoConexao.IniValor("TIPO-BANCO").TextoParaEnum<BancoDadosEnum>();
-                dadosConexaoServidor.Host = secaoConexao.IniValor("HOST");
+                dadosConexaoServidor.TipoConexao = secaoConexao.IniValor("TIPO-BANCO").TextoParaEnum<BancoDadosEnum>();
+                dadosConexaoServidor.Servidor = secaoConexao.IniValor("HOST");
                 dadosConexaoServidor.Porta = secaoConexao.IniValor("PORTA");
-                dadosConexaoServidor.Database = secaoConexao.IniValor("DATABASE");
+                dadosConexaoServidor.NomeBanco = secaoConexao.IniValor("DATABASE");
                 dadosConexaoServidor.Usuario = secaoConexao.IniValor("USUARIO");
                 dadosConexaoServidor.Senha = secaoConexao.IniValor("SENHA");
                 dadosConexaoServidor.FabricaDrivers = secaoConexao.IniValor("FABRICA-DRIVERS", DadosConexao.NhFabricaSQLite);
@@ -104,7 +104,7 @@ namespace zalviBex
         private static void CarregaLayout()
         {
             string layout = ArquivoConfiguracoes.Sessoes["CONFIGURACOES"].IniValor("LAYOUT");
-            Layout = layout.ConverterEnum<PdvLayout>();
+            Layout = PdvLayout.CarregarLayout(layout);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace zalviBex
         /// <summary>
         /// Construtor padrão da classe SessionFactory
         /// </summary>
-        public SessionFactory(Util.BancoDadosEnum tipoBanco, string servidor = "", string nomeBanco = "")
+        public SessionFactory(Util.BancoDadosEnum tipoBanco, string servidor = "", string nomeBanco = "", string usuario = "", string senha = "", string porta = "")
         {
             // Verifica se o parâmetro passado é vazio
             if (string.IsNullOrEmpty(servidor))
@@ -59,7 +59,7 @@ namespace zalviBex
             NomeBanco = nomeBanco;
 
             ///-> Cria a connectionstring de acordo com o tipo de banco
-            ConnectionString = string.Format(@"Data Source={0};Initial Catalog={1}", servidor, this.NomeBanco);
+            ConnectionString = Util.Helpers.ConnectionStringHelper.GetConnectionString(tipoBanco, servidor, usuario, senha, this.NomeBanco, porta);
         }
 
         /// <summary>
@@ -85,12 +85,15 @@ namespace zalviBex
             IPersistenceConfigurer states = null;
 
             ///-> Verifica o tipo de banco que será utilizado
-            if (this.TipoBanco == BancoDadosEnum.MySql)
+            if (this.TipoBanco == BancoDadosEnum.SQLite)
+                states = FluentNHibernate.Cfg.Db.SQLiteConfiguration.Standard
+                    .ConnectionString(this.ConnectionString);
+            else if (this.TipoBanco == BancoDadosEnum.MySQL)
                 states = FluentNHibernate.Cfg.Db.MySQLConfiguration.Standard
                     .ConnectionString(this.ConnectionString);
-            else if (this.TipoBanco == BancoDadosEnum.SqlServer)
+            else if (this.TipoBanco == BancoDadosEnum.SQLServer)
                 states = FluentNHibernate.Cfg.Db.MsSqlConfiguration.MsSql2008
-                    .ConnectionString(this.ConnectionStringLocal);
+                    .ConnectionString(this.ConnectionString);
 
             return Fluently.Configure()
                 .Database(states)
@@ -273,7 +276,7 @@ namespace zalviBex
             var x = OpenSession().CreateCriteria(nomeTabela);
 
             if (!string.IsNullOrEmpty(filtro))
-                x.Add(Restrictions.Sql(filtro));
+                x.Add(Expression.Sql(filtro));
 
             return x.List();
         }

@@ -2,7 +2,8 @@ using System.ComponentModel;
 namespace zalviBex.Enums
 {
     /// <summary>
-    /// SimplesNacional is 0 and is the default, and RegimeNormal is 2.
+    /// SimplesNacional is 0 and is the default, and RegimeNormal is 2. Nenhum marks a code
+    /// outside them.
     /// </summary>
     public enum TipoRegimeEnum
     {
@@ -11,6 +12,8 @@ namespace zalviBex.Enums
         [Description("Simples Nacional em Sublimite de Receita Bruta")]
         SimplesNacionalSublimite,
         [Description("Regime Normal")]
-        RegimeNormal
+        RegimeNormal,
+        [Description("Nenhum")]
+        Nenhum
     }
 }

@@ -47,9 +47,8 @@ namespace zalviBex.Mapeamento
             // later updates.
             Map(x => x.LimiteCreditoSaldo).Nullable().Not.Insert().Not.Update().Generated.Insert();
             Map(x => x.CEST).Nullable();
-            // Default only sets the column DEFAULT in a generated schema; a new object still has
-            // no group until one is assigned.
-            References<GrupoUsuario>(x => x.GrupoUsuario).Nullable().Column("GrupoUsuario_Id").Default("9");
+            // A new object has no group until one is assigned.
+            References<GrupoUsuario>(x => x.GrupoUsuario).Nullable().Column("GrupoUsuario_Id");
         }
     }
 }

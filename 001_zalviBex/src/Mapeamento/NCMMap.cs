@@ -11,15 +11,13 @@ namespace zalviBex.Mapeamento {
             // its Id.
             this.Id(m => m.Id, "Id").GeneratedBy.Native();
             this.Map(m => m.CodigoNCM, "CodigoNCM").Not.Nullable().Length(8);
-            // The column-level charset and collation override the table default, so accented
-            // descriptions are stored as utf8 and compared case-insensitively.
-            this.Map(m => m.Descricao, "Descricao").Length(255).CustomSqlType("varchar(255) CHARACTER SET utf8 COLLATE utf8_general_ci").Nullable();
+            this.Map(m => m.Descricao, "Descricao").Length(255).Nullable();
             this.Map(m => m.ImpostosExterior, "ImpostosExterior").Nullable();
             this.Map(m => m.ImpostosFederais, "ImpostosFederais").Nullable();
             this.Map(m => m.ImpostosEstaduais, "ImpostosEstaduais").Nullable();
             this.Map(m => m.ImpostosMunicipais, "ImpostosMunicipais").Nullable();
             this.Map(m => m.Versao, "Versao").Nullable();
-            this.Map(m => m.Fonte, "Fonte").Length(100).CustomSqlType("varchar(100) CHARACTER SET utf8 COLLATE utf8_general_ci").Nullable();
+            this.Map(m => m.Fonte, "Fonte").Length(100).Nullable();
             // Sincronizacao
             this.Map(m => m.CodigoRetaguarda, "CodigoRetaguarda");
             this.Map(m => m.SequenciaSincronizacao, "SequenciaSincronizacao").Nullable();

@@ -74,7 +74,7 @@ namespace zalviBex.Mapeamento
             // NHibernate uses its 255-character default for strings. The same applies to
             // XML_Cancelamento and EnderecoConsulta.
             base.Map(p => p.XML).Length(1001);
-            base.Map(p => p.cNF);
+            base.Map(p => p.CodigoNumeroNota, "cNF");
             base.Map(p => p.DataHoraRecuperado);
             base.Map(p => p.XML_Cancelamento).Length(1001);
             base.Map(p => p.ChaveCancelamento);

@@ -8,9 +8,7 @@ namespace zalviBex.Mapeamento
     {
         public PAF_R01Map()
         {
-            // Not.Nullable and Unique only add NOT NULL and unique constraints to generated
-            // schema; values aren't checked before saving.
-            Map(x => x.Id).Not.Nullable().Unique();
+            Id(x => x.Id);
             // Columns below take their property names, so renaming a property changes its column.
             Map(x => x.CNPJ_SH);
             Map(x => x.IE_SH);

@@ -47,13 +47,13 @@ namespace zalviBex.Modelos {
                 // A null RegimeTributario converts to 0.
                 Int32 tr = Convert.ToInt32(this.RegimeTributario);
                 // GetHashCode on an enum gives its underlying integer, so this tests the stored
-                // code against the MicroEmpresa..RegimeNormal range. Anything outside it yields
+                // code against the SimplesNacional..RegimeNormal range. Anything outside it yields
                 // Nenhum.
-                if (tr >= TipoRegimeEnum.MicroEmpresa.GetHashCode() && tr <= TipoRegimeEnum.RegimeNormal.GetHashCode()) {
+                if (tr >= TipoRegimeEnum.SimplesNacional.GetHashCode() && tr <= TipoRegimeEnum.RegimeNormal.GetHashCode()) {
                     // The code is written out in hex and read back as decimal. For example, 18
-                    // becomes "12" and then 12, before MicroEmpresa's value is subtracted.
+                    // becomes "12" and then 12, before SimplesNacional's value is subtracted.
                     Int32 val = Convert.ToInt32(tr.ToString("x"));
-                    return (TipoRegimeEnum)(val - TipoRegimeEnum.MicroEmpresa.GetHashCode());
+                    return (TipoRegimeEnum)(val - TipoRegimeEnum.SimplesNacional.GetHashCode());
                 } else
                     return TipoRegimeEnum.Nenhum;
             }

@@ -14,14 +14,14 @@ namespace zalviBex.Modelos
         {
             get
             {
-                // Any value other than PessoaFisica reads back as "Pessoa Jurídica".
-                return this.TipoPessoa == TipoPessoaEnum.PessoaFisica ? "Pessoa Física" : "Pessoa Jurídica";
+                // Any value other than Fisica reads back as "Pessoa Jurídica".
+                return this.TipoPessoa == TipoPessoaEnum.Fisica ? "Pessoa Física" : "Pessoa Jurídica";
             }
             set 
             {
                 // Only the exact text "Pessoa Física", with matching case and accent, selects
-                // PessoaFisica. Null, empty or any other text becomes PessoaJuridica.
-                this.TipoPessoa = value == "Pessoa Física" ? TipoPessoaEnum.PessoaFisica : TipoPessoaEnum.PessoaJuridica;
+                // Fisica. Null, empty or any other text becomes Juridica.
+                this.TipoPessoa = value == "Pessoa Física" ? TipoPessoaEnum.Fisica : TipoPessoaEnum.Juridica;
             }
         }
         public virtual String NomeFantasia { get; set; }
@@ -54,6 +54,7 @@ namespace zalviBex.Modelos
         public virtual Decimal FUN_LimiteDesconto { get; set; }
         public virtual Boolean Liberador { get; set; }
         public virtual Decimal LimiteCreditoSaldo { get; set; }
+        public virtual String CEST { get; set; }
         public virtual GrupoUsuario GrupoUsuario { get; set; }
     }
 }

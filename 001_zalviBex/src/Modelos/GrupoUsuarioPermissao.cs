@@ -7,9 +7,8 @@ namespace zalviBex.Modelos
     {
         public GrupoUsuarioPermissao()
         {
-            // New permissions default to Liberar, so set TipoRotina explicitly for any other kind
-            // of routine.
-            TipoRotina = TipoRotinaEnum.Liberar;
+            // New permissions default to Rotina, so set TipoRotina explicitly for a table.
+            TipoRotina = TipoRotinaEnum.Rotina;
         }
 
         public virtual String Rotina { get; set; }

@@ -72,7 +72,7 @@ namespace zalviBex.Modelos
             string dtStr = DateTime.Now.ToString("yyMMddHHmm");
             int delta = new Random().Next(9999);
             seguranca.CodigoRetaguarda = String.Concat(codigo, idPCStr, dtStr, delta.ToString());
-            AppInfo.Log.Teste(String.Format("((Modelo)Movimento)GeraCodigoRetaguarda - Incluido o codigo de Retaguarda {0}.", CodigoRetaguarda));
+            AppInfo.Log.Debug(String.Format("((Modelo)Movimento)GeraCodigoRetaguarda - Incluido o codigo de Retaguarda {0}.", CodigoRetaguarda));
         }
 
         /// <summary>

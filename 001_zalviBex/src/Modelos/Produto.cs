@@ -39,7 +39,7 @@ namespace zalviBex.Modelos
         /// </summary>
         public virtual decimal RetornarValorVenda()
         {
-            var sessao = Sessao.Fabrica.AbrirSessao(AppInfo.ConexaoLocal);
+            var sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
             // Only items with TotalMinimo above zero count. UniqueResult throws if more than one
             // item matches, so overlapping promotions for one product fail here.
             var promocao = sessao.CreateCriteria<PromocaoItem>().Add(Restrictions.Eq("Produto", this))

@@ -106,7 +106,7 @@ namespace zalviBex.Modelos
         public virtual object Clone()
         {
             // Unlike PromocaoItem.Clone, nothing here resets an identifier on the copy.
-            return ObjectHelper.ObjectToClone(this);
+            return this.MemberwiseClone();
         }
         #endregion
     }

@@ -67,7 +67,7 @@ namespace zalviBex.Modelos
         #region Método: Clone
         public virtual object Clone()
         {
-            PromocaoItem retorno = (PromocaoItem)ObjectHelper.ObjectToClone(this);
+            PromocaoItem retorno = (PromocaoItem)this.MemberwiseClone();
             // Resets Id to 0 so the copy carries no identifier of the original and can be stored
             // as a separate item.
             retorno.Id = default(int);

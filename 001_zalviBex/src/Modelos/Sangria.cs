@@ -106,7 +106,7 @@ namespace zalviBex.Modelos
             // gives 1200 for hhmm. Hora then adds its digits without colons, so 14:07:30 adds
             // 140730. Hora must not be null, and Id should be set before calling, since Id 0
             // leaves the last part as fill characters only.
-            CodigoRetaguarda = Data.ToString("yyMMddhhmm") + Hora.Replace(":", "") + StringHelper.ZeroFill(Id.ToString(), 20, '0');
+            CodigoRetaguarda = Data.ToString("yyMMddhhmm") + Hora.Replace(":", "") + Id.ToString().PadLeft(20, '0');
         }
         #endregion
     }

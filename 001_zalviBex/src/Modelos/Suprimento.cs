@@ -4,7 +4,6 @@ namespace zalviBex.Modelos
 
     using System;
 
-    using zalviBex.Modelos.Dependencias;
 
     #endregion
 

@@ -5,7 +5,6 @@ namespace zalviBex.Modelos
     using ACBrFramework.TEFD;
 
     using zalviBex.Enums;
-    using zalviBex.Modelos.Dependencias;
 
     #endregion
 

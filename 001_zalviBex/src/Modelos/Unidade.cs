@@ -2,7 +2,6 @@ namespace zalviBex.Modelos
 {
     #region
 
-    using zalviBex.Modelos.Dependencias;
 
     #endregion
 

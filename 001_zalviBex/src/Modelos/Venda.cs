@@ -99,7 +99,7 @@ namespace zalviBex.Modelos
 		public static IList<Venda> CarregarVendasPendentes()
 		{
             return AppInfo.ConexaoLocal
-                .OpenSession()
+                .Factory.OpenSession()
                 .CreateCriteria<Venda>()
                 .Add(NHibernate.Criterion.Restrictions.Eq("Sincronizado", false))
                 .Add(NHibernate.Criterion.Restrictions.Eq("Status", StatusVendaEnum.Finalizada))

@@ -16,18 +16,26 @@ namespace zalviBex.Util
         public string Usuario { get; set; }
         public string Senha { get; set; }
         public string NomeBanco { get; set; }
+        public string Porta { get; set; }
+        /// <summary>
+        /// Driver e dialeto do NHibernate lidos da configuração (SQLite quando não informados).
+        /// </summary>
+        public string FabricaDrivers { get; set; }
+        public string FabricaDialetos { get; set; }
+        public static string NhFabricaSQLite = typeof(NHibernate.Driver.SQLite20Driver).FullName;
+        public static string NhDialetoSQLite = typeof(NHibernate.Dialect.SQLiteDialect).FullName;
         public ISession Sessao { get; private set; }
         public SessionFactory Factory { get; private set; }
 
         /// <summary>
         /// Call this before AdaptarDB or reading Sessao, which stays null until then. The session
-        /// opens first because the factory wrapper is built from it.
+        /// opens from the factory built here.
         /// </summary>
         public void InicializarConexao(bool throwException = false)
         {
-            // The five connection properties must be set beforehand; they are read only here.
-            Sessao = SessionFactory.OpenSession(ConnectionStringHelper.GetConnectionString(TipoConexao, Servidor, Usuario, Senha, NomeBanco));
-            Factory = new SessionFactory(Sessao, throwException);
+            // The connection properties must be set beforehand; they are read only here.
+            Factory = new SessionFactory(TipoConexao, Servidor, NomeBanco, Usuario, Senha, Porta);
+            Sessao = Factory.OpenSession(throwException);
         }
 
         public void AdaptarDB()

@@ -1,8 +1,5 @@
-using zalviBex.Data;
-using zalviBex.Data.Helper;
 using zalviBex.DAO;
 using zalviBex.Modelos;
-using zalviBex.TEF.Administrativo;
 using NHibernate.Linq;
 using System;
 using System.Collections.Generic;

@@ -50,10 +50,10 @@ namespace zalviBex.Util
         {
             var ctrlConfig = new ControleConfig();
 
-            ctrlConfig.Controle = nomeControle;
+            ctrlConfig.NomeControle = nomeControle;
 
             #region Posição
-            var posicao = Arquivo.ObterValorChave(nomeControle, "Posicao");
+            var posicao = Arquivo.Ler(nomeControle, "Posicao");
 
             if (!String.IsNullOrEmpty(posicao))
             {
@@ -71,7 +71,7 @@ namespace zalviBex.Util
             #endregion
 
             #region Tamanho
-            var tamanho = Arquivo.ObterValorChave(nomeControle, "Tamanho");
+            var tamanho = Arquivo.Ler(nomeControle, "Tamanho");
 
             if (!String.IsNullOrEmpty(tamanho))
             {
@@ -86,22 +86,22 @@ namespace zalviBex.Util
             #endregion
 
             #region Cores
-            ctrlConfig.CorLetra = Arquivo.ObterValorChave(nomeControle, "CorLetra");
+            ctrlConfig.Cor = Arquivo.Ler(nomeControle, "CorLetra");
             #endregion
 
             #region Fonte
-            ctrlConfig.Fonte = Arquivo.ObterValorChave(nomeControle, "Fonte");
-            var tamanhoFonte = Arquivo.ObterValorChave(nomeControle, "TamanhoFonte");
+            ctrlConfig.Fonte = Arquivo.Ler(nomeControle, "Fonte");
+            var tamanhoFonte = Arquivo.Ler(nomeControle, "TamanhoFonte");
 
             if (!String.IsNullOrEmpty(tamanhoFonte))
                 ctrlConfig.TamanhoFonte = Convert.ToInt32(tamanhoFonte);
 
             // Only an uppercase "S" turns bold on.
-            ctrlConfig.NegritoFonte = Arquivo.ObterValorChave(nomeControle, "NegritoFonte") == "S";
+            ctrlConfig.Negrito = Arquivo.Ler(nomeControle, "NegritoFonte") == "S";
             #endregion
 
             #region Imagem
-            ctrlConfig.Imagem = Arquivo.ObterValorChave(nomeControle, "Imagem");
+            ctrlConfig.Fundo = Arquivo.Ler(nomeControle, "Imagem");
             #endregion
 
             return ctrlConfig;
@@ -132,22 +132,22 @@ namespace zalviBex.Util
             var chaveImagem = "Imagem";
 
             #region Telas Principais
-            layout.ImagemFundoVenda = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "FundoVenda"));
-            layout.ImagemFundoFechamento = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "FundoFechamento"));
-            layout.ImagemFundoFinalizacao = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "FundoFinalizacao"));
-            layout.ImagemConsultaProduto = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "ConsultaProduto"));
-            layout.ImagemConsultaCliente = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "ConsultaCliente"));
-            layout.ImagemLogoPrincipal = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "LogoPrincipal"));
-            layout.ProdutoSemImagem = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "ProdutoSemImagem"));
-            layout.IconeOnline = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "IconeOnline"));
-            layout.IconeOffline = CarregarImagem(nomeLayout, Arquivo.ObterValorChave(chaveImagem, "IconeOffline"));
+            layout.ImagemFundoVenda = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "FundoVenda"));
+            layout.ImagemFundoFechamento = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "FundoFechamento"));
+            layout.ImagemFundoFinalizacao = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "FundoFinalizacao"));
+            layout.ImagemConsultaProduto = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "ConsultaProduto"));
+            layout.ImagemConsultaCliente = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "ConsultaCliente"));
+            layout.ImagemLogoPrincipal = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "LogoPrincipal"));
+            layout.ProdutoSemImagem = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "ProdutoSemImagem"));
+            layout.IconeOnline = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "IconeOnline"));
+            layout.IconeOffline = CarregarImagem(nomeLayout, Arquivo.Ler(chaveImagem, "IconeOffline"));
             #endregion
 
             #region Resolucao
 
             // Resolution is read from the "Imagem" section. It needs exactly "W;H", e.g.
             // "1024;768"; anything else leaves both at 0.
-            var resolucao = Arquivo.ObterValorChave(chaveImagem, "Resolucao");
+            var resolucao = Arquivo.Ler(chaveImagem, "Resolucao");
 
             if (!String.IsNullOrEmpty(resolucao))
             {
@@ -166,20 +166,20 @@ namespace zalviBex.Util
 
             // These are static, so loading a layout overwrites them for every CtrlBobina. The
             // Sequencia keys carry a "Codigo" prefix in the file.
-            CtrlBobina.SequenciaPosicao = Arquivo.ObterValorChave("CtrlBobina", "CodigoSequenciaPosicao");
-            CtrlBobina.SequenciaTamanho = Arquivo.ObterValorChave("CtrlBobina", "CodigoSequenciaTamanho");
-            CtrlBobina.CodigoBarraPosicao = Arquivo.ObterValorChave("CtrlBobina", "CodigoBarraPosicao");
-            CtrlBobina.CodigoBarraTamanho = Arquivo.ObterValorChave("CtrlBobina", "CodigoBarraTamanho");
-            CtrlBobina.DescricaoPosicao = Arquivo.ObterValorChave("CtrlBobina", "DescricaoPosicao");
-            CtrlBobina.DescricaoTamanho = Arquivo.ObterValorChave("CtrlBobina", "DescricaoTamanho");
-            CtrlBobina.QuantidadePosicao = Arquivo.ObterValorChave("CtrlBobina", "QuantidadePosicao");
-            CtrlBobina.QuantidadeTamanho = Arquivo.ObterValorChave("CtrlBobina", "QuantidadeTamanho");
-            CtrlBobina.UnidadePosicao = Arquivo.ObterValorChave("CtrlBobina", "UnidadePosicao");
-            CtrlBobina.UnidadeTamanho = Arquivo.ObterValorChave("CtrlBobina", "UnidadeTamanho");
-            CtrlBobina.ValorTotalPosicao = Arquivo.ObterValorChave("CtrlBobina", "ValorTotalPosicao");
-            CtrlBobina.ValorTotalTamanho = Arquivo.ObterValorChave("CtrlBobina", "ValorTotalTamanho");
-            CtrlBobina.ValorUnitarioPosicao = Arquivo.ObterValorChave("CtrlBobina", "ValorUnitarioPosicao");
-            CtrlBobina.ValorUnitarioTamanho = Arquivo.ObterValorChave("CtrlBobina", "ValorUnitarioTamanho");
+            CtrlBobina.SequenciaPosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "CodigoSequenciaPosicao"));
+            CtrlBobina.SequenciaTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "CodigoSequenciaTamanho"));
+            CtrlBobina.CodigoBarraPosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "CodigoBarraPosicao"));
+            CtrlBobina.CodigoBarraTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "CodigoBarraTamanho"));
+            CtrlBobina.DescricaoPosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "DescricaoPosicao"));
+            CtrlBobina.DescricaoTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "DescricaoTamanho"));
+            CtrlBobina.QuantidadePosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "QuantidadePosicao"));
+            CtrlBobina.QuantidadeTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "QuantidadeTamanho"));
+            CtrlBobina.UnidadePosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "UnidadePosicao"));
+            CtrlBobina.UnidadeTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "UnidadeTamanho"));
+            CtrlBobina.ValorTotalPosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "ValorTotalPosicao"));
+            CtrlBobina.ValorTotalTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "ValorTotalTamanho"));
+            CtrlBobina.ValorUnitarioPosicao = RetornarPosicao(Arquivo.Ler("CtrlBobina", "ValorUnitarioPosicao"));
+            CtrlBobina.ValorUnitarioTamanho = RetornarPosicao(Arquivo.Ler("CtrlBobina", "ValorUnitarioTamanho"));
             #endregion
             return layout;
         }
@@ -215,18 +215,18 @@ namespace zalviBex.Util
 
             if (!String.IsNullOrEmpty(cfg.Fonte))
             {
-                ctrl.Font = new Font(cfg.Fonte, cfg.TamanhoFonte, cfg.NegritoFonte ? FontStyle.Bold : FontStyle.Regular);
+                ctrl.Font = new Font(cfg.Fonte, cfg.TamanhoFonte, cfg.Negrito ? FontStyle.Bold : FontStyle.Regular);
             }
 
-            if (!String.IsNullOrEmpty(cfg.Imagem))
+            if (!String.IsNullOrEmpty(cfg.Fundo))
             {
                 // This path is used as written, not through CarregarImagem, so a relative path
                 // resolves against the current directory. Image.FromFile keeps the file locked
                 // while the image lives.
-                ctrl.BackgroundImage = Image.FromFile(cfg.Imagem);
+                ctrl.BackgroundImage = Image.FromFile(cfg.Fundo);
             }
 
-            if (!String.IsNullOrEmpty(cfg.CorLetra))
+            if (!String.IsNullOrEmpty(cfg.Cor))
             {
                 // This is an exact type match, so a class derived from LabelControl gets no
                 // colour.
@@ -235,7 +235,7 @@ namespace zalviBex.Util
                     // The format is "R;G;B", e.g. "255;0;0" for red. With fewer than three parts
                     // the colour is black. A part that isn't a number becomes 0, and a value
                     // outside 0–255 makes Color.FromArgb throw.
-                    var rgb = cfg.CorLetra.Split(';');
+                    var rgb = cfg.Cor.Split(';');
                     var red = 0;
                     var green = 0;
                     var blue = 0;
