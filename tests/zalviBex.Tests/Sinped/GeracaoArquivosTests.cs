@@ -142,7 +142,7 @@ namespace zalviBex.Tests.Sinped
         [Fact]
         public void Util_CodVerToString_DaOCodigoDaVersao()
         {
-            Assert.Equal("006", Util.CodVerToString(CodVerEnum.vlVersao105));
+            Assert.Equal("006", Cybevia.SINPED.Interop.Util.CodVerToString(CodVerEnum.vlVersao105));
         }
     }
 }
