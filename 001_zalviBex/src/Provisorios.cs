@@ -16,14 +16,3 @@ namespace zalviBex.Controles
             ValorUnitarioTamanho, QuantidadePosicao, QuantidadeTamanho, ValorTotalPosicao, ValorTotalTamanho;
     }
 }
-
-namespace ACBrFramework.TEFD
-{
-    /// <summary>
-    /// ACBr's TEF manager kind (Titulo.GerenciadorTEF).
-    /// </summary>
-    public enum TefTipo
-    {
-        gpNenhum
-    }
-}
