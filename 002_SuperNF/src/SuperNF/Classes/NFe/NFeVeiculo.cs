@@ -1,0 +1,17 @@
+using SuperNF.Interfaces.NFe;
+using System.Runtime.InteropServices;
+
+namespace SuperNF.Classes.NFe
+{
+    /// <summary>
+    /// A vehicle or trailer of the transport group.
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    public class NFeVeiculo : INFeVeiculo
+    {
+        public string placa { get; set; }
+        public string UF { get; set; }
+        public string RNTC { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Runtime.InteropServices;
+
+namespace SuperNF.Classes
+{
+    /// <summary>
+    /// ICMS totals group. The caller fills it; nothing is summed from the items here.
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    public class NFeTotalICMS : Interfaces.INFeTotalICMS
+    {
+        public double vBC { get; set; }
+        public double vICMS { get; set; }
+        public double vBCST { get; set; }
+        public double vST { get; set; }
+        public double vProd { get; set; }
+        public double vFrete { get; set; }
+        public double vSeg { get; set; }
+        public double vDesc { get; set; }
+        public double vII { get; set; }
+        public double vIPI { get; set; }
+        public double vPIS { get; set; }
+        public double vCOFINS { get; set; }
+        public double vOutro { get; set; }
+        public double vNF { get; set; }
+        public double vTotTrib { get; set; }
+        public double vICMSDeson { get; set; }
+        public double vFCPUFDest { get; set; }
+        public double vICMSUFDest { get; set; }
+        public double vICMSUFRemet { get; set; }
+    }
+}
