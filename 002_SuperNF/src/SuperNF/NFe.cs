@@ -440,7 +440,7 @@ namespace SuperNF
             
             // The certificate password is passed as a separate parameter after initialisation, and
             // only when one is set. Its return value is not checked.
-            sucesso = DLLInicializar(Certificado, UFWebServices, "CHAVE_BIBLIOTECA_PLACEHOLDER", Ide.tpAmb, CodigoToken, NumeroToken, Biblioteca.ToString());
+            sucesso = DLLInicializar(Certificado, UFWebServices, "CHAVE_BIBLIOTECA_PLACEHOLDER", Ide.tpAmb, NumeroToken, CodigoToken, Biblioteca.ToString());
             if(!string.IsNullOrEmpty(CertificadoSenha))
                 DLLInformarParametro("SenhaCertificado", CertificadoSenha);
 
@@ -580,7 +580,7 @@ namespace SuperNF
                 sucesso = DLLProduto(prod.cProd, prod.cEAN, prod.xProd, prod.NCM, "", prod.EXTIPI, prod.uCom, 
                     prod.cEANTrib, prod.uTrib, "", "", "","","",
                     "", int.Parse(prod.CFOP.Replace(".", "")), prod.indTot, prod.nItem, prod.qCom, 
-                    prod.vUnCom, prod.vProd, prod.qTrib, prod.vUnTrib, prod.vFrete, prod.vSeg, prod.vDesc, prod.vOutros,
+                    prod.vUnCom, prod.vProd, prod.qTrib, prod.vUnTrib, prod.vFrete, prod.vSeg, prod.vDesc, prod.vOutro + prod.vOutros,
                     prod.cProdANP, prod.UFcons, prod.CODIF, prod.qTemp.ToString().Replace(",", "."), prod.CEST);
                 
                 if (!sucesso)
@@ -756,12 +756,12 @@ namespace SuperNF
 
         public bool ImprimirDANFE()
         {
-            // The result of MontarNFe is ignored, so the DANFE print is attempted even when
-            // assembly failed.
-            if (!gerouNFe)
-                MontarNFe();
+            // The invoice is built first when it has not been; a failed build prints nothing. The
+            // export answers with a text, so the overload that reads it does the printing.
+            if (!gerouNFe && !MontarNFe())
+                return false;
 
-            return DLLImprimirDANFE();
+            return ImprimirDANFE(true);
         }
 
         /// <summary>
@@ -815,10 +815,9 @@ namespace SuperNF
                 var XML = "";
 
                 // An "OK" response must carry five fields: status, event status, reason, protocol
-                // and XML. Indexes 3 and 4 are read without a length check, so a response of
-                // exactly three fields throws. int.Parse also throws on a non-numeric event
-                // status, and both cases end as cStat -1 with the exception message.
-                if (status == "OK" && spRetornoBiblioteca.Length > 2)
+                // and XML. int.Parse throws on a non-numeric event status, which ends as cStat -1
+                // with the exception message.
+                if (status == "OK" && spRetornoBiblioteca.Length > 4)
                 {
                     statusEvento = spRetornoBiblioteca[1];
                     motivoEvento = spRetornoBiblioteca[2];
@@ -888,11 +887,9 @@ namespace SuperNF
                 var protocoloEvento = "";
                 var XML = "";
 
-                // With "||", any response of five or more fields enters this branch even when the
-                // status is not "OK". Indexes 5 and 6 are read here, so a seven-field layout is
-                // required; a response of exactly five or six fields throws IndexOutOfRange, which
-                // the catch reports as cStat -1 with the exception text.
-                if (status == "OK" || spRetornoBiblioteca.Length > 4)
+                // An "OK" response carries seven fields: status, batch status and reason, event
+                // status and reason, protocol and XML.
+                if (status == "OK" && spRetornoBiblioteca.Length > 6)
                 {
                     statusRetorno = spRetornoBiblioteca[1];
                     motivoRetorno = spRetornoBiblioteca[2];
@@ -943,10 +940,6 @@ namespace SuperNF
             NFeRetornoEvento retorno = new NFeRetornoEvento();
             try
             {
-                // The token arguments are passed as NumeroToken then CodigoToken, while
-                // Inicializar passes CodigoToken then NumeroToken. Events, the correction letter,
-                // the queries, signing and the status check therefore initialise with the two
-                // tokens in the opposite order to invoice assembly.
                 bool sucesso = DLLInicializar(Certificado, UFWebServices, "CHAVE_BIBLIOTECA_PLACEHOLDER", Ide.tpAmb, NumeroToken, CodigoToken, Biblioteca.ToString());
 
                 if (!sucesso)
@@ -980,7 +973,7 @@ namespace SuperNF
                 var motivoEvento = "";
                 var XML = "";
 
-                if (status == "OK" || spRetornoBiblioteca.Length > 4)
+                if (status == "OK" && spRetornoBiblioteca.Length > 5)
                 {
                     statusRetorno = spRetornoBiblioteca[1];
                     motivoRetorno = spRetornoBiblioteca[2];
@@ -1058,7 +1051,7 @@ namespace SuperNF
                 var motivoEvento = "";
                 var XML = "";
 
-                if (status == "OK" || spRetornoBiblioteca.Length > 4)
+                if (status == "OK" && spRetornoBiblioteca.Length > 5)
                 {
                     statusRetorno = spRetornoBiblioteca[1];
                     motivoRetorno = spRetornoBiblioteca[2];
@@ -1262,9 +1255,7 @@ namespace SuperNF
         }
         public bool Gerar()
         {
-            // If MontarNFe fails, execution still reaches GerarDadosRetorno, which overwrites the
-            // failure message with the library's return data, and the method returns true. Only a
-            // failure inside DLLGerar returns false.
+            // A failure in MontarNFe or in DLLGerar returns false with its message in Retorno.
             if (MontarNFe())
             {
                 if (!DLLGerar())
@@ -1274,6 +1265,7 @@ namespace SuperNF
                     return false;
                 }
             }
+            else return false;
 
             GerarDadosRetorno();
             ParseXML();
@@ -1398,13 +1390,11 @@ namespace SuperNF
                 IntPtr ptrRetorno = DLLRetornarDadosDFe(posicao);
 				string xRetorno = Marshal.PtrToStringAuto(ptrRetorno);
 
-				// If xRetorno is null, Split throws. Split never returns an empty array, so the
-				// Length check does not guard the indexes up to 8 read below. The exception is
-				// re-thrown to the caller.
+				// If xRetorno is null, Split throws and the exception is re-thrown to the caller.
 				string[] spRetornoBiblioteca = xRetorno.Split('|');
 
                 var result = new DadosManifestacao();
-                if (spRetornoBiblioteca.Length != 0)
+                if (spRetornoBiblioteca.Length > 8)
                 {
                     DateTime dhRecebimento = DateTime.MinValue;
                     decimal vNF = 0;
@@ -1446,12 +1436,11 @@ namespace SuperNF
                 IntPtr ptrRetorno = DLLDownloadXML(chaveAcesso, CNPJ);
                 string xRetorno = Marshal.PtrToStringAuto(ptrRetorno);
 
-                // Split always yields at least one element, so the null return below only applies
-                // when the library returns null, and in that case Split throws and the catch
-                // returns null.
+                // A reply of fewer than three fields returns null, and so does a null reply, for
+                // which Split throws and the catch returns null.
                 string[] spRetornoBiblioteca = xRetorno.Split('|');
 
-                if (spRetornoBiblioteca.Length != 0)
+                if (spRetornoBiblioteca.Length > 2)
                 {
                     NFeRetornoEvento result = new NFeRetornoEvento() { 
                         chNFe = chaveAcesso,
@@ -1518,7 +1507,7 @@ namespace SuperNF
 
                 string[] spRetornoBiblioteca = xRetorno.Split('|');
 
-                if (spRetornoBiblioteca.Length != 0)
+                if (spRetornoBiblioteca.Length > 3)
                 { 
                     var result = new NFeRetornoEvento() { 
                         cStat = int.Parse(spRetornoBiblioteca[0]),
