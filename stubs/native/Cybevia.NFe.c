@@ -597,7 +597,7 @@ const char *ImprimirDANFE(unsigned char imprimirDireto)
 {
 	char p[512]; const char *d = getenv("TMPDIR"); FILE *f;
 	if (!danfe(&prn)) return T(err);
-	snprintf(p, sizeof p, "%s/DANFE-%s.txt", d && *d ? d : "/tmp", chave);
+	snprintf(p, sizeof p, "%s/DANFE-%s.txt", d && *d ? d : P_tmpdir, chave);
 	if (!(f = fopen(p, "w"))) { erro("Erro ao gravar a impressão em %s", p); return T(err); }
 	fputs(T(prn), f); fclose(f);
 	return "OK";

@@ -125,7 +125,7 @@ int Enviar(int nLote)
 	sbf(&rps, "\n<CompNfse><Numero>%d</Numero><CodigoVerificacao>%08X</CodigoVerificacao><DataEmissao>%s</DataEmissao>"
 		"<CodigoMunicipio>%d</CodigoMunicipio><Ambiente>%d</Ambiente></CompNfse>\n", ++nfse, h, dh, codMun, amb);
 	const char *d = getenv("TMPDIR"); FILE *f;
-	snprintf(path, sizeof path, "%s/NFSe-%s-%s.xml", d && *d ? d : "/tmp", cnpj, numero);
+	snprintf(path, sizeof path, "%s/NFSe-%s-%s.xml", d && *d ? d : P_tmpdir, cnpj, numero);
 	for (char *p = strrchr(path, '/') + 1; *p; p++) if (*p == '/') *p = '_';
 	if (!(f = fopen(path, "w"))) return erro("Erro ao gravar a resposta do web service em %s", path);
 	fputs(T(rps), f); fclose(f);
