@@ -269,8 +269,8 @@ namespace Cybevia.SINPED.Interop.Enums
 	}
 
 	/// <summary>
-	/// The enum values run 0 to 9, but the version codes they stand for run 100 to 109. For
-	/// example, vlVersao105 is 5 and stands for code 105.
+	/// The enum values run 0 to 9 and 16 to 25, but the version codes they stand for run 100 to
+	/// 109 and 116 to 125. For example, vlVersao105 is 5 and stands for code 105.
 	/// </summary>
 	public enum CodVerEnum
 	{
@@ -313,7 +313,47 @@ namespace Cybevia.SINPED.Interop.Enums
 		/// <summary>
 		/// 109 - Versão do Leiaute 024. Efeitos até 31/12/2015.		
 		/// </summary>
-		vlVersao109 = 9
+		vlVersao109 = 9,
+		/// <summary>
+		/// 116 - Código de versão 017 no arquivo.
+		/// </summary>
+		vlVersao116 = 16,
+		/// <summary>
+		/// 117 - Código de versão 018 no arquivo.
+		/// </summary>
+		vlVersao117 = 17,
+		/// <summary>
+		/// 118 - Código de versão 019 no arquivo.
+		/// </summary>
+		vlVersao118 = 18,
+		/// <summary>
+		/// 119 - Código de versão 020 no arquivo.
+		/// </summary>
+		vlVersao119 = 19,
+		/// <summary>
+		/// 120 - Código de versão 021 no arquivo.
+		/// </summary>
+		vlVersao120 = 20,
+		/// <summary>
+		/// 121 - Código de versão 022 no arquivo.
+		/// </summary>
+		vlVersao121 = 21,
+		/// <summary>
+		/// 122 - Código de versão 023 no arquivo.
+		/// </summary>
+		vlVersao122 = 22,
+		/// <summary>
+		/// 123 - Código de versão 024 no arquivo.
+		/// </summary>
+		vlVersao123 = 23,
+		/// <summary>
+		/// 124 - Código de versão 025 no arquivo.
+		/// </summary>
+		vlVersao124 = 24,
+		/// <summary>
+		/// 125 - Código de versão 026 no arquivo.
+		/// </summary>
+		vlVersao125 = 25
 	}
 
 	/// <summary>
