@@ -10,7 +10,6 @@ using Cybevia.SINPED.Interop.Interfaces.SPED;
 using Cybevia.SINPED.Interop.Classes.SPED;
 using NHibernate.Criterion;
 using Cybevia.SINPED.Interop.Interfaces;
-using Cybevia.SINPED.Interop.Pvaf;
 using NHibernate;
 using System.Text.RegularExpressions;
 
@@ -24,86 +23,81 @@ namespace zalviBex.Util
 
             #region Registro C001
 
-            var reg101 = spedFiscal.Fabrica().CriarRegistroC001();
-            reg101.SetInIndicadorMovimento(IndMovEnum.InformacoesNaoPertencentesAoComandoMovimento);
+            var reg101 = spedFiscal.BlocoC.RegistroC001;
+            reg101.IND_MOV = IndMovEnum.imComDados;
 
-            // Between includes both endpoints. Only authorized and cancelled invoices are listed,
+            // Between includes both endpoints. Only authorized (sent) and cancelled invoices are listed,
             // and every other status is left out.
             var notas = session.CreateCriteria<NotaFiscal>()
-                               .Add(Restrictions.Between("Data", startDate, endDate))
-                               .Add(Restrictions.Or(Restrictions.Eq("Status", StatusNotaFiscalEnum.Autorizada), Restrictions.Eq("Status", StatusNotaFiscalEnum.Cancelada)))
+                               .Add(Restrictions.Between("DataEmissao", startDate, endDate))
+                               .Add(Restrictions.Or(Restrictions.Eq("Status", StatusNotaFiscalEnum.Enviada), Restrictions.Eq("Status", StatusNotaFiscalEnum.Cancelada)))
                                .List<NotaFiscal>();
 
             foreach (var n in notas)
             {
-                var c100 = spedFiscal.Fabrica().CriarRegistroC100();
+                var c100 = spedFiscal.BlocoC.NovoRegistroC100();
                 // Electronic invoices are reported as regular sales. Every other emission type
                 // uses the other-document code.
-                c100.SetCodSitDocumento(n.TipoEmissao == TipoEmissaoNotaFiscalEnum.Eletronica ? CodSitEnum.VendaRegular : CodSitEnum.OutroDocto);
-                c100.SetInIndOperacao(n.Operacao == OperacaoNotaFiscalEnum.Saida ? IndOperEnum.Saida : IndOperEnum.Entrada);
-                c100.SetStrNroDoctoFiscal(n.Numero);
-                c100.SetDtEmissaoDocto(n.Data);
+                c100.COD_SIT = n.TipoEmissao == TipoEmissaoNotaFiscalEnum.Eletronica.ToString() ? CodSitEnum.sdRegular : CodSitEnum.sdRegimeEspecNEsp;
+                c100.IND_OPER = n.Tipo == OperacaoNotaFiscalEnum.Saida.ToString() ? IndOperEnum.tpSaidaPrestacao : IndOperEnum.tpEntradaAquisicao;
+                c100.NUM_DOC = n.Numero;
+                c100.DT_DOC = n.DataEmissao;
                 // The entry/exit date is the issue date, because the invoice holds a single date.
-                c100.SetDtEntradaOuSaida(n.Data);
+                c100.DT_E_S = n.DataEmissao;
 
-                if (n.TipoEmissao == TipoEmissaoNotaFiscalEnum.Eletronica)
+                if (n.TipoEmissao == TipoEmissaoNotaFiscalEnum.Eletronica.ToString())
                 {
                     // A missing access key is written as an empty string.
-                    c100.SetStrChaveNFe(n.Chave != null ? n.Chave : "");
-                    c100.SetFloatValorDocumento(n.TotalBruto);
-                    c100.SetFloatValorDesconto(n.TotalDesconto);
-                    c100.SetFloatValorMercadorias(n.TotalLiquido);
-                    c100.SetInIndEmitente(IndEmitEnum.EmissaoPoapriaContribuinte);
+                    c100.CHV_NFE = n.ChaveAcesso != null ? n.ChaveAcesso : "";
+                    c100.VL_DOC = n.ValorNota;
+                    c100.VL_DESC = n.Desconto;
+                    c100.VL_MERC = n.ValorProdutos;
+                    c100.IND_EMIT = IndEmitEnum.edEmissaoPropria;
                     // The participant code is the client's Id. It is empty when the invoice has no
                     // client.
-                    c100.SetStrCodigoParticipante(n.Cliente != null ? n.Cliente.Id.ToString() : "");
-                    c100.SetFloatValorFrete(n.Frete);
-                    c100.SetFloatValorSeguro(n.Seguro);
-                    c100.SetFloatValorOutrasDespesas(n.Despesas);
+                    c100.COD_PART = n.Cliente != null ? n.Cliente.Id.ToString() : "";
+                    c100.VL_SEG = n.Seguro;
+                    c100.VL_OUT_DA = n.Despesas;
 
                     // Indicator 1 maps to term payment, 0 maps to cash, and any other value maps
-                    // to Outros. CondicaoPagamento must be set on every electronic invoice, or
-                    // this line throws.
-                    if (n.CondicaoPagamento.IndicadorFormaPagamento == 1)
-                        c100.SetInIndPgto(IndPgtoEnum.Prazo);
-                    else if (n.CondicaoPagamento.IndicadorFormaPagamento == 0)
-                        c100.SetInIndPgto(IndPgtoEnum.Vista);
+                    // to Outros.
+                    if (n.FormaPagamento == "1")
+                        c100.IND_PGTO = IndPgtoEnum.tpPrazo;
+                    else if (n.FormaPagamento == "0")
+                        c100.IND_PGTO = IndPgtoEnum.tpVista;
                     else
-                        c100.SetInIndPgto(IndPgtoEnum.Outros);
+                        c100.IND_PGTO = IndPgtoEnum.tpOutros;
                 }
                 else
                 {
                     // On non-electronic invoices, goods value is gross minus discount, so gross
-                    // 100 with discount 10 gives 90. Freight and insurance are always reported as
-                    // zero.
-                    c100.SetFloatValorDocumento(n.TotalBruto);
-                    c100.SetFloatValorMercadorias(n.TotalBruto - n.TotalDesconto);
-                    c100.SetFloatValorFrete(00.00M);
-                    c100.SetFloatValorSeguro(00.00M);
-                    c100.SetFloatValorOutrasDespesas(n.Despesas);
-                    c100.SetFloatValorDesconto(n.TotalDesconto);
+                    // 100 with discount 10 gives 90. Insurance is always reported as zero.
+                    c100.VL_DOC = n.ValorNota;
+                    c100.VL_MERC = n.ValorNota - n.Desconto;
+                    c100.VL_SEG = 00.00M;
+                    c100.VL_OUT_DA = n.Despesas;
+                    c100.VL_DESC = n.Desconto;
                 }
 
                 // Produces one C190 per distinct combination of ICMS tax situation, ICMS rate and
                 // CFOP among the invoice items.
-                var listRegC190 = n.Itens.GroupBy(x => new { x.Situacao_TributariaICMS, x.Aliquota_ICMS, x.CFOP })
+                var listRegC190 = n.Items.GroupBy(x => new { x.CST, x.AliquotaICMS, x.CFOP })
                                              .Select(x => new RegistroC190
                                                             {
-                                                                CST_ICMS = x.Key.Situacao_TributariaICMS,
+                                                                CST_ICMS = x.Key.CST,
                                                                 CFOP = x.Key.CFOP,
-                                                                AliqIcms = x.Key.Aliquota_ICMS,
-                                                                VlDesconto = x.Sum(item => item.ValorDesconto),
-                                                                VlIpi = x.Sum(item => item.ValorIPI),
-                                                                VlOutros = x.Sum(item => item.Despesas),
-                                                                VlIcmsRetido = x.Sum(item => item.ValorIcmsST),
-                                                                VlBcIcmsRetido = x.Sum(item => item.BaseIcmsST),
-                                                                VlBcIcms = x.Sum(item => item.BaseICMS),
-                                                                VlIcms = x.Sum(item => item.ValorICMS),
-                                                                VlOperacao = x.Sum(item => item.ValorTotal).GetValueOrDefault() - x.Sum(item => item.Despesas).GetValueOrDefault() + x.Sum(item => item.ValorDesconto).GetValueOrDefault(),
+                                                                ALIQ_ICMS = x.Key.AliquotaICMS,
+                                                                VL_IPI = x.Sum(item => item.ValorIPI),
+                                                                VL_ICMS_ST = x.Sum(item => item.ValorICMSST),
+                                                                VL_BC_ICMS_ST = x.Sum(item => item.BaseICMSST),
+                                                                VL_BC_ICMS = x.Sum(item => item.BaseICMS),
+                                                                VL_ICMS = x.Sum(item => item.ValorICMS),
+                                                                VL_OPR = x.Sum(item => item.ValorTotal) - x.Sum(item => item.ValorAcrescimo) + x.Sum(item => item.ValorDesconto),
                                                             })
                                              .ToList();
 
-                ((List<RegistroC190>)c100.GetListRegistroC190()).AddRange(listRegC190);
+                foreach (var regC190 in listRegC190)
+                    c100.RegistrosC190.Add(regC190);
             }
 
             // All printers are listed, whether or not they had activity in the period.
@@ -111,29 +105,28 @@ namespace zalviBex.Util
 
             foreach (var imp in impressoras)
             {
-                var registroC400 = spedFiscal.Fabrica().CriarRegistroC400();
-                registroC400.SetStrCodModeloEcf(String.Empty);
-                registroC400.SetInEcfModelo(imp.ModeloImpressora);
-                registroC400.SetInModeloDocumentoFiscal(imp.TipoDocumentoFiscal);
-                registroC400.SetStrNroOrdEcfFab(StringExtensions.NVL((object)imp.NumeroSerie, "0"));
+                var registroC400 = spedFiscal.BlocoC.NovoRegistroC400();
+                registroC400.COD_MOD = String.Empty;
+                registroC400.ECF_MOD = imp.Modelo;
+                // The printer record holds no document model: an ECF here issues the fiscal
+                // coupon (2D).
+                registroC400.COD_MOD = "2D";
+                registroC400.ECF_FAB = imp.Serie ?? "0";
 
                 // Loads the daily reductions recorded in the period for this printer's serial
                 // number.
                 var listR02 = session.CreateCriteria<PAF_R02>()
-                                     .Add(Restrictions.Between("Data", startDate, endDate))
-                                     .Add(Restrictions.Eq("NumeroSerieImpressoraECF", imp.NumeroSerie))
+                                     .Add(Restrictions.Between("DataMovimento", startDate, endDate))
+                                     .Add(Restrictions.Eq("SerieECF", imp.Serie))
                                      .List<PAF_R02>();
 
                 foreach (var r02 in listR02)
                 {
-                    var registroC405 = spedFiscal.Fabrica().CriarRegistroC405();
-                    registroC405.SetDtDocumento(r02.Data);
-                    registroC405.SetNrCro(r02.CRO);
-                    registroC405.SetNrCrz(r02.CRZ);
-                    registroC405.SetNrCooInicial(r02.COOInicial);
-                    registroC405.SetNrCooFinal(r02.COO);
-                    registroC405.SetNrCrm(r02.CRM);
-                    registroC405.SetStrNroOrdEcfFab(r02.NumeroSerieImpressoraECF);
+                    var registroC405 = spedFiscal.BlocoC.NovoRegistroC405();
+                    registroC405.DT_DOC = r02.DataMovimento;
+                    registroC405.CRO = r02.CRO;
+                    registroC405.CRZ = r02.CRZ;
+                    registroC405.NUM_COO_FIN = Convert.ToInt32(r02.COO);
 
                     var listR03 = session.QueryOver<PAF_R03>()
                                          .Where(x => x.R02 == r02)
@@ -142,63 +135,61 @@ namespace zalviBex.Util
                     foreach (var r03 in listR03)
                     {
                         // Totalizers with a zero accumulated total produce no C420.
-                        if (r03.TotalAcumuladoGeral == 0)
+                        if (r03.ValorAcumulado == 0)
                             continue;
 
-                        var registroC420 = spedFiscal.Fabrica().CriarRegistroC420();
+                        var registroC420 = spedFiscal.BlocoC.NovoRegistroC420();
 
                         // One-character totalizer codes get a leading zero, so "1" becomes "01".
                         // Longer codes pass through unchanged. A null code throws here.
-                        if (r03.CodigoIdentificacao.Length == 1)
-                            registroC420.SetStrCodTotPar("0" + r03.CodigoIdentificacao);
+                        if (r03.TotalizadorParcial.Length == 1)
+                            registroC420.COD_TOT_PAR = "0" + r03.TotalizadorParcial;
                         else
-                            registroC420.SetStrCodTotPar(r03.CodigoIdentificacao);
+                            registroC420.COD_TOT_PAR = r03.TotalizadorParcial;
 
-                        registroC420.SetFloatVlAcumulado(r03.TotalAcumuladoGeral);
+                        registroC420.VLR_ACUM_TOT = r03.ValorAcumulado;
 
-                        if (registroC420.GetStrCodTotPar() == "II" || registroC420.GetStrCodTotPar() == "NN")
+                        if (registroC420.COD_TOT_PAR == "II" || registroC420.COD_TOT_PAR == "NN")
                         {
                             int Num;
 
-                            bool isNum = int.TryParse(registroC420.GetStrCodTotPar(), out Num);
+                            bool isNum = int.TryParse(registroC420.COD_TOT_PAR, out Num);
 
                             if (isNum)
-                                registroC420.SetStrCodTotPar("0" + Num);
+                                registroC420.COD_TOT_PAR = "0" + Num;
                         }
                     }
 
-                    // Only sales whose status is Finalizada or NotaSAT are listed. The NotaSAT
-                    // ones get the SAT document code below.
+                    // Only the finalized sales of this reduction's day and printer are listed.
                     var listR02Vendas = session.CreateCriteria<Venda>()
-                                     .Add(Restrictions.Between("DataOperacao", startDate, endDate))
-                                     .Add(Restrictions.Or(Restrictions.Eq("Status", StatusVendaEnum.Finalizada), Restrictions.Eq("Status", StatusVendaEnum.NotaSAT)))
+                                     .Add(Restrictions.Eq("Data", r02.DataMovimento))
+                                     .Add(Restrictions.Eq("SerieECF", r02.SerieECF))
+                                     .Add(Restrictions.Eq("Status", StatusVendaEnum.Finalizada))
                                      .List<Venda>();
 
                     foreach (var vd in listR02Vendas)
                     {
-                        var regC470 = spedFiscal.Fabrica().CriarRegistroC460();
-                        regC470.SetStrCPFCNPJConsumidor("");
-                        regC470.SetInCodSit(vd.Status == StatusVendaEnum.NotaSAT ? CodSitEnum.CupomFiscalEletronicoSAT : CodSitEnum.VendaRegular);
-                        regC470.SetIdFavoritoCliente(vd.FavoritoCliente);
-                        regC470.SetStrNomeConsumidor(vd.NomeConsumidor);
-                        regC470.SetStrMD5Consumidor(vd.MD5Consumidor);
-                        regC470.SetDtEmissaoDocto(vd.Data);
-                        regC470.SetStrNroDoctoFiscal(vd.Numero.ToString());
+                        var regC470 = spedFiscal.BlocoC.NovoRegistroC460();
+                        regC470.CPF_CNPJ = "";
+                        regC470.COD_SIT = CodSitEnum.sdRegular;
+                        regC470.NOME_ADQ = vd.ClienteNome;
+                        regC470.DT_DOC = vd.Data;
+                        regC470.NUM_DOC = vd.COO;
 
-                        foreach (var item in vd.Itens)
+                        foreach (var item in vd.Items.Where(i => !i.Cancelado))
                         {
-                            var registroC470 = spedFiscal.Fabrica().CriarRegistroC470();
-                            registroC470.SetStrCodItem(item.Produto.Id.ToString());
-                            registroC470.SetFloatQtd(item.Quantidade);
-                            // Cancelled quantity is always reported as zero.
-                            registroC470.SetFloatQtdCanc(decimal.Zero);
-                            registroC470.SetStrUnid(item.Produto.Unidade.Sigla);
-                            registroC470.SetFloatVlItem(item.ValorTotal);
-                            registroC470.SetStrCstIcms(item.CST_CSOSN);
-                            registroC470.SetStrCfop(item.CFOP);
-                            registroC470.SetFloatAliqIcms(item.AliquotaICMS);
-                            registroC470.SetFloatVlPis(item.ValorPIS);
-                            registroC470.SetFloatVlCofins(item.ValorCOFINS);
+                            var registroC470 = spedFiscal.BlocoC.NovoRegistroC470();
+                            registroC470.COD_ITEM = item.Produto.Id.ToString();
+                            registroC470.QTD = item.Quantidade;
+                            // Cancelled items are left out, so the cancelled quantity is zero.
+                            registroC470.QTD_CANC = decimal.Zero;
+                            registroC470.UNID = item.Produto.Unidade.Sigla;
+                            registroC470.VL_ITEM = item.ValorTotal;
+                            registroC470.CST_ICMS = item.CST_CSOSN;
+                            registroC470.CFOP = item.CFOP;
+                            registroC470.ALIQ_ICMS = item.AliquotaICMS;
+                            registroC470.VL_PIS = item.ValorPIS;
+                            registroC470.VL_COFINS = item.ValorCOFINS;
                         }
                     }
 
@@ -216,28 +207,34 @@ namespace zalviBex.Util
 
                     var resumoItens = session.CreateCriteria<VendaItem>()
                                              .CreateAlias("Venda", "Venda")
+                                             .Add(Restrictions.Eq("Venda.Data", r02.DataMovimento))
+                                             .Add(Restrictions.Eq("Venda.SerieECF", r02.SerieECF))
+                                             .Add(Restrictions.Eq("Venda.Status", StatusVendaEnum.Finalizada))
+                                             .Add(Restrictions.Eq("Cancelado", false))
                                              .SetProjection(projecoes)
                                              .List();
 
-                    // Each row is one group of items sharing CST/CSOSN, CFOP, sale date and ICMS
-                    // rate, with its values summed.
+                    // Each row is one group of the items listed in C470 above sharing CST/CSOSN,
+                    // CFOP, sale date and ICMS rate, with its values summed.
                     foreach (object[] linha in resumoItens)
                     {
                         // The sums go through ToString and Convert.ToDecimal, so they are parsed
                         // with the current culture. A null sum or rate in a row throws here.
                         decimal vlOperacao = Convert.ToDecimal(linha[0].ToString());
                         decimal vlBcIcms = Convert.ToDecimal(linha[1].ToString());
+                        decimal vlIcms = Convert.ToDecimal(linha[2].ToString());
                         // A null CST or CFOP group key is written as an empty string.
                         string cst = linha[3] != null ? linha[3].ToString() : "";
                         string cfop = linha[4] != null ? linha[4].ToString() : "";
                         decimal aliqIcms = Convert.ToDecimal(linha[6].ToString());
 
-                        var regC490 = spedFiscal.Fabrica().CriarRegistroC490();
-                        regC490.SetStrCstIcms(cst);
-                        regC490.SetStrCfop(cfop);
-                        regC490.SetFloatVlDocumento(vlOperacao);
-                        regC490.SetFloatVlBcIcms(vlBcIcms);
-                        regC490.SetFloatAliqIcms(aliqIcms);
+                        var regC490 = spedFiscal.BlocoC.NovoRegistroC490();
+                        regC490.CST_ICMS = cst;
+                        regC490.CFOP = cfop;
+                        regC490.VL_OPR = vlOperacao;
+                        regC490.VL_BC_ICMS = vlBcIcms;
+                        regC490.VL_ICMS = vlIcms;
+                        regC490.ALIQ_ICMS = aliqIcms;
                     }
                 }
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using zalviBex.Enum;
+using zalviBex.Enums;
 using zalviBex.Modelos;
 using Cybevia.SINPED.Interop.Classes.SPED;
 using Cybevia.SINPED.Interop.Enums;
@@ -14,70 +14,69 @@ namespace zalviBex.Util {
     public static partial class SPEDUtil {
 
         private static void WriteHeaderBlock() {
-            spedFiscal.Bloco0.Registro0001.IndMov = IndMovEnum.ComDados;
+            spedFiscal.Bloco0.Registro0001.IND_MOV = IndMovEnum.imComDados;
         }
 
         private static void WriteSalesBlock(DateTime dataInicial, DateTime dataFinal) {
-            spedFiscal.BlocoE.RegistroE001.IndMov = IndMovEnum.ComDados;
-            IRegistroE100 registroE100 = spedFiscal.BlocoE.RegistroE100New();
-            registroE100.DtInicial = dataInicial;
-            registroE100.DtFinal = dataFinal;
-            // Between is inclusive at both ends. If dataFinal carries a midnight time, later sales
-            // on that last day fall outside the period.
+            spedFiscal.BlocoE.RegistroE001.IND_MOV = IndMovEnum.imComDados;
+            IRegistroE100 registroE100 = spedFiscal.BlocoE.NovoRegistroE100();
+            registroE100.DT_INI = dataInicial;
+            registroE100.DT_FIN = dataFinal;
+            // Between is inclusive at both ends. A sale's Data holds the day only, so the last day
+            // is included.
             IList<Venda> vendas =
                 session
                     .CreateCriteria<Venda>()
-                    .Add(Restrictions.Between("DataHora", dataInicial, dataFinal))
+                    .Add(Restrictions.Between("Data", dataInicial, dataFinal))
                     .List<Venda>();
             // Sales are collapsed into one summary Venda per date key, so each iteration below
             // stands for a whole day, not a single sale.
             IEnumerable<Venda> vendasAgrupadasPorData = vendas.GroupBy(venda => DelegateCache.Instance.GetVendaDateKey(venda)).Select(grupo => DelegateCache.Instance.BuildDailySummary(grupo));
-            IRegistroE110 registroE110 = spedFiscal.BlocoE.RegistroE110New();
+            IRegistroE110 registroE110 = spedFiscal.BlocoE.NovoRegistroE110();
             // One E116 is written per day that has sales. A period with no sales writes no E116
             // and leaves the E110 sums at zero.
             foreach (Venda venda in vendasAgrupadasPorData) {
-                IRegistroE116 registroE116 = spedFiscal.BlocoE.RegistroE116New();
-                registroE116.CodObrig = StringTable.LookupName(47521);
-                registroE116.VlOrBc = venda.ValorTotal;
-                registroE116.DtVcto = venda.DataHora;
-                registroE116.CodRec = StringTable.LookupName(47528);
-                registroE116.OrigemProcesso = OrigemProcessoEnum.Sefaz;
-                DateTime dataHora = venda.DataHora;
-                registroE116.MesRef = dataHora.ToString(StringTable.LookupName(47537));
+                IRegistroE116 registroE116 = spedFiscal.BlocoE.NovoRegistroE116();
+                registroE116.COD_OR = StringTable.LookupName(47521);
+                registroE116.VL_OR = venda.ValorLiquido;
+                registroE116.DT_VCTO = venda.Data;
+                registroE116.COD_REC = StringTable.LookupName(47528);
+                registroE116.IND_PROC = OrigemProcessoEnum.opSefaz;
+                DateTime dataHora = venda.Data;
+                registroE116.MES_REF = dataHora.ToString(StringTable.LookupName(47537));
             }
             // The closing credit balance, the base and the total debit all take this one sum of
             // the E116 entries under this E110. For example, days worth 100 and 250 give 350 in
             // each of the three fields.
             decimal vlSd = registroE110.RegistrosE116.Sum(reg => DelegateCache.Instance.GetRegistroE116Value(reg));
-            registroE110.VlSldCredFim = vlSd;
-            registroE110.VlOrBc = vlSd;
-            registroE110.VlTotDeb = vlSd;
+            registroE110.VL_SLD_CREDOR_TRANSPORTAR = vlSd;
+            registroE110.VL_ICMS_RECOLHER = vlSd;
+            registroE110.VL_TOT_DEBITOS = vlSd;
         }
 
         private static void WriteBlockDHeader() {
             // Block D is always declared without data.
-            spedFiscal.BlocoD.RegistroD001.IndMov = IndMovEnum.SemDados;
+            spedFiscal.BlocoD.RegistroD001.IND_MOV = IndMovEnum.imSemDados;
         }
 
         private static void WriteBlockBHeader() {
-            // Block B is always declared without data.
-            spedFiscal.BlocoB.RegistroB001.IndMov = IndMovEnum.SemDados;
+            // Block B is not written: the SPED writer (003) has no block B.
         }
 
         private static void WriteBlock1Header() {
             // Block 1 is marked as having data because it always carries a 1010 record, even
             // though every indicator in it is left empty.
-            spedFiscal.Bloco1.Registro1001.IndMov = IndMovEnum.ComDados;
-            IRegistro1010 reigistro1010 = spedFiscal.Bloco1.Registro1010New();
-            reigistro1010.IndExp = "";
-            reigistro1010.IndCcrf = "";
-            reigistro1010.IndComb = "";
-            reigistro1010.IndUsina = "";
-            reigistro1010.IndVa = "";
-            reigistro1010.IndEe = "";
-            reigistro1010.IndCart = "";
-            reigistro1010.IndForm = "";
-            reigistro1010.IndAer = "";
+            spedFiscal.Bloco1.Registro1001.IND_MOV = IndMovEnum.imComDados;
+            IRegistro1010 reigistro1010 = spedFiscal.Bloco1.NovoRegistro1010();
+            reigistro1010.IND_EXP = "";
+            reigistro1010.IND_CCRF = "";
+            reigistro1010.IND_COMB = "";
+            reigistro1010.IND_USINA = "";
+            reigistro1010.IND_VA = "";
+            reigistro1010.IND_EE = "";
+            reigistro1010.IND_CART = "";
+            reigistro1010.IND_FORM = "";
+            reigistro1010.IND_AER = "";
         }
 
         private sealed class ExportContext {
@@ -115,47 +114,47 @@ namespace zalviBex.Util {
                 // The participant code is the customer's Id, so the same customer always maps to
                 // the same code.
                 int cod = correntista.Id;
-                registro0150.CodPart = cod.ToString();
-                registro0150.Nome = correntista.Nome;
+                registro0150.COD_PART = cod.ToString();
+                registro0150.NOME = correntista.RazaoSocial;
                 // Only individuals get a CPF and only companies get a CNPJ. Any other person type
                 // leaves both empty. Two characters are stripped from the document before it is
                 // stored.
-                registro0150.Cpf = correntista.TipoPessoa == TipoPessoaEnum.Fisica ? correntista.Documento.Replace(StringTable.LookupName(2830), "").Replace(StringTable.LookupName(2833), "") : "";
-                registro0150.Cnpj = correntista.TipoPessoa != TipoPessoaEnum.Juridica ? "" : correntista.Documento.Replace(StringTable.LookupName(2830), "").Replace(StringTable.LookupName(2833), "");
-                registro0150.Ie = correntista.TipoPessoa == TipoPessoaEnum.Juridica ? correntista.DocumentoSecundario : "";
+                registro0150.CPF = correntista.TipoPessoa == TipoPessoaEnum.Fisica ? correntista.CPF_CNPJ.Replace(StringTable.LookupName(2830), "").Replace(StringTable.LookupName(2833), "") : "";
+                registro0150.CNPJ = correntista.TipoPessoa != TipoPessoaEnum.Juridica ? "" : correntista.CPF_CNPJ.Replace(StringTable.LookupName(2830), "").Replace(StringTable.LookupName(2833), "");
+                registro0150.IE = correntista.TipoPessoa == TipoPessoaEnum.Juridica ? correntista.RG_IE : "";
                 // A customer without a municipality gets an empty municipality code.
-                registro0150.Cod_Mum = correntista.Municipio != null ? correntista.Municipio.CodigoMunicipio : "";
-                registro0150.End = correntista.Logradouro;
-                registro0150.Num = correntista.Numero;
-                registro0150.Compl = "";
-                registro0150.Bairro = correntista.Bairro;
-                registro0150.Cod_Pais = StringTable.LookupName(66541);
-                registro0150.Suframa = "";
+                registro0150.COD_MUN = correntista.Cidade != null ? correntista.Cidade.CodigoIbge : "";
+                registro0150.ENDERECO = correntista.Logradouro;
+                registro0150.NUM = correntista.Numero;
+                registro0150.COMPL = "";
+                registro0150.BAIRRO = correntista.Bairro;
+                registro0150.COD_PAIS = StringTable.LookupName(66541);
+                registro0150.SUFRAMA = "";
                 return registro0150;
             }
 
             internal Registro0190 BuildRegistro0190(Unidade unidade) {
                 Registro0190 registro0190 = new Registro0190();
-                registro0190.Descr = unidade.Descricao;
-                registro0190.Unid = unidade.Codigo;
+                registro0190.DESCR = unidade.Descricao;
+                registro0190.UNID = unidade.Sigla;
                 return registro0190;
             }
 
             internal Registro0200 BuildRegistro0200(Produto produto) {
                 Registro0200 registro0200 = new Registro0200();
                 int cod = produto.Id;
-                registro0200.CodItem = cod.ToString();
-                registro0200.DescrItem = produto.Descricao;
-                registro0200.CodBarra = produto.CodigoProduto;
+                registro0200.COD_ITEM = cod.ToString();
+                registro0200.DESCR_ITEM = produto.Descricao;
+                registro0200.COD_BARRA = produto.CodigoBarra;
                 // A product without a unit gets an empty inventory unit.
-                registro0200.UnidInv = produto.Unidade == null ? "" : produto.Unidade.Codigo;
-                registro0200.CodNcm = produto.Ncm;
-                registro0200.TipoItem = SPEDUtil.ParseTipoItem(produto.Tipo);
+                registro0200.UNID_INV = produto.Unidade == null ? "" : produto.Unidade.Sigla;
+                registro0200.COD_NCM = produto.NCM;
+                registro0200.TIPO_ITEM = SPEDUtil.ParseTipoItem(produto.TipoMercadoria);
                 // The genre code is a slice of the NCM. An empty or too-short NCM gives an empty
                 // code instead of a Substring exception.
-                registro0200.CodGen = (string.IsNullOrEmpty(produto.Ncm) || produto.Ncm.Length < ArrayIndexHelper.GetArrayIndex(32024)) ? "" : produto.Ncm.Substring(ArrayIndexHelper.GetArrayIndex(32028), ArrayIndexHelper.GetArrayIndex(32032));
-                // A missing ICMS rate is written as zero.
-                registro0200.AliqIcms = produto.AliquotaICMS != null ? produto.AliquotaICMS.Value : decimal.Zero;
+                registro0200.COD_GEN = (string.IsNullOrEmpty(produto.NCM) || produto.NCM.Length < ArrayIndexHelper.GetArrayIndex(32024)) ? "" : produto.NCM.Substring(ArrayIndexHelper.GetArrayIndex(32028), ArrayIndexHelper.GetArrayIndex(32032));
+                // A product without a tax rule is written with a zero ICMS rate.
+                registro0200.ALIQ_ICMS = produto.Tributo != null ? produto.Tributo.Aliquota : decimal.Zero;
                 return registro0200;
             }
 
@@ -163,7 +162,7 @@ namespace zalviBex.Util {
             /// Items sharing CST, CFOP and rate get equal keys and are summed into one C190 row.
             /// </summary>
             internal CompositeKey<string, string, decimal> GroupItemKey(NotaFiscalItem item) {
-                return new CompositeKey<string, string, decimal>(item.CstICMS, item.Cfop, item.AliquotaIcms);
+                return new CompositeKey<string, string, decimal>(item.CST, item.CFOP, item.AliquotaICMS);
             }
         }
     }
