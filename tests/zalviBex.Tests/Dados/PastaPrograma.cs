@@ -34,8 +34,14 @@ namespace zalviBex.Tests.Dados
 
         public Programa Iniciar()
         {
+            return Iniciar<Programa>();
+        }
+
+        /// <summary>Creates the given runner of the program's code inside the folder's AppDomain.</summary>
+        public T Iniciar<T>() where T : MarshalByRefObject
+        {
             dominio = AppDomain.CreateDomain(Pasta, null, new AppDomainSetup { ApplicationBase = Pasta });
-            return (Programa)dominio.CreateInstanceAndUnwrap(typeof(Programa).Assembly.FullName, typeof(Programa).FullName);
+            return (T)dominio.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
         }
 
         public void Dispose()

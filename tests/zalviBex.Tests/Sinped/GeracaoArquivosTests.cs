@@ -14,6 +14,7 @@ namespace zalviBex.Tests.Sinped
     /// The jobs of 003. They share the native writer's buffer, so they stay in one class (run one
     /// after another). The files go where 003 puts them: beside Cybevia.SINPED.Interop.dll.
     /// </summary>
+    [Collection("SINPED")]
     public class GeracaoArquivosTests
     {
         static string Caminho(string nome) => Path.Combine(Path.GetDirectoryName(typeof(SpedFiscal).Assembly.Location), nome);
