@@ -34,6 +34,21 @@ namespace zalviBex
 		public static bool Mobile = false;
 
 		/// <summary>
+		/// Pasta do programa; os relatórios ficam na sua subpasta PDV_RELATORIOS e os gerados (PDF) em PDV_RELATORIOS_GERADOS.
+		/// </summary>
+		public static string DiretorioAplicacao = System.AppDomain.CurrentDomain.BaseDirectory;
+		public const string PDV_RELATORIOS = "Relatorios";
+		public const string PDV_RELATORIOS_GERADOS = "RelatoriosGerados";
+		public const string PDV_RELATORIO_MOVIMENTACAO = "movimentacao.mrt";
+		public const string PDV_RELATORIO_TEF = "comprovante_tef.mrt";
+		public const string PDV_RELATORIO_SANGRIA = "sangria.mrt";
+		public const string PDV_RELATORIO_SUPRIMENTO = "suprimento.mrt";
+		/// <summary>
+		/// Formato de data e hora dos relatórios.
+		/// </summary>
+		public const string DTFORMAT = "dd/MM/yyyy HH:mm:ss";
+
+		/// <summary>
 		/// Sale options copied into each new Venda.
 		/// </summary>
 		public static class Configuracoes

@@ -61,6 +61,7 @@ namespace zalviBex.Mapeamento
             Map(x => x.VersaoDB);
             Map(x => x.NaoExibirRetornoNFCe);
             Map(x => x.TipoImpressora);
+            Map(x => x.ImpressaoAutomatica);
         }
     }
 }

@@ -137,6 +137,8 @@ namespace zalviBex.Modelos {
 
         public virtual TipoImpressoraEnum TipoImpressora { get; set; }
 
+        public virtual Boolean ImpressaoAutomatica { get; set; }
+
     }
 
 }

@@ -12,6 +12,14 @@ namespace zalviBex.Util
 {
     public class RelatorioUtil
     {
+        /// <summary>
+        /// Registra o adaptador SQLite (004) antes do primeiro relatório: o motor acha por ele o tipo do banco dos arquivos.
+        /// </summary>
+        static RelatorioUtil()
+        {
+            StiReport.RegisterAdapter(new StiSQLiteAdapterService());
+        }
+
         public static ImpressoraNF GetImpressoraNF()
         {
             // This requires the cash-register form instance to exist already.
@@ -29,7 +37,7 @@ namespace zalviBex.Util
                 // If the report file is missing, nothing happens and no message is shown.
                 if (File.Exists(nome_relatorio))
                 {
-                    StiReport report = GerarRelatorio(nome_relatorio, new[] { "movimento_id=" + movimento.MovimentoId });
+                    StiReport report = GerarRelatorio(nome_relatorio, new[] { "movimento_id=" + movimento.Id });
                     // With automatic printing on, the report prints without a printer dialog and
                     // the preview still opens.
                     if (AppInfo.Configuracao.ImpressaoAutomatica) report.Print(false);
@@ -125,11 +133,11 @@ namespace zalviBex.Util
             try
             {
                 string nome_relatorio = AppInfo.PDV_RELATORIO_SANGRIA;
-                StiReport report = GerarRelatorio(nome_relatorio, new[] { "SangriaId=" + sangria.SangriaId
-                                                                        , "Descricao=" + sangria.Descricao
-                                                                        , "VendaId=" + AppInfo.Movimento.MovimentoId
+                StiReport report = GerarRelatorio(nome_relatorio, new[] { "SangriaId=" + sangria.Id
+                                                                        , "Descricao=" + sangria.Historico
+                                                                        , "VendaId=" + AppInfo.Movimento.Id
                                                                         , "Valor=" + sangria.Valor.ToString("0.00")
-                                                                        , "DataCadastro=" + sangria.DataCadastro.ToString(AppInfo.DTFORMAT) });
+                                                                        , "DataCadastro=" + sangria.Data.ToString(AppInfo.DTFORMAT) });
 
                 if (AppInfo.Configuracao.ImpressaoAutomatica) report.Print(false);
                 report.Show(true);
@@ -149,11 +157,11 @@ namespace zalviBex.Util
             try
             {
                 string nome_relatorio = AppInfo.PDV_RELATORIO_SUPRIMENTO;
-                StiReport report = GerarRelatorio(nome_relatorio, new[] { "SuprimentoId=" + suprimento.SuprimentoId
-                                                                        , "Descricao=" + suprimento.Descricao
-                                                                        , "VendaId=" + AppInfo.Movimento.MovimentoId
+                StiReport report = GerarRelatorio(nome_relatorio, new[] { "SuprimentoId=" + suprimento.Id
+                                                                        , "Descricao=" + suprimento.Historico
+                                                                        , "VendaId=" + AppInfo.Movimento.Id
                                                                         , "Valor=" + suprimento.Valor.ToString("0.00")
-                                                                        , "DataCadastro=" + suprimento.DataCadastro.ToString(AppInfo.DTFORMAT) });
+                                                                        , "DataCadastro=" + suprimento.Data.ToString(AppInfo.DTFORMAT) });
                 if (report != null)
                 {
                     if (AppInfo.Configuracao.ImpressaoAutomatica) report.Print(false);
@@ -177,7 +185,7 @@ namespace zalviBex.Util
                 string nome_relatorio = Path.Combine(AppInfo.DiretorioAplicacao, AppInfo.PDV_RELATORIOS, nomeRelatorio);
                 if (File.Exists(nome_relatorio))
                 {
-                    StiReport report = GerarRelatorio(nome_relatorio, new[] { "venda_id=" + venda.VendaId, "UrlNFCe=" + urlNFCe });
+                    StiReport report = GerarRelatorio(nome_relatorio, new[] { "venda_id=" + venda.Id, "UrlNFCe=" + urlNFCe });
                     if (AppInfo.Configuracao.ImpressaoAutomatica) report.Print(false);
 
                     if (exportarPDF)
@@ -190,8 +198,8 @@ namespace zalviBex.Util
                         }
                         // The sale id is padded to nine digits, so sale 42 gives
                         // "000000042_relatorio_nfce.pdf" and file names sort in sale order.
-                        report.ExportDocument(StiExportFormat.Pdf, Path.Combine(AppInfo.DiretorioAplicacao, AppInfo.PDV_RELATORIOS_GERADOS, venda.VendaId.ToString().PadLeft(9, '0') + @"_relatorio_nfce.pdf"));
-                        bool imprimiu = GetImpressoraNF().ImprimirPDF(Path.Combine(AppInfo.DiretorioAplicacao, AppInfo.PDV_RELATORIOS_GERADOS, venda.VendaId.ToString().PadLeft(9, '0') + @"_relatorio_nfce.pdf"));
+                        report.ExportDocument(StiExportFormat.Pdf, Path.Combine(AppInfo.DiretorioAplicacao, AppInfo.PDV_RELATORIOS_GERADOS, venda.Id.ToString().PadLeft(9, '0') + @"_relatorio_nfce.pdf"));
+                        bool imprimiu = GetImpressoraNF().ImprimirPDF(Path.Combine(AppInfo.DiretorioAplicacao, AppInfo.PDV_RELATORIOS_GERADOS, venda.Id.ToString().PadLeft(9, '0') + @"_relatorio_nfce.pdf"));
 
                     }
                     else
@@ -209,9 +217,9 @@ namespace zalviBex.Util
 
         public static void AdaptarConexaoRelatorio(StiReport report)
         {
-            StiDatabase bancoDados = new StiSQLiteDatabase("Connection", String.Format("Data Source={0};Cache Size=4000;Pooling=True;Synchronous=Off;Password={1}",
-                                                                                          AppInfo.ConexaoLocal.Servidor,
-                                                                                          AppInfo.ConexaoLocal.Senha));
+            // No Password key: the program's own connection to the local file has none (SessionFactory).
+            StiDatabase bancoDados = new StiSQLiteDatabase("Connection", String.Format("Data Source={0};Cache Size=4000;Pooling=True;Synchronous=Off",
+                                                                                          AppInfo.ConexaoLocal.Servidor));
 
             // Only the first database entry is replaced. Any further entries stay as they were
             // saved in the report.
