@@ -809,6 +809,8 @@ namespace ACBrFramework.ECF
             if (_Arquivo != null)
                 return;
             _Arquivo = ACBrDevice.ArquivoDoDispositivo(Device.Porta, "ECF");
+            // Ativar lê de novo o arquivo: as listas voltam a ser só as dele.
+            _Formas.Clear(); _Reducoes.Clear(); _Documentos.Clear(); _Itens.Clear(); _Pagamentos.Clear();
             if (!File.Exists(_Arquivo))
             {
                 _NumSerie = "ZB" + ((int)Modelo).ToString("00") + DateTime.Now.ToString("yyMMddHHmmss") + "0001";
