@@ -24,8 +24,8 @@ namespace zalviBex
         /// Both sessions are opened when the instance is built and are used for the whole life of
         /// the instance.
         /// </summary>
-        NHibernate.ISession _ConexaoLocal = Ferramentas.NH.Conexao.Nova(AppInfo.ConexaoLocal);
-        NHibernate.ISession _ConexaoServidor = Ferramentas.NH.Conexao.Nova(AppInfo.ConexaoServidor);
+        NHibernate.ISession _ConexaoLocal = AppInfo.ConexaoLocal.Factory.OpenSession();
+        NHibernate.ISession _ConexaoServidor = AppInfo.ConexaoServidor.Factory.OpenSession();
         Modelos.Venda _Venda = null;
 
         private const string TIRA_DOCUMENTO = "----------------------------";
@@ -56,10 +56,10 @@ namespace zalviBex
         static PAF _PAF = null;
         static string _GuidPAF = string.Empty;
         /// <summary>
-        /// Static and loaded once, when the type is first used. It is shared by every instance, and
-        /// ListarFormasPagamento may fill it.
+        /// Static and created once, when the type is first used. It is shared by every instance, and
+        /// ListarFormasPagamento fills it from the printer.
         /// </summary>
-        static Dictionary<string, string> _IndicesFormaPagamento = AppHelper.Plugins.Impressora.CarregarIndices();
+        static Dictionary<string, string> _IndicesFormaPagamento = new Dictionary<string, string>();
 
         public ACBrECF ECF
         {
@@ -87,14 +87,13 @@ namespace zalviBex
             {
                 // With no printer configured, _ECF stays null. Methods that check _ECF for null
                 // then skip the printer and still return true.
-                if (AppInfo.Configuracao.ImpressoraModelo == Configuracao.ImpressoraModeloEnum.SemImpressora)
+                if (AppInfo.Configuracao.ModeloImpressora == ModeloImpressoraEnum.Nenhum)
                     return true;
 
                 _ECF = new ACBrECF();
-                _ECF.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), AppInfo.Configuracao.ImpressoraModelo.ToString());
-                _ECF.Device.Porta = AppInfo.Configuracao.EcfPorta;
-                _ECF.Device.ArqLOG = AppInfo.Configuracao.EcfArqLog;
-                _ECF.Device.TimeOut = AppInfo.Configuracao.EcfTimeout;
+                _ECF.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), AppInfo.Configuracao.ModeloImpressora.ToString());
+                _ECF.Device.Porta = AppInfo.Configuracao.PortaImpressora;
+                _ECF.Device.TimeOut = AppInfo.Configuracao.TimeoutImpressora;
                 _ECF.OnMsgPoucoPapel += _ECF_OnMsgPoucoPapel;
                 _ECF.AntesCancelaCupom += _ECF_AntesCancelaCupom;
                 _ECF.AntesRelatorioGerencial += _ECF_AntesImprimirRelatorioGerencia;
@@ -110,19 +109,22 @@ namespace zalviBex
                 _ACBrAAC.OnGetChave += _ACBrAAC_OnGetChave;
                 _ACBrAAC.AbrirArquivo();
 
-                // ValorMaximoTrocoCartao is always 0 after initialization. AppInfo receives that 0
-                // only when change on card is allowed.
+                // assina com o EAD os arquivos gerados para o PAF-ECF
+                _ACBrEAD = new ACBrEAD();
+
+                // ValorMaximoTrocoCartao is always 0 after initialization. The TEF gateway receives
+                // that 0 only when change on card is allowed.
                 PermitirTrocoCartao = _ACBrAAC.IdentPAF.Paf.TrocoEmCartao;
                 ValorMaximoTrocoCartao = 0m;
 
                 if (_ACBrAAC.IdentPAF.Paf.TrocoEmCartao)
-                    AppInfo.ValorMaximoTrocoCartao = ValorMaximoTrocoCartao;
+                    TEF.GatewayTEF.AlterarValorMaximoTroco(ValorMaximoTrocoCartao);
 
                 // This GUID is printed in the coupon footer as the MD5 field in FinalizarVenda.
                 _GuidPAF = _ACBrAAC.IdentPAF.Paf.Guid;
 
                 _PAF = new PAF();
-                _PAF.Instancia();
+                _PAF.Inicializar();
 
                 // atualiza os dados do AAC
                 AtualizarPAFInformacoes();
@@ -132,14 +134,14 @@ namespace zalviBex
                 _ECF.Ativar();
 
                 ListarFormasPagamento();
-                Ferramentas.Log.Info("Formas de pagamento do ECF carregadas.");
+                AppInfo.Log.Info("Formas de pagamento do ECF carregadas.");
 
                 // An open coupon or report is resolved before the pending-Z check below runs.
                 VerificarCupomAberto();
-                Ferramentas.Log.Debug("Cupom aberto verificado.");
+                AppInfo.Log.Debug("Cupom aberto verificado.");
 
                 VerificarReducaoZ();
-                Ferramentas.Log.Debug("Redução Z pendente verificada.");
+                AppInfo.Log.Debug("Redução Z pendente verificada.");
 
                 // Exceptions inside this call are swallowed, so registration never makes
                 // initialization fail.
@@ -151,7 +153,8 @@ namespace zalviBex
             {
                 // YES returns true so the caller continues without the printer. NO returns false.
                 // _ECF may already be assigned from the failed attempt.
-                DialogResult _Resultado = zalviBex.IU.Exibir.Pergunta("Ao inicializar a impressora: [{0}]\n\nAperte SIM para continuar sem o equipamento ou NÃO para reiniciar a inicialização da impressora.".FormatString(ex.Message));
+                DialogResult _Resultado = MessageBox.Show("Ao inicializar a impressora: [{0}]\n\nAperte SIM para continuar sem o equipamento ou NÃO para reiniciar a inicialização da impressora.".FormatString(ex.Message),
+                    zalviBex.Idiomas.Palavras.zalviBex_Desenvolvido, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 return _Resultado == DialogResult.Yes;
             }
         }
@@ -164,15 +167,46 @@ namespace zalviBex
         //Gerar arrquivo de listagem dos MD5
         public void GerarListaMD5()
         {
-            _PAF.SalvarArquivoMD5("zalviBex.exe.md5", "zalviBex.exe"); // extensão = .exe MD5
-            _PAF.SalvarArquivoMD5("PafNFCe.dll.md5", "PafNFCe.dll"); // extensão = .dll MD5
+            // identificação do emitente, que o arquivo traz no registro N1
+            Empresa_PAFECF();
 
-            _PAF.GerarListaArquivosMD5("ListaMD5.txt");
+            RegistrarMD5("zalviBex.exe"); // extensão = .exe MD5
+            RegistrarMD5("PafNFCe.dll"); // extensão = .dll MD5
 
-            Ferramentas.Log.Info("Arquivo ListaMD5 gerado com sucesso! Copiar para a SIT.");
+            _PAF.ExportarTXT_N("ListaMD5.txt");
+
+            AppInfo.Log.Info("Arquivo ListaMD5 gerado com sucesso! Copiar para a SIT.");
             // The process ends right after writing the files, so this is never followed by normal
             // start-up.
             Environment.Exit(0);
+        }
+
+        /// <summary>
+        /// Registra no PAF o MD5 de um arquivo do programa. Um arquivo ausente fica fora da lista.
+        /// </summary>
+        private void RegistrarMD5(string arquivo)
+        {
+            if (!File.Exists(arquivo))
+                return;
+
+            using (System.Security.Cryptography.MD5 _MD5 = System.Security.Cryptography.MD5.Create())
+            using (FileStream _Conteudo = File.OpenRead(arquivo))
+                _PAF.RegisterFileHash(Path.GetFileName(arquivo), BitConverter.ToString(_MD5.ComputeHash(_Conteudo)).Replace("-", ""));
+        }
+
+        /// <summary>
+        /// Atualiza no arquivo auxiliar (AAC) o grande total do ECF, quando ele está entre os ECFs
+        /// autorizados. Um ECF fora da lista não é incluído aqui.
+        /// </summary>
+        private void AtualizarPAFInformacoes()
+        {
+            ACBrFramework.AAC.AACECF _Autorizado = _ACBrAAC.IdentPAF.ECFsAutorizados.FirstOrDefault(m => m.NumeroSerie == _ECF.NumSerie);
+
+            if (_Autorizado != null)
+            {
+                _Autorizado.ValorGT = _ECF.GrandeTotal;
+                _ACBrAAC.SalvarArquivo();
+            }
         }
 
         /// <summary>
@@ -182,7 +216,7 @@ namespace zalviBex
         {
             try
             {
-                ISession _Conexao = Ferramentas.NH.Conexao.Nova(AppInfo.ConexaoServidor);
+                ISession _Conexao = AppInfo.ConexaoServidor.Factory.OpenSession();
 
                 if (_Conexao == null)
                     throw new Exception("Nenhuma configuração encontrada para o Paf.");
@@ -200,7 +234,6 @@ namespace zalviBex
                     _PafConfiguracao = new Modelos.PAF_Impressora();
                     _PafConfiguracao.Serie = _ECF.NumSerie;
                     _PafConfiguracao.Modelo = _ECF.Modelo.ToString();
-                    _PafConfiguracao.ECF_NumID_ECF = _ECF.NumECF;
 
                     _Conexao.Save(_PafConfiguracao);
                     _Conexao.Flush();
@@ -217,34 +250,34 @@ namespace zalviBex
         /// </summary>
         private void _ECF_DepoisFechaCupom(object sender, FechaCupomEventArgs e)
         {
-            GerarPAF_R06(R06DocumentoEnum.Venda);
+            GerarPAF_R06(R06DocumentoEnum.CM);
         }
 
         /// <summary>
-        /// Subtotalizar fires this, so each subtotal writes a CupomAcrescimoDesconto record.
+        /// Subtotalizar fires this, so each subtotal writes a coupon (CM) record.
         /// </summary>
         private void _ECF_DepoisSubTotalizaCupom(object sender, EventArgs e)
         {
-            GerarPAF_R06(R06DocumentoEnum.CupomAcrescimoDesconto);
+            GerarPAF_R06(R06DocumentoEnum.CM);
         }
 
         private void _ECF_DepoisCancelaCupom(object sender, EventArgs e)
         {
-            GerarPAF_R06(R06DocumentoEnum.CancelamentoVenda);
+            GerarPAF_R06(R06DocumentoEnum.NC);
         }
 
         private void _ECF_AntesAbreCupom(object sender, AbreCupomEventArgs e)
         {
-            GerarPAF_R06(R06DocumentoEnum.AberturaCupom);
+            GerarPAF_R06(R06DocumentoEnum.CM);
         }
 
         /// <summary>
         /// Every management report, including the credit-sale slip from ImprimirVendaPrazo, is
-        /// recorded as Suprimento.
+        /// recorded as RG.
         /// </summary>
         private void _ECF_AntesImprimirRelatorioGerencia(object sender, RelatorioGerencialEventArgs e)
         {
-            GerarPAF_R06(R06DocumentoEnum.Suprimento);
+            GerarPAF_R06(R06DocumentoEnum.RG);
         }
 
         private void _ECF_AntesCancelaCupom(object sender, EventArgs e)
@@ -264,8 +297,7 @@ namespace zalviBex
             if (_ECF == null)
                 return;
 
-            // The printer's forms are loaded only when the plugin supplied no indices. Otherwise
-            // the plugin table is used as is.
+            // The printer's forms are loaded only once, while the table is still empty.
             if (_IndicesFormaPagamento.Count == 0)
             {
                 List<ACBrFramework.ECF.FormaPagamento> _formas = _ECF.FormasPagamento.ToList();
@@ -293,9 +325,9 @@ namespace zalviBex
                 if (MessageBox.Show(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ_Erro, zalviBex.Idiomas.Palavras.zalviBex_Desenvolvido,
                     MessageBoxButtons.OK, MessageBoxIcon.Error) == DialogResult.OK)
                 {
-                    Ferramentas.Log.Debug(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ);
+                    AppInfo.Log.Debug(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ);
 
-                    frmCaixa.Instancia.ReducaoZAutomatica();
+                    frmCaixa.Instancia.ReducaoZ();
 
                     Application.DoEvents();
                 }
@@ -333,17 +365,35 @@ namespace zalviBex
 
             if (cliente != null)
             {
-                _ClienteNome = cliente.Nome ?? "";
-                // The placeholder text applies only when a client is given without CpfCnpj. With
+                _ClienteNome = cliente.RazaoSocial ?? "";
+                // The placeholder text applies only when a client is given without CPF_CNPJ. With
                 // no client, the document is empty.
-                _ClienteDocumento = cliente.CpfCnpj ?? "SEM CPF NA NOTA";
-                _ClienteEndereco = cliente.Endereco ?? "";
+                _ClienteDocumento = cliente.CPF_CNPJ ?? "SEM CPF NA NOTA";
+                _ClienteEndereco = cliente.Logradouro ?? "";
             }
 
             // _Venda is set only after AbreCupom succeeds. FinalizarVenda and ImprimirVendaPrazo
             // read it.
             _ECF.AbreCupom(_ClienteDocumento, _ClienteNome, _ClienteEndereco, false);
             _Venda = venda;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Vender um item no ECF
+        /// </summary>
+        /// <param name="item"></param>
+        /// <returns></returns>
+        public bool VenderItem(Modelos.VendaItem item)
+        {
+            if (_ECF == null)
+                return true;
+
+            // The printer answers with the item's number on the coupon. It is kept in Sequencia,
+            // which CancelarItem and the R05 record use.
+            item.Sequencia = _ECF.VendeItem(item.Produto.Id.ToString(), item.Descricao, item.Produto.Tributo.AliquotaECF,
+                item.Quantidade, item.ValorUnitario, item.ValorDesconto, item.Produto.Unidade.Sigla);
 
             return true;
         }
@@ -417,7 +467,7 @@ namespace zalviBex
 
             // Serial and COO are copied into the sale before closing, and FechaCupom fires the R06
             // Venda record.
-            _Venda.NumSerieECF = _ECF.NumSerie;
+            _Venda.SerieECF = _ECF.NumSerie;
             _Venda.COO = _ECF.NumCOO;
 
             _ECF.FechaCupom("");
@@ -454,16 +504,16 @@ namespace zalviBex
                 // depend on this snapshot, not on the state after ReducaoZ.
                 ACBrFramework.ECF.EstadoECF _Estado = _ECF.Estado;
 
-                Ferramentas.Log.Debug(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ);
+                AppInfo.Log.Debug(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ);
 
                 if (_Estado == EstadoECF.Venda)
                     CancelarPVPendentes();
 
-                Ferramentas.Log.Info("Registrando os totalizadores da Redução Z...");
+                AppInfo.Log.Info("Registrando os totalizadores da Redução Z...");
                 // The totals must be recorded before _ECF.ReducaoZ, because GerarPAF_R02 reads
                 // them from the printer as they stand.
                 GerarPAF_R02();
-                Ferramentas.Log.Info(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ);
+                AppInfo.Log.Info(zalviBex.Idiomas.Palavras.ImpressoraObrigaZ);
 
                 _ECF.Device.TimeOut = 60;
                 _ECF.ReducaoZ();
@@ -475,7 +525,7 @@ namespace zalviBex
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Execptions encontradas na Redução Z. \nDetalhes:".FormatString(ex.Message), zalviBex.Idiomas.Palavras.zalviBex_Desenvolvido,
+                MessageBox.Show("Execptions encontradas na Redução Z. \nDetalhes: {0}".FormatString(ex.Message), zalviBex.Idiomas.Palavras.zalviBex_Desenvolvido,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
@@ -492,7 +542,7 @@ namespace zalviBex
         public bool CancelarItem(Modelos.VendaItem item)
         {
             // The item is identified to the printer by its order number on the coupon.
-            _ECF.CancelaItemVendido(item.IdentFabricanteFilial_Ordem);
+            _ECF.CancelaItemVendido(item.Sequencia);
             return true;
         }
 
@@ -521,6 +571,17 @@ namespace zalviBex
         }
 
         /// <summary>
+        /// Registra um suprimento no ECF (o mesmo que Suprimento)
+        /// </summary>
+        /// <param name="valor"></param>
+        /// <param name="historico"></param>
+        /// <returns></returns>
+        public bool EfetuarSuprimento(decimal valor, string historico = "")
+        {
+            return Suprimento(valor, historico);
+        }
+
+        /// <summary>
         /// Cancelar a última venda
         /// </summary>
         /// <param name="venda"></param>
@@ -546,17 +607,17 @@ namespace zalviBex
 
             _ECF.LinhaRelatorioGerencial(Padronizacao.Completar("VENDA A PRAZO", Padronizacao.QuantidadeColuna), 0);
             _ECF.LinhaRelatorioGerencial(TIRA_DOCUMENTO, 0);
-            _ECF.LinhaRelatorioGerencial("Num. PV: {0}".FormatString(_Venda.Codigo), 0);
+            _ECF.LinhaRelatorioGerencial("Num. PV: {0}".FormatString(_Venda.Id), 0);
 
-            _ECF.LinhaRelatorioGerencial("Data: {0}".FormatString(_Venda.DataVenda.ToShortDateString()), 0);
-            _ECF.LinhaRelatorioGerencial("Total: {0}".FormatString(_Venda.TotalGeral.ToString("N2")), 0);
+            _ECF.LinhaRelatorioGerencial("Data: {0}".FormatString(_Venda.Data.ToShortDateString()), 0);
+            _ECF.LinhaRelatorioGerencial("Total: {0}".FormatString(_Venda.ValorLiquido.ToString("N2")), 0);
 
             foreach (Modelos.VendaPag pag in _Venda.Pagamentos)
             {
                 _ECF.LinhaRelatorioGerencial(TIRA_DOCUMENTO, 0);
-                _ECF.LinhaRelatorioGerencial("Forma de Pagamento: {0}".FormatString(pag.Descricao), 0);
-                _ECF.LinhaRelatorioGerencial("Vencimento: {0}".FormatString(pag.Vencimento.ToShortDateString()), 0);
-                _ECF.LinhaRelatorioGerencial("Valor Pago: {0}".FormatString(pag.Valor.ToString("N2")), 0);
+                _ECF.LinhaRelatorioGerencial("Forma de Pagamento: {0}".FormatString(pag.Titulo.Descricao), 0);
+                _ECF.LinhaRelatorioGerencial("Vencimento: {0}".FormatString(pag.DataVencimento.ToShortDateString()), 0);
+                _ECF.LinhaRelatorioGerencial("Valor Pago: {0}".FormatString(pag.ValorPago.ToString("N2")), 0);
             }
 
             _ECF.FechaRelatorio();
@@ -569,31 +630,31 @@ namespace zalviBex
         /// </summary>
         public void CancelarPVPendentes()
         {
-            // Only budgets with Codigo "0", still Pendente and dated on or before the printer's
+            // Only budgets of type "0" (PV), still Aberto and dated on or before the printer's
             // own date are cancelled. The PC clock plays no part.
             ICriteria _PVs = _ConexaoLocal.CreateCriteria<Modelos.Orcamento>()
-                .Add(Expression.Eq("Codigo", "0"));
+                .Add(Expression.Eq("TipoOrcamento", "0"));
 
             DateTime _DataECF = _ECF.DataHora;
 
             IList<Modelos.Orcamento> _Orcamentos = _PVs
-                .Add(Expression.Le("DataOrcamento", _DataECF.Date))
-                .Add(Expression.Eq("StatusOrcamento", Enums.StatusOrcamentoEnum.Pendente))
+                .Add(Expression.Le("DataEmissao", _DataECF.Date))
+                .Add(Expression.Eq("Status", Enums.StatusOrcamentoEnum.Aberto))
                 .List<Modelos.Orcamento>();
 
             if (_Orcamentos.Count > 0)
             {
-                Ferramentas.Log.Info("Cancelando PVs pendentes...");
+                AppInfo.Log.Info("Cancelando PVs pendentes...");
 
                 foreach (Modelos.Orcamento item in _Orcamentos)
                 {
-                    Ferramentas.Log.Info("Cancelando o PV {0}...".FormatString(item.Codigo));
+                    AppInfo.Log.Info("Cancelando o PV {0}...".FormatString(item.Numero));
                     // The budget is loaded into the cashier first, so CancelarVenda cancels the
                     // coupon it opened.
                     frmCaixa.Instancia.OrcamentoPesquisar(item, true, false, false);
-                    Ferramentas.Log.Debug("PV {0} carregado no caixa.".FormatString(item.Codigo));
+                    AppInfo.Log.Debug("PV {0} carregado no caixa.".FormatString(item.Numero));
                     CancelarVenda();
-                    item.StatusOrcamento = StatusOrcamentoEnum.Cancelado;
+                    item.Status = StatusOrcamentoEnum.Cancelado;
                     _ConexaoLocal.Update(item);
                 }
 
@@ -898,7 +959,7 @@ namespace zalviBex
         {
             try
             {
-                _ECF.PafMF_RelIdentificacaoPafECF(null, 0);
+                _ECF.PafMF_RelIdentificacaoPafECF(_ACBrAAC.IdentPAF, 0);
             }
             catch (Exception ex)
             {
@@ -925,7 +986,7 @@ namespace zalviBex
             try
             {
                 // A new server session is opened on every call.
-                ISession _Conexao = Ferramentas.NH.Conexao.Nova(AppInfo.ConexaoServidor);
+                ISession _Conexao = AppInfo.ConexaoServidor.Factory.OpenSession();
 
                 // Inicia o PAF-ECF
                 IList<Modelos.PAF_Impressora> _Impressoras = _Conexao.QueryOver<Modelos.PAF_Impressora>().List<Modelos.PAF_Impressora>();
@@ -973,7 +1034,8 @@ namespace zalviBex
                 // All printers are written to one file, which is overwritten on each call.
                 string _Destino = Path.Combine(Pastas.Local.ObterPastaPAF(), "PAF_ECF.txt");
 
-                _PAF.SalvarArquivo(_Destino);
+                _PAF.ExportarTXT(_Destino);
+                string _Arquivo = _ACBrEAD.AssinarArquivoComEAD(_Destino, false);
 
                 return _Destino;
             }
@@ -986,13 +1048,13 @@ namespace zalviBex
         private void Empresa_PAFECF()
         {
             // processa as informações básicas do emitente (cnpj, inscrições, razão)
-            string _EmpresaCNPJ = AppInfo.Configuracao.EmitenteCnpj.Replace(".", "").Replace("/", "").Replace("-", "");
-            string _InscEstadual = AppInfo.Configuracao.EmitenteInscricao;
-            string _InscMunicipal = AppInfo.Configuracao.EmitenteInscricaoMunicipal;
-            string _RazaoSocial = AppInfo.Configuracao.EmitenteRazao;
-            string _UF = AppInfo.Configuracao.EmitenteEnderecoUfMunicipio;
+            string _EmpresaCNPJ = AppInfo.Configuracao.CNPJ_CPF.Replace(".", "").Replace("/", "").Replace("-", "");
+            string _InscEstadual = AppInfo.Configuracao.IE_RG;
+            string _InscMunicipal = AppInfo.Configuracao.InscricaoMunicipal;
+            string _RazaoSocial = AppInfo.Configuracao.RazaoSocial;
+            string _UF = AppInfo.Configuracao.UF;
 
-            _PAF.PAF_U1(_EmpresaCNPJ, _InscEstadual, _InscMunicipal, _RazaoSocial, _UF);
+            _PAF.RegisterCompany(_EmpresaCNPJ, _InscEstadual, _InscMunicipal, _RazaoSocial, _UF);
         }
 
         /// <summary>
@@ -1001,24 +1063,24 @@ namespace zalviBex
         private void PAF_A2(DateTime dataInicial, DateTime dataFinal)
         {
             NHibernate.Criterion.ProjectionList _PArquivos = NHibernate.Criterion.Projections.ProjectionList();
-            _PArquivos.Add(NHibernate.Criterion.Projections.Sum("pag.Valor"));
+            _PArquivos.Add(NHibernate.Criterion.Projections.Sum("pag.ValorPago"));
             _PArquivos.Add(NHibernate.Criterion.Projections.GroupProperty("fp.Descricao"));
-            _PArquivos.Add(NHibernate.Criterion.Projections.GroupProperty("DataVenda"));
+            _PArquivos.Add(NHibernate.Criterion.Projections.GroupProperty("Data"));
             // Max over the constants "1"/"0" yields "1" when at least one payment in the group
-            // (form description plus sale date) went through TEF. Only that exact "1" is sent as
-            // true below.
+            // (form description plus sale date) went through TEF, that is, its title has a TEF
+            // manager. Only that exact "1" is sent as true below.
             _PArquivos.Add(NHibernate.Criterion.Projections.Max(NHibernate.Criterion.Projections.Conditional(
-                Property.ForName("pag.Tef").Eq(true),
+                Restrictions.Not(Property.ForName("fp.GerenciadorTEF").Eq(ACBrFramework.TEFD.TefTipo.gpNenhum)),
                 NHibernate.Criterion.Projections.Constant("1"),
                 NHibernate.Criterion.Projections.Constant("0"))));
 
             // Pesquisa as vendas pelo registro e data.
             System.Collections.IList _Arquivos = _ConexaoLocal.CreateCriteria<Modelos.Venda>()
                 .CreateAlias("Pagamentos", "pag")
-                .CreateAlias("pag.FormaPagamento", "fp")
+                .CreateAlias("pag.Titulo", "fp")
                 .SetProjection(_PArquivos)
-                .Add(NHibernate.Criterion.Expression.Eq("StatusVenda", Enums.StatusVendaEnum.Finalizada))
-                .Add(NHibernate.Criterion.Restrictions.Between("DataVenda", dataInicial, dataFinal))
+                .Add(NHibernate.Criterion.Expression.Eq("Status", Enums.StatusVendaEnum.Finalizada))
+                .Add(NHibernate.Criterion.Restrictions.Between("Data", dataInicial, dataFinal))
                 .List();
 
             foreach (object item in _Arquivos)
@@ -1031,14 +1093,14 @@ namespace zalviBex
                     DateTime PArquivosD = Convert.ToDateTime(Convert.ToString(r1[2]));
                     int PArquivosQ = Convert.ToInt32(Convert.ToString(r1[3]));
 
-                    _PAF.PAF_A2("1", PArquivosVStr, PArquivosD.ToShortDateString(), PArquivosQ == 1, PArquivosV);
+                    _PAF.RegisterPayment("1", PArquivosVStr, PArquivosD.ToShortDateString(), PArquivosQ == 1, PArquivosV);
                 }
             }
         }
 
         private void PAF_R01(Modelos.PAF_Impressora impressora)
         {
-            ISession _Conexao = Ferramentas.NH.Conexao.Nova(AppInfo.ConexaoServidor);
+            ISession _Conexao = AppInfo.ConexaoServidor.Factory.OpenSession();
 
             // Only the first R01 row is used. Without one the whole export fails.
             Modelos.PAF_R01 _R01 = _Conexao.QueryOver<Modelos.PAF_R01>().Take(1).SingleOrDefault();
@@ -1046,14 +1108,14 @@ namespace zalviBex
             if (_R01 == null)
                 throw new Exception("Nenhum registro R01 encontrado para o Paf.");
 
-            string _EmpresaCNPJ = AppInfo.Configuracao.EmitenteCnpj.Replace(".", "").Replace("/", "").Replace("-", "");
-            string _CnpjSH = _R01.CnpjSH.Replace(".", "").Replace("/", "").Replace("-", "");
+            string _EmpresaCNPJ = AppInfo.Configuracao.CNPJ_CPF.Replace(".", "").Replace("/", "").Replace("-", "");
+            string _CnpjSH = _R01.CNPJ_SH.Replace(".", "").Replace("/", "").Replace("-", "");
 
-            // The dates sent here are the current PC date, not the printer's.
-            _PAF.PAF_R01(impressora.Serie, "", "ECF-PDV", impressora.Marca, impressora.Modelo, "",
-                DateTime.Now.ToShortDateString(), DateTime.Now.ToShortDateString(), "1",
-                _EmpresaCNPJ, AppInfo.Configuracao.EmitenteInscricao, _CnpjSH,
-                _R01.InscricaoEstadualSH, _R01.InscricaoMunicipalSH, _R01.NomeSH, _R01.NomePAF, _R01.VersaoPAF, _R01.MD5,
+            // The date and time sent here are the current PC clock, not the printer's.
+            _PAF.RegisterPafEcf(impressora.Serie, "", "ECF-PDV", impressora.Marca, impressora.Modelo, "",
+                DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), "1",
+                _EmpresaCNPJ, AppInfo.Configuracao.IE_RG, _CnpjSH,
+                _R01.IE_SH, _R01.IM_SH, _R01.Denominacao_SH, _R01.NomePAFECF, _R01.VersaoPAFECF, _R01.MD5PAFECF,
                 _R01.DataInicial.ToShortDateString(), _R01.DataFinal.ToShortDateString(), _R01.VersaoER.Replace(".", ""), false);
         }
 
@@ -1067,12 +1129,12 @@ namespace zalviBex
 
             if (_Estoque != null)
             {
-                // pesquisa a impressora referente ao estoque
+                // pesquisa a impressora referente ao estoque (pelo número de série do ECF)
                 Modelos.PAF_Impressora _PafImpressora = _ConexaoServidor.CreateCriteria<Modelos.PAF_Impressora>()
-                    .Add(Restrictions.Eq("ECF_NumID_ECF", _Estoque.Caixa)).SetMaxResults(1).UniqueResult<Modelos.PAF_Impressora>();
+                    .Add(Restrictions.Eq("Serie", _Estoque.NumeroSerie)).SetMaxResults(1).UniqueResult<Modelos.PAF_Impressora>();
 
                 if (_PafImpressora != null)
-                    _PAF.PAF_E1(_PafImpressora.Marca, _PafImpressora.Modelo, _PafImpressora.Serie, "N", _Estoque.Data, _Estoque.Hora, "ECF-IF", false);
+                    _PAF.RegisterEcfIdentification(_PafImpressora.Marca, _PafImpressora.Modelo, _PafImpressora.Serie, "N", _Estoque.DataAtualizacao, _Estoque.HoraAtualizacao, "ECF-IF", false);
             }
         }
 
@@ -1080,20 +1142,20 @@ namespace zalviBex
         {
             foreach (zalviBex.Modelos.Produto _Produto in listaProdutos)
             {
-                // The else belongs to the inner if, not the outer one. When AliquotaIcms parses as
-                // a number the description is "Substituição Tributária"; when it does not parse,
-                // its own text is used; when it is null the description stays empty.
-                string _Unidade = (_Produto.Unidade != null ? _Produto.Unidade.ToString() : "UN");
+                // The else belongs to the inner if, not the outer one. When the ECF rate parses as
+                // a number the situation is "Tributado" with that rate; when it does not parse,
+                // its own code (F, I, N...) is used; when it is null the situation stays empty.
+                string _Unidade = (_Produto.Unidade != null ? _Produto.Unidade.Sigla : "UN");
                 string _Descricao = "";
                 decimal _AliquotaICMS = default(decimal);
 
-                if (_Produto.AliquotaIcms != null)
-                    if (Decimal.TryParse(_Produto.AliquotaIcms.ToString(), out _AliquotaICMS) == true)
-                        _Descricao = "Substituição Tributária";
+                if (_Produto.Tributo?.AliquotaECF != null)
+                    if (Decimal.TryParse(_Produto.Tributo.AliquotaECF.ToString(), out _AliquotaICMS) == true)
+                        _Descricao = "Tributado";
                     else
-                        _Descricao = _Produto.AliquotaIcms.ToString();
+                        _Descricao = _Produto.Tributo.AliquotaECF.ToString();
 
-                _PAF.PAF_P2(_Produto.Codigo.ToString(), _Produto.Nome, "A", "T", _Descricao, _Unidade, _Produto.Preco, 0m, false);
+                _PAF.RegisterProduct(_Produto.Id.ToString(), _Produto.Descricao, "A", "T", _Descricao, _Unidade, _Produto.ValorVenda, _AliquotaICMS, false);
             }
         }
 
@@ -1101,10 +1163,10 @@ namespace zalviBex
         {
             foreach (zalviBex.Modelos.Produto _Produto in listaProdutos)
             {
-                string _Unidade = (_Produto.Unidade != null ? _Produto.Unidade.ToString() : "UN");
+                string _Unidade = (_Produto.Unidade != null ? _Produto.Unidade.Sigla : "UN");
 
                 // The stock quantity is always sent as zero.
-                _PAF.PAF_E2(_Produto.Codigo.ToString(), _Produto.Nome, _Unidade, decimal.Zero, false);
+                _PAF.RegisterStockItem(_Produto.Id.ToString(), _Produto.Descricao, _Unidade, decimal.Zero, false);
             }
         }
 
@@ -1114,12 +1176,12 @@ namespace zalviBex
         private void PAF_R02(DateTime dataInicial, DateTime dataFinal)
         {
             IList<Modelos.PAF_R02> _Reducoes = _ConexaoLocal.CreateCriteria<Modelos.PAF_R02>()
-                .Add(Restrictions.Between("Data", dataInicial, dataFinal))
+                .Add(Restrictions.Between("DataMovimento", dataInicial, dataFinal))
                 .List<Modelos.PAF_R02>();
 
             foreach (Modelos.PAF_R02 _R02 in _Reducoes)
             {
-                _PAF.PAF_R02(_R02.NumSerie, _R02.COO, _R02.CRZ, _R02.Data, _R02.DataEmissao, _R02.HoraEmissao, "0", "N", _R02.VendaBruta, false);
+                _PAF.RegisterDailyTotals(_R02.COO, _R02.CRO, _R02.CRZ, _R02.DataEmissao, _R02.DataMovimento, _R02.HoraEmissao.ToString(), "0", "N", _R02.VendaBruta, false);
 
                 // The partial totals are read per reduction through their R02 reference.
                 IList<Modelos.PAF_R03> _Totalizadores = _ConexaoLocal.QueryOver<Modelos.PAF_R03>()
@@ -1127,7 +1189,7 @@ namespace zalviBex
                     .List<Modelos.PAF_R03>();
 
                 foreach (Modelos.PAF_R03 _R03 in _Totalizadores)
-                    _PAF.PAF_R03(_R03.Totalizador, _R03.Valor, false);
+                    _PAF.RegisterPartialTotal(_R03.TotalizadorParcial, _R03.ValorAcumulado, false);
             }
         }
 
@@ -1138,34 +1200,35 @@ namespace zalviBex
         {
             // Only Finalizada and Cancelada sales inside the inclusive date range are exported.
             IList<Modelos.Venda> _Vendas = _ConexaoLocal.CreateCriteria<Modelos.Venda>()
-                .Add(Restrictions.Between("DataVenda", dataInicial, dataFinal))
+                .Add(Restrictions.Between("Data", dataInicial, dataFinal))
                 .Add(Restrictions.Or(
-                    Restrictions.Eq("StatusVenda", Enums.StatusVendaEnum.Finalizada),
-                    Restrictions.Eq("StatusVenda", Enums.StatusVendaEnum.Cancelada)))
+                    Restrictions.Eq("Status", Enums.StatusVendaEnum.Finalizada),
+                    Restrictions.Eq("Status", Enums.StatusVendaEnum.Cancelada)))
                 .List<Modelos.Venda>();
 
             foreach (Modelos.Venda _VendaPAF in _Vendas)
             {
                 // A cancelled sale is sent as "S" with its full total as the cancelled value. Any
                 // other sale is sent as "N" with zero.
-                string _Cancelado = _VendaPAF.StatusVenda == Enums.StatusVendaEnum.Cancelada ? "S" : "N";
-                decimal _ValorCancelado = _VendaPAF.StatusVenda != Enums.StatusVendaEnum.Cancelada ? decimal.Zero : _VendaPAF.TotalGeral;
+                string _Cancelado = _VendaPAF.Status == Enums.StatusVendaEnum.Cancelada ? "S" : "N";
+                decimal _ValorCancelado = _VendaPAF.Status != Enums.StatusVendaEnum.Cancelada ? decimal.Zero : _VendaPAF.ValorLiquido;
 
-                _PAF.PAF_R04(_Cancelado, _VendaPAF.COO, _VendaPAF.DataVenda, _VendaPAF.CCF, "", "V", "V", 0, 0, 0,
-                    _VendaPAF.Subtotal, _VendaPAF.Desconto, _VendaPAF.Acrescimo, _ValorCancelado, _VendaPAF.TotalGeral, false);
+                // The sale keeps no CCF, so the coupon counter goes as 0.
+                _PAF.RegisterCancellation(_Cancelado, "", _VendaPAF.Data, "", "", "V", "V", Convert.ToInt32(_VendaPAF.COO), 0, 0,
+                    _VendaPAF.ValorAcrescimo, _VendaPAF.ValorDesconto, _VendaPAF.ValorBruto, _ValorCancelado, _VendaPAF.ValorLiquido, false);
 
-                foreach (Modelos.VendaItem _Item in _VendaPAF.Itens)
+                foreach (Modelos.VendaItem _Item in _VendaPAF.Items)
                 {
                     string _ItemCancelado = _Item.Cancelado ? "S" : "N";
-                    int _Codigo = _Item.Produto.Codigo;
+                    int _Codigo = _Item.Produto.Id;
 
-                    _PAF.PAF_R05(_Codigo.ToString(), "", _Item.Descricao, "A", _ItemCancelado, "T", _Item.Produto.Unidade.Sigla, 0,
-                        _Item.IdentFabricanteFilial_Ordem, 0, 0, _Item.Quantidade, _Item.ValorUnitario, decimal.Zero, _Item.Desconto,
-                        decimal.Zero, decimal.Zero, _Item.ValorTotal, _Item.Aliquota, false);
+                    _PAF.RegisterSaleItem(_Codigo.ToString(), "", _Item.Descricao, "A", _ItemCancelado, "T", _Item.Produto.Unidade.Sigla, 0,
+                        _Item.Sequencia, 3, 2, decimal.Zero, _Item.ValorDesconto, decimal.Zero, _Item.Quantidade,
+                        decimal.Zero, decimal.Zero, _Item.ValorTotal, _Item.ValorUnitario, false);
                 }
 
                 foreach (Modelos.VendaPag _Pagamento in _VendaPAF.Pagamentos)
-                    _PAF.PAF_R07("N", _Pagamento.FormaPagamento.Descricao, 0, 0, decimal.Zero, _Pagamento.Valor, false);
+                    _PAF.RegisterPaymentTotal("N", _Pagamento.Titulo.Descricao, 0, 0, decimal.Zero, _Pagamento.ValorPago, false);
             }
         }
 
@@ -1175,7 +1238,7 @@ namespace zalviBex
         public void PAF_R06(DateTime dataInicial, DateTime dataFinal)
         {
             IList<Modelos.PAF_R06> _Documentos = _ConexaoLocal.CreateCriteria<Modelos.PAF_R06>()
-                .Add(Restrictions.Between("Data", dataInicial, dataFinal))
+                .Add(Restrictions.Between("DataEmissao", dataInicial, dataFinal))
                 .List<Modelos.PAF_R06>();
 
             foreach (Modelos.PAF_R06 _R06 in _Documentos)
@@ -1191,7 +1254,7 @@ namespace zalviBex
                 int.TryParse(_R06.GRG, out _GRG);
                 int.TryParse(_R06.CDC, out _CDC);
 
-                _PAF.PAF_R06(_R06.NumSerie, _R06.Documento, _COO, _GNF, _GRG, _CDC, 0, false);
+                _PAF.RegisterEcfUsage(_R06.Denominacao, _R06.DataEmissao, _CDC, _COO, _GNF, _GRG, 0, false);
             }
         }
 
@@ -1200,17 +1263,17 @@ namespace zalviBex
         /// </summary>
         private void PAF_D2(DateTime dataInicial, DateTime dataFinal)
         {
-            ISession _Conexao = Ferramentas.NH.Conexao.Nova(AppInfo.ConexaoServidor);
+            ISession _Conexao = AppInfo.ConexaoServidor.Factory.OpenSession();
 
             if (_Conexao == null)
                 throw new Exception("Nenhuma conexão com o servidor encontrada.");
 
-            // Only finalized budgets with Codigo "1" are exported, and COO and serial go out
+            // Only finalized budgets of type "1" (DAV) are exported, and COO and serial go out
             // empty.
             IList<Modelos.Orcamento> _Orcamentos = _Conexao.CreateCriteria<Modelos.Orcamento>()
-                .Add(Restrictions.Between("DataOrcamento", dataInicial, dataFinal))
-                .Add(Restrictions.Eq("Codigo", "1"))
-                .Add(Restrictions.Eq("StatusOrcamento", Enums.StatusOrcamentoEnum.Finalizado))
+                .Add(Restrictions.Between("DataEmissao", dataInicial, dataFinal))
+                .Add(Restrictions.Eq("TipoOrcamento", "1"))
+                .Add(Restrictions.Eq("Status", Enums.StatusOrcamentoEnum.Finalizado))
                 .List<Modelos.Orcamento>();
 
             foreach (Modelos.Orcamento _Orcamento in _Orcamentos)
@@ -1218,17 +1281,17 @@ namespace zalviBex
                 string _COO = "";
                 string _NumeroSerie = "";
 
-                _PAF.PAF_D2(_NumeroSerie, "", "ECF-IF", "", "", _COO, _Orcamento.Codigo, _Orcamento.DataOrcamento.ToShortDateString(),
-                    "ORCAMENTO", _COO, "1", _Orcamento.TotalGeral, _Orcamento.ClienteNome, false, _Orcamento.ClienteCpfCnpj);
+                _PAF.RegisterSalesDocument(_NumeroSerie, "", "ECF-IF", "", "", _COO, _Orcamento.Numero, _Orcamento.DataEmissao.ToShortDateString(),
+                    "ORCAMENTO", _COO, "1", _Orcamento.NomeCliente, _Orcamento.CNPJ_CPF, false, _Orcamento.ValorLiquido);
 
-                foreach (Modelos.OrcamentoItem _Item in _Orcamento.Itens)
+                foreach (Modelos.OrcamentoItem _Item in _Orcamento.Items)
                 {
-                    int _Ordem = _Item.Ordem;
-                    int _Codigo = _Item.Produto.Codigo;
+                    int _Ordem = _Item.Sequencia;
+                    int _Codigo = _Item.Produto.Id;
 
-                    _PAF.PAF_D3(_Orcamento.DataOrcamento.ToShortDateString(), _Ordem.ToString(), _Codigo.ToString(), _Item.Descricao,
-                        Convert.ToString(_Item.Produto.Unidade), "T", "N", _Item.Quantidade, _Item.ValorUnitario, _Item.Desconto,
-                        _Item.Acrescimo, _Item.ValorTotal, decimal.Zero, false);
+                    _PAF.RegisterSalesItem(_Orcamento.DataEmissao.ToShortDateString(), _Ordem.ToString(), _Codigo.ToString(), _Item.Descricao,
+                        _Item.Produto.Unidade.Sigla, "T", "N", _Item.Quantidade, _Item.ValorUnitario, _Item.ValorDesconto,
+                        _Item.ValorAcrescimo, _Item.ValorLiquido, decimal.Zero, false);
                 }
             }
         }
@@ -1266,7 +1329,7 @@ namespace zalviBex
                 _R02.CRO = _CRO.ToString();
 
                 DateTime _Data = _ECF.DadosReducaoZClass.DataDoMovimento;
-                _R02.Data = _Data.Date;
+                _R02.DataMovimento = _Data.Date;
                 _Data = _ECF.DadosReducaoZClass.DataDaImpressora;
                 _R02.DataEmissao = _Data.Date;
                 _Data = _ECF.DadosReducaoZClass.DataDaImpressora;
@@ -1275,12 +1338,8 @@ namespace zalviBex
                 _R02.VendaBruta = _ECF.DadosReducaoZClass.ValorVendaBruta;
                 _R02.GrandeTotal = _ECF.DadosReducaoZClass.ValorGrandeTotal;
                 _R02.VendaLiquida = _ECF.DadosReducaoZClass.VendaLiquida;
-                _R02.TotalTroco = _ECF.DadosReducaoZClass.TotalTroco;
 
-                // GNF is advanced by one for the same reason as the counters above.
-                int _GNF = _ECF.DadosReducaoZClass.GNF + 1;
-                _R02.GNF = _GNF.ToString();
-                _R02.NumSerie = _ECF.NumSerie;
+                _R02.SerieECF = _ECF.NumSerie;
 
                 // The R02 is saved before its R03 rows, which reference it. One flush at the end
                 // writes them all.
@@ -1316,8 +1375,8 @@ namespace zalviBex
         {
             Modelos.PAF_R03 _R03 = new Modelos.PAF_R03();
             _R03.R02 = r02;
-            _R03.Totalizador = totalizador;
-            _R03.Valor = valor;
+            _R03.TotalizadorParcial = totalizador;
+            _R03.ValorAcumulado = valor;
             // Each R03 copies the reduction's CRZ, in addition to keeping the reference to it.
             _R03.CRZ = r02.CRZ;
 
@@ -1333,21 +1392,32 @@ namespace zalviBex
             Modelos.PAF_R06 _R06 = new Modelos.PAF_R06();
             // Serial, COO, GNF, GRG and CDC are taken from the printer when the event fires. The
             // flush below persists each record at once, without waiting for a later flush.
-            _R06.NumSerie = ECF.NumSerie;
+            _R06.SerieECF = ECF.NumSerie;
             _R06.COO = ECF.NumCOO;
             _R06.GNF = _ECF.NumGNF;
 
             DateTime _Data = ECF.DataHora;
-            _R06.Data = _Data.Date;
+            _R06.DataEmissao = _Data.Date;
             _Data = ECF.DataHora;
-            _R06.Hora = _Data.TimeOfDay;
+            _R06.HoraEmissao = _Data.TimeOfDay;
 
-            _R06.Documento = documento.ToString();
+            _R06.Denominacao = documento.ToString();
             _R06.GRG = ECF.NumGRG;
             _R06.CDC = ECF.NumCDC;
 
             _ConexaoLocal.Save(_R06);
             _ConexaoLocal.Flush();
+        }
+
+        /// <summary>
+        /// Indica se o ECF está aguardando a Redução Z (o mesmo que ImpressoraRequerZ)
+        /// </summary>
+        public bool ReducaoZPendente
+        {
+            get
+            {
+                return ImpressoraRequerZ();
+            }
         }
 
         /// <summary>
