@@ -15,11 +15,8 @@ namespace zalviBex.Emissor
     using System.Xml;
 
     using zalviBex.Modelos;
-    using zalviBex.Interfaces;
     using zalviBex.Enums;
-    using zalviBex.Telas;
     using KBase.Utils;
-    using Equipamento.ECF;
 
     using DevExpress.XtraEditors;
 
@@ -36,7 +33,7 @@ namespace zalviBex.Emissor
         private Correntista _correntista = null;
         private List<VendaItem> _itensVenda = new List<VendaItem>();
         private Venda _venda = null;
-        private ISession _session = AppInfo.ConexaoLocal.CreateSession();
+        private ISession _session = AppInfo.ConexaoLocal.Factory.OpenSession();
 
         #region Propriedades
 
@@ -64,6 +61,7 @@ namespace zalviBex.Emissor
         public bool IniciarVenda(Venda venda, Correntista cliente = null)
         {
             _venda = venda;
+            _correntista = cliente;
             _nota = Programa.ObterNota();
             _itensVenda.Clear();
 
@@ -74,19 +72,19 @@ namespace zalviBex.Emissor
         {
             // An item is added only after passing all three checks, in this order: product code,
             // tax data, then Codigo.
-            if (LValidationUtils.IsNullOrEmpty(item.Produto.CodigoProduto))
+            if (LValidationUtils.IsNullOrEmpty(item.Produto.CodigoReferencia))
             {
                 DialogResult _dr = XtraMessageBox.Show("Preencha o código do produto", "Venda", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
-            else if (item.Produto.Tributacao == null)
+            else if (item.Produto.Tributo == null)
             {
                 DialogResult _dr = XtraMessageBox.Show("Não foi possível localizar este produto\nCorrija e leia novamente ou faça o cadastro do produto", "Venda",
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
 
-            if (LValidationUtils.IsNullOrEmpty(item.Produto.Codigo))
+            if (LValidationUtils.IsNullOrEmpty(item.Produto.CodigoBarra))
             {
                 DialogResult _dr = XtraMessageBox.Show("Verifique o código do Produto de Barras", "Venda",
                                                              MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -114,10 +112,10 @@ namespace zalviBex.Emissor
         /// </summary>
         private decimal arredondarTroco(VendaItem vendaItem)
         {
-            decimal troco = _venda.TrocoVenda;
-            IList<VendaItem> itensVenda = _venda.ItensVenda;
-            decimal trocoCentavos = troco - itensVenda.Sum(vi => vi.ValorTotalVendaLiquido);
-            decimal valorEntrada = _venda.ValorEntrada;
+            decimal troco = _venda.Troco;
+            IList<VendaItem> itensVenda = _venda.Items;
+            decimal trocoCentavos = troco - itensVenda.Sum(vi => vi.ValorLiquido);
+            decimal valorEntrada = _venda.ValorPago;
             decimal coeficienteArredondamentoTroco = (vendaItem.ValorARatear * 100m) / trocoCentavos;
             return LMathUtils.Arredondar((valorEntrada * coeficienteArredondamentoTroco) / 100m, 2, true);
         }
@@ -126,17 +124,17 @@ namespace zalviBex.Emissor
         {
             frmFechamentoVenda.Instancia.AtualizarTelaAvisoAguarde("AGUARDE ATÉ A FINALIZAÇÃO DA NFC-e");
 
-            ISession session = AppInfo.ConexaoLocal.CreateSession();
+            ISession session = AppInfo.ConexaoLocal.Factory.OpenSession();
             Configuracao _config = AppInfo.Configuracao;
 
-            this._nota.emit.CNPJ = LFormatUtils.OnlyNumbers(LConvertUtils.ToString(_config.Cnpj));
-            this._nota.emit.xNome = _config.RazaoSocial;
-            this._nota.emit.xFant = _config.NomeFantasia;
+            this._nota.Emit.CNPJCPF = LFormatUtils.OnlyNumbers(LConvertUtils.ToString(_config.CNPJ_CPF));
+            this._nota.Emit.xNome = _config.RazaoSocial;
+            this._nota.Emit.xFant = _config.NomeFantasia;
 
-            SuperNF.Interfaces.INFeEmitEnd endereco = this._nota.emit.enderEmit;
-            endereco.xLgr = LConvertUtils.ToString(_config.Endereco);
+            SuperNF.Interfaces.INFeEmitEnd endereco = this._nota.Emit.End;
+            endereco.xLgr = LConvertUtils.ToString(_config.Logradouro);
             endereco.nro = LConvertUtils.ToString(_config.Numero);
-            endereco.xBairro = LConvertUtils.ToString(_config.NomeBairro);
+            endereco.xBairro = LConvertUtils.ToString(_config.Bairro);
             endereco.fone = !LValidationUtils.IsNullOrEmpty(_config.Telefone) ? LFormatUtils.OnlyNumbers(_config.Telefone) : "";
 
             // Without a configured city, the municipality code falls back to 9999999. The same
@@ -145,81 +143,83 @@ namespace zalviBex.Emissor
             if (_config.Cidade == null)
                 codigoCidade = 9999999;
             else
-                codigoCidade = LConvertUtils.ToInt32(_config.Cidade.Codigo);
+                codigoCidade = LConvertUtils.ToInt32(_config.Cidade.CodigoIbge);
             endereco.cMun = codigoCidade;
 
             endereco.xMun = _config.Cidade != null ? _config.Cidade.Nome : "";
             endereco.cPais = "1058";
             endereco.xPais = "BRASIL";
             endereco.UF = LConvertUtils.ToString(_config.UF);
-            endereco.CEP = LConvertUtils.ToString(_config.Cep);
+            endereco.CEP = LConvertUtils.ToString(_config.CEP);
 
-            this._nota.emit.IE = LConvertUtils.ToString(_config.InscEst);
+            this._nota.Emit.IE = LConvertUtils.ToString(_config.IE_RG);
             // CNAE must have at least 7 characters, or Substring throws. Only the first 7 are
             // sent.
-            this._nota.emit.CNAE = !LValidationUtils.IsNullOrEmpty(_config.CNAE) ? _config.CNAE.Substring(0, 7) : "";
+            this._nota.Emit.CNAE = !LValidationUtils.IsNullOrEmpty(_config.CNAE) ? _config.CNAE.Substring(0, 7) : "";
 
-            this._nota.ide.cMunFG = _config.Cidade != null ? LConvertUtils.ToInt32(_config.Cidade.Codigo) : 9999999;
-            this._nota.ide.cUF = Programa.ObterCodigoUF(LConvertUtils.ToString(_config.UF));
-            this._nota.ide.indPag = 0;
-            this._nota.ide.mod_ = 65;
-            this._nota.ide.tpNF = 1;
-            this._nota.ide.idDest = 1;
-            this._nota.ide.tpImp = 4;
-            this._nota.ide.dhCont = "";
-            this._nota.ide.xJust = "";
-            this._nota.ide.natOp = "VENDA";
-            this._nota.ide.finNFe = 1;
-            this._nota.ide.indFinal = 1;
-            this._nota.ide.indPres = 1;
-            this._nota.ide.tpEmis = 1;
-            this._nota.ide.procEmi = 0;
-            this._nota.ide.cDV = 0;
+            this._nota.Ide.cMunFG = _config.Cidade != null ? LConvertUtils.ToInt32(_config.Cidade.CodigoIbge) : 9999999;
+            this._nota.Ide.cUF = Programa.ObterCodigoUF(LConvertUtils.ToString(_config.UF));
+            this._nota.Ide.indPag = 0;
+            this._nota.Ide.modelo = 65;
+            this._nota.Ide.tpNF = 1;
+            this._nota.Ide.idDest = 1;
+            this._nota.Ide.tpImp = 4;
+            this._nota.Ide.dhCont = "";
+            this._nota.Ide.xJust = "";
+            this._nota.Ide.natOp = "VENDA";
+            this._nota.Ide.finNFe = 1;
+            this._nota.Ide.indFinal = 1;
+            this._nota.Ide.indPres = 1;
+            this._nota.Ide.tpEmis = 1;
+            this._nota.Ide.procEmi = 0;
+            this._nota.Ide.cDV = 0;
 
-            this._nota.transp.modFrete = ModalidadeFrete.moNenhum;
+            this._nota.Transp.modFrete = 9; // 9: sem frete (sem transporte)
 
-            this._nota.InfCpl = !LValidationUtils.IsNullOrEmpty(_config.MensagemCupom) ? _config.MensagemCupom : "";
+            this._nota.InfAdic.infCpl = !LValidationUtils.IsNullOrEmpty(_config.MensagemCupom) ? _config.MensagemCupom : "";
 
-            SuperNF.Interfaces.INFeIde _ide = this._nota.ide;
+            SuperNF.Interfaces.INFeIde _ide = this._nota.Ide;
             // Both timestamps use the current culture's default format. They are read separately,
             // so they can differ slightly.
             DateTime _d = DateTime.Now;
             _ide.dhEmi = _d.ToString();
             _d = DateTime.Now;
-            this._nota.ide.dhSaiEnt = _d.ToString();
+            this._nota.Ide.dhSaiEnt = _d.ToString();
 
-            if (!LValidationUtils.IsNullOrEmpty(_config.NumeroSerieCertificado))
+            if (!LValidationUtils.IsNullOrEmpty(_config.NFE_CertificadoDigital))
             {
-                this._nota.Certificado = Programa.ObterCertificado(_config.NumeroSerieCertificado);
+                this._nota.Certificado = Programa.ObterCertificado(_config.NFE_CertificadoDigital);
             }
+            // The UF whose web service receives the note; without one the note goes to contingency.
+            this._nota.UFWebServices = _config.NFE_WebServices;
 
             // CSC credentials are set only in production. In any other environment tpAmb is 2.
-            if (AppInfo.Configuracao.Ambiente == TipoAmbienteEnum.Producao)
+            if (AppInfo.Configuracao.AmbienteNFCe == AmbienteNFCeEnum.Producao)
             {
-                this._nota.IdTokenCSC = AppInfo.Configuracao.IdTokenCSC;
-                this._nota.CSC = AppInfo.Configuracao.CSC;
+                this._nota.NumeroToken = AppInfo.Configuracao.NFE_IdCSC;
+                this._nota.CodigoToken = AppInfo.Configuracao.NFE_CSC;
             }
 
-            this._nota.ide.tpAmb = AppInfo.Configuracao.Ambiente == TipoAmbienteEnum.Producao ? 1 : 2;
-            this._nota.ide.serie = LConvertUtils.ToInt32(AppInfo.Configuracao.NumeroSerieNFCe);
+            this._nota.Ide.tpAmb = AppInfo.Configuracao.AmbienteNFCe == AmbienteNFCeEnum.Producao ? 1 : 2;
+            this._nota.Ide.serie = LConvertUtils.ToInt32(AppInfo.Configuracao.SerieNFCe);
 
-            // The next number is the highest DocumentoFiscal among sales whose NumeroCaixa equals
+            // The next number is the highest NumeroNFCe among sales whose SerieNFCe equals
             // the NFC-e series, with 0 when there are none. With a maximum of 41 the note gets 42.
-            // With no sales and UltimoNumeroNFCe "120", it gets 120 as is, not 121. With no sales
+            // With no sales and NumeroInicialNFCe "120", it gets 120 as is, not 121. With no sales
             // and no configured value, it gets 1.
-            NHibernate.ICriteria _icCount = session.CreateCriteria<Venda>().Add(Restrictions.Eq("NumeroCaixa", this._nota.ide.serie));
+            NHibernate.ICriteria _icCount = session.CreateCriteria<Venda>().Add(Restrictions.Eq("SerieNFCe", this._nota.Ide.serie));
             int count = _icCount.SetProjection(
                     new IProjection[] {
                         Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernate.NHibernateUtil.Int32,
-                            Projections.Max("DocumentoFiscal"), Projections.Constant(0)))
+                            Projections.Max("NumeroNFCe"), Projections.Constant(0)))
                     }).FutureValue<int>().Value;
-            if (count == 0 && !LValidationUtils.IsNullOrEmpty(AppInfo.Configuracao.UltimoNumeroNFCe))
-                count = LConvertUtils.ToInt32(AppInfo.Configuracao.UltimoNumeroNFCe);
+            if (count == 0 && !LValidationUtils.IsNullOrEmpty(AppInfo.Configuracao.NumeroInicialNFCe))
+                count = LConvertUtils.ToInt32(AppInfo.Configuracao.NumeroInicialNFCe);
             else
                 count = count + 1;
-            this._nota.ide.nNF = count;
+            this._nota.Ide.nNF = count;
 
-            this._nota.CodigoNumerico = Programa.GerarCodigoNumerico();
+            this._nota.Ide.cNF = Programa.GerarCodigoNumerico();
 
             DadosConsumidorFinal _cliente = frmCaixa.Instancia.DadosConsumidorFinal;
             Cidade _cidade;
@@ -229,116 +229,118 @@ namespace zalviBex.Emissor
                 // through to the consumer's fields.
                 if (_correntista == null) _correntista = new Correntista();
 
-                this._nota.InformarDestinatario = true;
-                this._nota.dest.CNPJCPF = _correntista.CPF_CNPJ_Formatado ?? _cliente.CPF;
-                this._nota.dest.xNome = _correntista.Nome_RazaoSocial_ConsumidorNFe ?? _cliente.Nome_RazaoSocial;
-                this._nota.dest.enderDest.xLgr = _correntista.Endereco ?? _cliente.Endereco;
-                this._nota.dest.enderDest.nro = _correntista.Nr_Casa ?? _cliente.Numero;
-                this._nota.dest.enderDest.xBairro = _correntista.NomeBairro ?? _cliente.NomeBairro;
-                this._nota.dest.enderDest.xCpl = "";
-                _cidade = _correntista.Cidade != null ? _correntista.Cidade : _cliente.Cidade;
-                this._nota.dest.enderDest.cMun = _cidade != null ? LConvertUtils.ToInt32(_cidade.Codigo) : 9999999;
-                this._nota.dest.enderDest.xMun = _cidade != null ? _cidade.Nome : "";
-                this._nota.dest.enderDest.CEP = _correntista.Cep ?? _cliente.CEP;
-                this._nota.dest.enderDest.cPais = 1058;
-                this._nota.dest.enderDest.xPais = "BRASIL";
-                this._nota.dest.IE = "";
-                this._nota.dest.indIEDest = "9";
+                this._nota.ConsumidorFinal = false;
+                this._nota.Dest.CNPJCPF = _correntista.CPF_CNPJ ?? _cliente?.CPF;
+                this._nota.Dest.xNome = _correntista.RazaoSocial ?? _cliente?.Nome;
+                this._nota.Dest.End.xLgr = _correntista.Logradouro ?? _cliente?.Endereco;
+                this._nota.Dest.End.nro = _correntista.Numero ?? _cliente?.Numero;
+                this._nota.Dest.End.xBairro = _correntista.Bairro ?? _cliente?.Bairro;
+                this._nota.Dest.End.xCpl = "";
+                _cidade = _correntista.Cidade != null ? _correntista.Cidade : _cliente?.Cidade;
+                this._nota.Dest.End.cMun = _cidade != null ? LConvertUtils.ToInt32(_cidade.CodigoIbge) : 9999999;
+                this._nota.Dest.End.xMun = _cidade != null ? _cidade.Nome : "";
+                this._nota.Dest.End.CEP = _correntista.CEP;
+                this._nota.Dest.End.cPais = 1058;
+                this._nota.Dest.End.xPais = "BRASIL";
+                this._nota.Dest.IE = "";
+                this._nota.Dest.indIEDest = "9";
             }
             else
             {
-                this._nota.InformarDestinatario = false;
+                this._nota.ConsumidorFinal = true;
             }
 
             // Lines are cleared first so that repeated finalization of the same note cannot
             // duplicate items. Payments are built before the lines.
-            this._nota.det.Clear();
+            this._nota.LimparDados();
             MontarPagamentos();
 
-            // Only items whose TributadoIssqn is true become note lines. Other collected items
-            // contribute nothing to det, though the totals below still come from the whole sale.
-            foreach (VendaItem it in _itensVenda.Where(k => k.TributadoIssqn == true))
+            // Only goods become note lines: an item whose tax has an ISS rate (a service, taxed by
+            // ISSQN) is left out, though the totals below still come from the whole sale.
+            foreach (VendaItem it in _itensVenda.Where(k => (k.Produto.Tributo.AliquotaISS > 0) == false))
             {
                 SuperNF.Classes.NFeDet det = new SuperNF.Classes.NFeDet();
-                det.prod = MontarProduto(it);
-                det.imposto = MontarImposto(it);
-
-                bool inseriu = this._nota.AdicionarItem(det);
+                det.Prod = MontarProduto(it);
+                det.Imp = MontarImposto(it);
+                det.vTotTrib = Convert.ToDouble(it.ValorTributos);
+                bool inseriu = this._nota.AdcDet(det);
             }
 
             //Inserindo Totalizadores
-            this._nota.total.ICMSTotal.vProd = Convert.ToDouble(_venda.TotalBrutoVenda);
-            this._nota.total.ICMSTotal.vFrete = Convert.ToDouble(_venda.ValorTotalFreteVenda);
-            this._nota.total.ICMSTotal.vSeg = Convert.ToDouble(_venda.ValorTotalSeguroVenda);
-            this._nota.total.ICMSTotal.vDesc = Convert.ToDouble(_venda.ItensVenda.Sum(o => o.ValorDescontoItem));
-            this._nota.total.ICMSTotal.vNF = Convert.ToDouble(_venda.TotalLiquidoVenda);
-            this._nota.total.ICMSTotal.vOutro = Convert.ToDouble(_venda.ItensVenda.Sum(o => o.ValorAcrescimoItem));
-            this._nota.total.ICMSTotal.vTotTrib = Convert.ToDouble(_venda.ValorTotalTributosVenda);
-            this._nota.total.ICMSTotal.vICMS = Convert.ToDouble(_venda.ValorIcmsVenda);
+            this._nota.Total.ICMS.vProd = Convert.ToDouble(_venda.ValorBruto);
+            this._nota.Total.ICMS.vFrete = 0; // the sale carries no freight
+            this._nota.Total.ICMS.vSeg = 0; // nor insurance
+            this._nota.Total.ICMS.vDesc = Convert.ToDouble(_venda.Items.Sum(o => o.ValorDesconto));
+            this._nota.Total.ICMS.vNF = Convert.ToDouble(_venda.ValorLiquido);
+            this._nota.Total.ICMS.vOutro = Convert.ToDouble(_venda.Items.Sum(o => o.ValorAcrescimo));
+            this._nota.Total.ICMS.vTotTrib = Convert.ToDouble(_venda.ValorTributos);
+            this._nota.Total.ICMS.vICMS = Convert.ToDouble(_venda.ValorICMS);
 
-            bool transmitida = this._nota.Enviar();
+            // Authorised means sent and answered with status 100; a rejection is handled as a failure.
+            bool transmitida = this._nota.Enviar() && this._nota.Retorno.Status == 100;
             string xJust = "";
             if (!transmitida)
             {
-                // On a duplicity rejection the rejected number and status are recorded on the sale
+                // On a duplicity rejection the rejected number and key are recorded on the sale
                 // before nNF is advanced. The contingency note below then carries the advanced
                 // number.
-                if (this._nota.Retorno.xMotivo.IndexOf("Duplicidade") > -1)
+                if (this._nota.Retorno.Mensagem.IndexOf("Duplicidade") > -1)
                 {
-                    this._venda.NumeroNFCeDuplicada = this._nota.ide.nNF;
-                    this._venda.StatusNFCeDuplicada = this._nota.Retorno.cStat;
-                    this._nota.ide.nNF = this._nota.ide.nNF + 1;
+                    this._venda.NumeroNFCeAnterior = this._nota.Ide.nNF;
+                    this._venda.ChaveAcessoAnterior = this._nota.Retorno.ChaveAcesso;
+                    this._nota.Ide.nNF = this._nota.Ide.nNF + 1;
                 }
-                xJust = this._nota.Retorno.xMotivo;
+                xJust = this._nota.Retorno.Mensagem;
                 frmFechamentoVenda.Instancia.AtualizarTelaAvisoAguarde("EMITINDO NFC-e EM CONTINGÊNCIA, AGUARDE...");
 
                 // Switches to offline contingency (tpEmis 9) with its timestamp and justification.
                 // Signing comes after these fields, and after any nNF change, so the signature
                 // covers them.
-                this._nota.ide.tpEmis = 9;
+                this._nota.Ide.tpEmis = 9;
                 _d = DateTime.Now;
-                this._nota.ide.dhCont = _d.ToString();
-                this._nota.ide.xJust = "FALHA DE COMUNICACAO COM A SEFAZ";
-                bool assinada = this._nota.Assinar();
+                this._nota.Ide.dhCont = _d.ToString();
+                this._nota.Ide.xJust = "FALHA DE COMUNICACAO COM A SEFAZ";
+                bool assinada = this._nota.Gerar();
+                this._nota.URLNFCE = this._nota.GetURL();
             }
 
-            _venda.ChaveNFCe = _nota.Retorno.chNFe;
+            _venda.ChaveAcesso = _nota.Retorno.ChaveAcesso;
             // A protocol exists only for a transmitted note. In contingency the rejection text
-            // goes to MotivoNFCe, which stays empty on success.
-            _venda.ProtocoloNFCe = transmitida ? _nota.Retorno.nProt : "";
-            _venda.StatusNFCe = _nota.Retorno.cStat;
-            _venda.XmlVendaNFCe = _nota.Retorno.Xml;
-            _venda.MotivoNFCe = xJust;
-            _venda.SerieNota = _nota.ide.serie;
+            // goes to RetornoWS, which stays empty on success.
+            _venda.Protocolo = transmitida ? _nota.Retorno.Recibo : "";
+            _venda.cStat = _nota.Retorno.Status;
+            _venda.XML = _nota.RetornarXML();
+            _venda.RetornoWS = xJust;
+            _venda.SerieNFCe = _nota.Ide.serie;
             // This stores the number actually used, including one advanced after a duplicity
             // rejection. The next sale's numbering query starts from it.
-            _venda.DocumentoFiscal = _nota.ide.nNF;
-            _venda.ModeloDocumento = _nota.ide.mod_;
-            _venda.ModoTrabalhoFiscal = ModoTrabalhoFiscalEnum.Off_line;
+            _venda.NumeroNFCe = _nota.Ide.nNF;
+            _venda.ModeloDocumento = _nota.Ide.modelo;
+            _venda.ModoTrabalhoFiscal = ModoTrabalhoFiscalEnum.NFCE;
 
-            // The observation is normally the sale date without accents. InfCpl is used only when
+            // The observation is normally the sale date without accents. infCpl is used only when
             // that string comes out empty.
-            string observacao = string.Format(CultureInfo.InvariantCulture, "{0}", LConvertUtils.ToString(_venda.DataVenda, "dd/MM/yyyy"));
+            string observacao = string.Format(CultureInfo.InvariantCulture, "{0}", LConvertUtils.ToString(_venda.Data, "dd/MM/yyyy"));
             if (LValidationUtils.IsNotNullOrEmpty(observacao))
                 _venda.ObservacaoVenda = LFormatUtils.RemoverAcentos(observacao);
             else
-                _venda.ObservacaoVenda = _nota.InfCpl;
+                _venda.ObservacaoVenda = _nota.InfAdic.infCpl;
 
             frmCaixa.Instancia.IndicadorNFCEAtiva(true);
 
-            // The receipt is printed by report, by report with preview, or directly on the
-            // configured printer. Any other mode prints nothing.
-            if (AppInfo.Configuracao.ModalidadeRelatorioNFCe == ModalidadeRelatorioNFCeEnum.Relatorio)
+            // The receipt is printed by report on a spool printer, with preview when the settings ask
+            // for it, or directly on an ESC/POS printer. Any other printer type prints nothing.
+            if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool && !AppInfo.Configuracao.VisualizarAntesImpressao)
             {
-                Programa.ImprimirDANFCe(_venda, string.Concat(@"XML\", "NFCe", _nota.Chave), false, "DANFCe.mrt");
+                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, false, "DANFCe.mrt");
             }
-            else if (AppInfo.Configuracao.ModalidadeRelatorioNFCe == ModalidadeRelatorioNFCeEnum.RelatorioVisualizacao)
+            else if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool && AppInfo.Configuracao.VisualizarAntesImpressao)
             {
-                Programa.ImprimirDANFCe(_venda, string.Concat(@"XML\", "NFCe", _nota.Chave), true, "DANFCe.mrt");
+                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, true, "DANFCe.mrt");
             }
-            else if (AppInfo.Configuracao.ModalidadeRelatorioNFCe == ModalidadeRelatorioNFCeEnum.Impressora)
+            else if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.EscPos)
             {
-                bool impresso = _nota.Imprimir(Programa.ObterImpressora(AppInfo.Configuracao.ImpressoraNFCe), AppInfo.Configuracao.ModeloImpressoraNFCe, AppInfo.Configuracao.PortaImpressoraNFCe, "");
+                bool impresso = _nota.ImprimirNFeESCPOS(AppInfo.Configuracao.ModeloImpressora.ToString(), AppInfo.Configuracao.PortaImpressora, AppInfo.Configuracao.VelocidadeImpressora, "");
             }
 
             // The drawer opens whether or not transmission succeeded.
@@ -349,7 +351,7 @@ namespace zalviBex.Emissor
             if (!transmitida)
             {
                 AppInfo.Log.ErrorFormat("NFC-e emitida em contingência: {0}", xJust);
-                if (AppInfo.Configuracao.ExibirMensagemContingencia == true)
+                if (AppInfo.Configuracao.NaoExibirRetornoNFCe == false)
                 {
                     DialogResult resultado = LMessages.ShowMessage(xJust);
                 }
@@ -362,67 +364,90 @@ namespace zalviBex.Emissor
         private SuperNF.Classes.NFeImposto MontarImposto(VendaItem item)
         {
             SuperNF.Classes.NFeImposto imposto = new SuperNF.Classes.NFeImposto();
-            imposto.ICMS.vTotTrib = item.Produto.CalcularTotalAproximadoTributos(true);
+            // The item's approximate taxes go on its NF-e line (NFeDet.vTotTrib), set by FinalizarVenda.
 
             SuperNF.Interfaces.INFeICMS infIcms = imposto.ICMS;
             int orig;
-            // Origin is the first character of SituacaoTributaria, for example "100" gives 1, and
+            // Origin is the first character of Origem, for example "100" gives 1, and
             // 0 when empty.
-            if (LValidationUtils.IsNullOrEmpty(item.Produto.SituacaoTributaria))
+            if (LValidationUtils.IsNullOrEmpty(item.Produto.Origem))
             {
                 orig = 0;
             }
             else
-                orig = LConvertUtils.ToInt32(item.Produto.SituacaoTributaria.Substring(0, 1));
+                orig = LConvertUtils.ToInt32(item.Produto.Origem.Substring(0, 1));
 
             infIcms.orig = orig;
-            // CstIcms needs at least 3 characters and CSOSN at least 4, since the first character
-            // is skipped. For example, "060" gives 60 and "0102" gives 102.
-            infIcms.CST = !LValidationUtils.IsNullOrEmpty(item.Produto.CstIcms) ? LConvertUtils.ToInt32(item.Produto.CstIcms.Substring(1, 2)) : 0;
-            infIcms.CSOSN = !LValidationUtils.IsNullOrEmpty(item.Produto.Csosn) ? LConvertUtils.ToInt32(item.Produto.Csosn.Substring(1, 3)) : 0;
-            infIcms.vCOFINSST = 0;
-            infIcms.vPISST = 0;
-            infIcms.vBC = Convert.ToDouble(item.BaseCalculoIcmsVendaItem);
-            infIcms.pICMS = Convert.ToDouble(item.PercentualIcmsCalculo);
-            infIcms.vBCSTRet = Convert.ToDouble(item.ValorBCSTRetVendaItem);
+            // CST needs at least 3 characters and CSOSN at least 4, since the first character is
+            // skipped. For example, "060" gives "60" and "0102" gives "102". A product with a
+            // CSOSN sends it in place of the CST (the engine tells them apart by length).
+            infIcms.CST = !LValidationUtils.IsNullOrEmpty(item.Produto.Tributo.CST) ? item.Produto.Tributo.CST.Substring(1, 2) : "";
+            infIcms.CST = !LValidationUtils.IsNullOrEmpty(item.Produto.Tributo.CSOSN) ? item.Produto.Tributo.CSOSN.Substring(1, 3) : infIcms.CST;
+            imposto.COFINSST.vCOFINS = 0;
+            imposto.PISST.vPIS = 0;
+            infIcms.vBC = Convert.ToDouble(item.BaseICMS);
+            infIcms.pICMS = Convert.ToDouble(item.AliquotaICMS);
+            infIcms.vBCSTRet = Convert.ToDouble(item.BaseICMSST);
             infIcms.pRedBC = 0;
-            infIcms.vBCSTRet = Convert.ToDouble(item.ValorBCSTRetVendaItem);
-            infIcms.vICMS = Convert.ToDouble(item.ValorICMSVendaItem);
-            infIcms.vICMSSTRet = Convert.ToDouble(item.ValorIcmsSTRetVendaItem);
+            infIcms.vBCSTRet = Convert.ToDouble(item.BaseICMSST);
+            infIcms.vICMS = Convert.ToDouble(item.ValorICMS);
+            infIcms.vICMSSTRet = Convert.ToDouble(item.ValorICMSST);
             return imposto;
         }
 
         private SuperNF.Classes.NFeProd MontarProduto(VendaItem item)
         {
             SuperNF.Classes.NFeProd nFeProd = new SuperNF.Classes.NFeProd();
-            nFeProd.xProd = item.DescricaoItem;
+            nFeProd.xProd = item.Descricao;
             SuperNF.Classes.NFeProd infProd = nFeProd;
             // A barcode shorter than 8 characters is sent as empty, and the taxable barcode always
             // mirrors it.
-            infProd.cEAN = !LValidationUtils.IsNullOrEmpty(item.Produto.CodigoBarras) && item.Produto.CodigoBarras.Length >= 8 ? item.Produto.CodigoBarras : "";
+            infProd.cEAN = !LValidationUtils.IsNullOrEmpty(item.Produto.CodigoBarra) && item.Produto.CodigoBarra.Length >= 8 ? item.Produto.CodigoBarra : "";
             infProd.cEANTrib = infProd.cEAN;
 
-            int cfop = item.Produto.CFOP;
+            string cfop = item.Produto.CFOP;
             infProd.CFOP = cfop.ToString();
-            infProd.NCM = item.Produto.CodigoNCM;
+            infProd.NCM = item.Produto.NCM;
             infProd.uCom = "UN";
             infProd.uTrib = "UN";
-            infProd.qCom = Convert.ToDouble(item.QuantidadeItem);
-            infProd.qTrib = Convert.ToDouble(item.QuantidadeItem);
-            infProd.vUnCom = Convert.ToDouble(item.ValorUnitarioItem);
-            infProd.vUnTrib = Convert.ToDouble(item.ValorUnitarioItem);
-            infProd.vUnTrib = Convert.ToDouble(item.ValorUnitarioItem);
-            // Spaces and accents are stripped from the product code. CodigoProduto must not be
+            infProd.qCom = Convert.ToDouble(item.Quantidade);
+            infProd.qTrib = Convert.ToDouble(item.Quantidade);
+            infProd.vUnCom = Convert.ToDouble(item.ValorUnitario);
+            infProd.vUnTrib = Convert.ToDouble(item.ValorUnitario);
+            infProd.vUnTrib = Convert.ToDouble(item.ValorUnitario);
+            // Spaces and accents are stripped from the product code. CodigoReferencia must not be
             // null here; VenderItem rejects empty codes.
-            infProd.cProd = LFormatUtils.RemoverAcentos(item.Produto.CodigoProduto.Replace(" ", ""));
-            infProd.xPed = item.NumeroItemPedido;
+            infProd.cProd = LFormatUtils.RemoverAcentos(item.Produto.CodigoReferencia.Replace(" ", ""));
+            // A cancelled item stays in the list; the engine leaves it out of the note.
+            infProd.Cancelado = item.Cancelado;
             // The line value is rounded to 2 places before conversion to double.
-            infProd.vProd = Convert.ToDouble(LMathUtils.Arredondar(item.ValorVendaItem, 2, true));
+            infProd.vProd = Convert.ToDouble(LMathUtils.Arredondar(item.ValorTotal, 2, true));
             infProd.indTot = 1;
-            infProd.vDesc = Convert.ToDouble(item.ValorDescontoItem);
+            infProd.vDesc = Convert.ToDouble(item.ValorDesconto);
             // The surcharge is added to whatever vOutro the new NFeProd starts with.
-            infProd.vOutro = infProd.vOutro + Convert.ToDouble(item.ValorAcrescimoItem);
+            infProd.vOutro = infProd.vOutro + Convert.ToDouble(item.ValorAcrescimo);
             return infProd;
+        }
+
+        /// <summary>
+        /// Each payment of the sale becomes a payment of the note: the title type gives tPag (01
+        /// cash, 03 card, 05 store credit, 12 voucher, 99 other) and the amount paid gives vPag.
+        /// </summary>
+        private void MontarPagamentos()
+        {
+            foreach (VendaPag pagamento in _venda.Pagamentos)
+            {
+                int tPag;
+                switch (pagamento.Titulo.TipoTitulo)
+                {
+                    case TipoTituloEnum.Dinheiro: tPag = 1; break;
+                    case TipoTituloEnum.Cartao: tPag = 3; break;
+                    case TipoTituloEnum.Duplicata: tPag = 5; break;
+                    case TipoTituloEnum.Vale: tPag = 12; break;
+                    default: tPag = 99; break;
+                }
+                this._nota.AdcPag(new NFePag { tPag = tPag, vPag = Convert.ToDouble(pagamento.ValorPago) });
+            }
         }
 
         public bool InicializarEquipamento()
@@ -452,11 +477,11 @@ namespace zalviBex.Emissor
                 string mrt = @"\Relatorios\zalviBexNFCeRecPreVenda.mrt";
                 // The report is filtered by this sale's id. Any exception while loading or showing
                 // it returns false instead of propagating.
-                StiReport nota = Programa.CarregarReport(mrt, new string[] { @"venda_id_venda=" + _venda.IdVenda }, false);
+                StiReport nota = Programa.CarregarReport(mrt, new string[] { @"venda_id_venda=" + _venda.Id }, false);
 
                 if (nota != null)
                 {
-                    if (AppInfo.Configuracao.Identificado())
+                    if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool)
                         Programa.AtribuirConfiguracaoImpressora(nota, false);
 
                     Programa.ExibirRelatorio(nota, false);

@@ -53,6 +53,8 @@ namespace zalviBex.Mapeamento
             this.Map(x => x.ProtocoloCancelamento);
             this.Map(x => x.XMLCancelamento);
             this.Map(x => x.SincronizadoCancelamento);
+            this.Map(x => x.ModeloDocumento);
+            this.Map(x => x.ObservacaoVenda);
             this.References(x => x.ClienteCidade);
             this.References(x => x.Operador);
             this.HasMany(x => x.Items);

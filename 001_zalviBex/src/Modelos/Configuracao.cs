@@ -19,6 +19,7 @@ namespace zalviBex.Modelos {
             this.AmbienteNFCe = (AmbienteNFCeEnum)Convert.ToInt32(Modulo.BuscarSoft("AmbienteNFCe"));
             this.ModeloImpressora = (ModeloImpressoraEnum)Convert.ToInt32(Modulo.BuscarSoft("ModeloImpressora"));
             this.TimeoutImpressora = Convert.ToInt32(Modulo.BuscarSoft("TimeoutImpressora"));
+            this.MensagemCupom = Convert.ToString(Modulo.BuscarSoft("MensagemCupom"));
             // The setting keys differ from the property names here and on the next line
             // ("OrigemCodigoGTIN", "TipoCapturaCodigoBalanca").
             this.OrigemCodigoEtiquetaBalanca = (OrigemCodigoBarraEnum)Convert.ToInt32(Modulo.BuscarSoft("OrigemCodigoGTIN"));
@@ -136,6 +137,12 @@ namespace zalviBex.Modelos {
         public virtual Boolean NaoExibirRetornoNFCe { get; set; }
 
         public virtual TipoImpressoraEnum TipoImpressora { get; set; }
+
+        /// <summary>
+        /// Message printed on the NFC-e (infCpl): the MensagemCupom option of OpcoesCaixa.Config,
+        /// not mapped.
+        /// </summary>
+        public virtual String MensagemCupom { get; set; }
 
     }
 

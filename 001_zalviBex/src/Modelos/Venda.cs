@@ -77,6 +77,11 @@ namespace zalviBex.Modelos
 		public virtual String ProtocoloCancelamento { get; set; }
 		public virtual String XMLCancelamento { get; set; }
 		public virtual Boolean SincronizadoCancelamento { get; set; }
+		/// <summary>
+		/// Modelo do documento fiscal emitido (65 = NFC-e) e observação da venda.
+		/// </summary>
+		public virtual Int32 ModeloDocumento { get; set; }
+		public virtual String ObservacaoVenda { get; set; }
 
 		public virtual void Sincronizar(Boolean novaThread = true)
 		{

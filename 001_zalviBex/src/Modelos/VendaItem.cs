@@ -610,5 +610,10 @@ namespace zalviBex.Modelos
                 dataVenda = value;
             }
         }
+        /// <summary>
+        /// Share of the change rounding to apportion to this item. Not mapped, and nothing sets it
+        /// yet: only EmissorNFCe's unused arredondarTroco reads it.
+        /// </summary>
+        public virtual decimal ValorARatear { get; set; }
     }
 }
