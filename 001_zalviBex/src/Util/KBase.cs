@@ -1,5 +1,5 @@
-// Stand-in for the KBase helper library (namespaces KBase.Validation and KBase.Utils), which is
-// not in the project: only the members EmissorNFCe calls, written from those calls.
+// The KBase helpers EmissorNFCe calls (namespaces KBase.Validation and KBase.Utils): text checks,
+// conversions, rounding and the message box.
 using System;
 using System.Globalization;
 using System.Linq;
