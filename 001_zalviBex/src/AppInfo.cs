@@ -34,6 +34,22 @@ namespace zalviBex
 		public static bool Mobile = false;
 
 		/// <summary>
+		/// Número (nome) deste caixa: o Terminal da configuração carregada.
+		/// </summary>
+		public static string NumeroCaixa
+		{
+			get { return Configuracao == null ? null : Configuracao.Terminal; }
+		}
+
+		/// <summary>
+		/// Reabre a conexão local: nova fábrica e nova sessão em ConexaoLocal.
+		/// </summary>
+		public static void AbrirConexaoLocal()
+		{
+			ConexaoLocal.InicializarConexao();
+		}
+
+		/// <summary>
 		/// Sale options copied into each new Venda.
 		/// </summary>
 		public static class Configuracoes

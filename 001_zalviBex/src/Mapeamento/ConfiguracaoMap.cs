@@ -31,6 +31,28 @@ namespace zalviBex.Mapeamento
             Map(x => x.CNAE);
             Map(x => x.RegimeTributario);
             Map(x => x.SincronizarProdutos);
+            Map(x => x.Terminal);
+            Map(x => x.ImprimeAPE);
+            Map(x => x.ImprimePromocoesCupom);
+            Map(x => x.ImprimeTarja);
+            Map(x => x.IntervaloPrecos);
+            // Stored as the server's number: these enums name no values.
+            Map(x => x.ModoImpressaoVenda).CustomType<int>();
+            Map(x => x.ModoInatividade).CustomType<int>();
+            Map(x => x.QuantidadeProdutosTelaVenda);
+            Map(x => x.RetencaoNotificacoes);
+            Map(x => x.SangriaAutomatica).CustomType<int>();
+            Map(x => x.ToleranciaArredondamento);
+            Map(x => x.TolerarQtdFracionadaMaiorQInteira);
+            Map(x => x.ValidarTCPSAT);
+            Map(x => x.VersaoDBRetaguarda);
+            Map(x => x.ModeloImpressoraEmGerencial);
+            Map(x => x.MensagemCPFNota);
+            Map(x => x.ACBRGeraLog);
+            Map(x => x.TimeoutSincronizacaoVendas);
+            Map(x => x.TimeoutConsultarSatFiscal);
+            Map(x => x.TimeoutEmitirSatFiscal);
+            Map(x => x.TimeoutStatusServicoSatFiscal);
             Map(x => x.NFE_WebServices);
             // Declared nullable, so a settings row may exist with no certificate.
             Map(x => x.NFE_CertificadoDigital).Nullable();

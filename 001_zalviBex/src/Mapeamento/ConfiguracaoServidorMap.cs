@@ -40,6 +40,25 @@ namespace zalviBex.Mapeamento
             Map(c => c.AcaoPadraoIBPT);
             Map(c => c.PercentualPadraoIBPT);
             Map(c => c.ControlarLimiteCredito);
+            Map(c => c.ImprimeAPE);
+            Map(c => c.ImprimePromocoesCupom);
+            Map(c => c.ImprimeTarja);
+            Map(c => c.IntervaloPrecos);
+            Map(c => c.ModoImpressaoVenda);
+            Map(c => c.ModoInatividade);
+            Map(c => c.QuantidadeProdutosTelaVenda);
+            Map(c => c.RetencaoNotificacoes);
+            Map(c => c.SangriaAutomatica);
+            Map(c => c.ToleranciaArredondamento);
+            Map(c => c.TolerarQtdFracionadaMaiorQInteira);
+            Map(c => c.ValidarTCPSAT);
+            Map(c => c.ModeloImpressoraEmGerencial);
+            Map(c => c.MensagemCPFNota);
+            Map(c => c.ACBRGeraLog);
+            Map(c => c.TimeoutSincronizacaoVendas);
+            Map(c => c.TimeoutConsultarSatFiscal);
+            Map(c => c.TimeoutEmitirSatFiscal);
+            Map(c => c.TimeoutStatusServicoSatFiscal);
 
             // Overrides the default table name, the class name.
             Table("Configuracao_Servidor");

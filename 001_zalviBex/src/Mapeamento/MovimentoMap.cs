@@ -23,11 +23,12 @@ namespace zalviBex.Mapeamento
             Map(x => x.TotalEntrada);
             Map(x => x.TotalSaida);
             Map(x => x.Saldo);
-            // Key column, cascade and laziness for these three collections are not set here, so
-            // FluentNHibernate defaults or conventions decide them.
+            // Cascade and laziness for these three collections are not set here, so
+            // FluentNHibernate defaults or conventions decide them. The top-ups are keyed by the
+            // column SuprimentoMap writes the movement to.
             HasMany(x => x.Titulos);
             HasMany(x => x.Sangrias);
-            HasMany(x => x.Suprimentos);
+            HasMany(x => x.Suprimentos).KeyColumn("cab_idmov");
             // Fixes the table name instead of the class-name default.
             Table("movimento");
         }

@@ -16,6 +16,7 @@ namespace zalviBex.Mapeamento
             Map(x => x.Hora);
             Map(x => x.Historico);
             Map(x => x.CodigoRetaguarda);
+            Map(x => x.NumeroCaixa);
             Map(x => x.Sincronizado);
             Table("Sangrias");
         }

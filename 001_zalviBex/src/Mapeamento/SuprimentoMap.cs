@@ -25,6 +25,7 @@ namespace zalviBex.Mapeamento
             // The back-office code is stored in id_cab, a column separate from the primary key
             // cab_id despite the similar name.
             Map(x => x.CodigoRetaguarda).Column("id_cab");
+            Map(x => x.NumeroCaixa).Column("cab_caixa");
             Map(x => x.Sincronizado).Column("sincronizado");
             Table("suprimento");
         }

@@ -79,6 +79,36 @@ namespace zalviBex.Modelos {
 
         public virtual Boolean SincronizarProdutos { get; set; }
 
+        /// <summary>
+        /// Nome do caixa (terminal), mostrado no menu e gravado nas sangrias e suprimentos.
+        /// </summary>
+        public virtual String Terminal { get; set; }
+
+        #region Opções do terminal trazidas do servidor (SincronizacaoUtil.SincronizarConfiguracao)
+
+        public virtual Boolean ImprimeAPE { get; set; }
+        public virtual Boolean ImprimePromocoesCupom { get; set; }
+        public virtual Boolean ImprimeTarja { get; set; }
+        public virtual Int32 IntervaloPrecos { get; set; }
+        public virtual ModoImpressaoVenda ModoImpressaoVenda { get; set; }
+        public virtual ModoInatividade ModoInatividade { get; set; }
+        public virtual Int32 QuantidadeProdutosTelaVenda { get; set; }
+        public virtual Int32 RetencaoNotificacoes { get; set; }
+        public virtual SangriaAutomatica SangriaAutomatica { get; set; }
+        public virtual Decimal ToleranciaArredondamento { get; set; }
+        public virtual Boolean TolerarQtdFracionadaMaiorQInteira { get; set; }
+        public virtual Boolean ValidarTCPSAT { get; set; }
+        public virtual Int32 VersaoDBRetaguarda { get; set; }
+        public virtual Boolean ModeloImpressoraEmGerencial { get; set; }
+        public virtual String MensagemCPFNota { get; set; }
+        public virtual Boolean ACBRGeraLog { get; set; }
+        public virtual Int32 TimeoutSincronizacaoVendas { get; set; }
+        public virtual Int32 TimeoutConsultarSatFiscal { get; set; }
+        public virtual Int32 TimeoutEmitirSatFiscal { get; set; }
+        public virtual Int32 TimeoutStatusServicoSatFiscal { get; set; }
+
+        #endregion
+
         public virtual String NFE_WebServices { get; set; }
 
         public virtual String NFE_CertificadoDigital { get; set; }

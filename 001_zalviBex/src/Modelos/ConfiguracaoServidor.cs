@@ -33,5 +33,29 @@ namespace zalviBex.Modelos
         public virtual AcaoItemIBPTEnum AcaoPadraoIBPT { get; set; }
         public virtual Decimal PercentualPadraoIBPT { get; set; }
         public virtual Boolean ControlarLimiteCredito { get; set; }
+
+        #region Opções dos terminais, copiadas para a Configuracao local na sincronização
+
+        public virtual Boolean ImprimeAPE { get; set; }
+        public virtual Boolean ImprimePromocoesCupom { get; set; }
+        public virtual Boolean ImprimeTarja { get; set; }
+        public virtual Int32 IntervaloPrecos { get; set; }
+        public virtual Int32 ModoImpressaoVenda { get; set; }
+        public virtual Int32 ModoInatividade { get; set; }
+        public virtual Int32 QuantidadeProdutosTelaVenda { get; set; }
+        public virtual Int32 RetencaoNotificacoes { get; set; }
+        public virtual Int32 SangriaAutomatica { get; set; }
+        public virtual Decimal ToleranciaArredondamento { get; set; }
+        public virtual Boolean TolerarQtdFracionadaMaiorQInteira { get; set; }
+        public virtual Boolean ValidarTCPSAT { get; set; }
+        public virtual Boolean ModeloImpressoraEmGerencial { get; set; }
+        public virtual String MensagemCPFNota { get; set; }
+        public virtual Boolean ACBRGeraLog { get; set; }
+        public virtual Int32 TimeoutSincronizacaoVendas { get; set; }
+        public virtual Int32 TimeoutConsultarSatFiscal { get; set; }
+        public virtual Int32 TimeoutEmitirSatFiscal { get; set; }
+        public virtual Int32 TimeoutStatusServicoSatFiscal { get; set; }
+
+        #endregion
     }
 }

@@ -85,6 +85,17 @@ namespace zalviBex.Modelos
         }
         #endregion
 
+        #region Propriedade: NumeroCaixa
+        /// <summary>
+        /// O caixa (terminal) em que a sangria foi feita.
+        /// </summary>
+        public virtual String NumeroCaixa
+        {
+            get;
+            set;
+        }
+        #endregion
+
         #region Propriedade: Sincronizado
         /// <summary>
         /// Indica se esta sangria foi sincronizada.

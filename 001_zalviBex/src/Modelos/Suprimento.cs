@@ -58,6 +58,11 @@ namespace zalviBex.Modelos
         public virtual string CodigoRetaguarda { get; set; }
 
         /// <summary>
+        /// Pega ou atribui o caixa (terminal) em que o suprimento foi feito.
+        /// </summary>
+        public virtual string NumeroCaixa { get; set; }
+
+        /// <summary>
         /// Pega ou atribui um valor indicando se o registro foi sincronizado.
         /// </summary>
         public virtual bool Sincronizado { get; set; }

@@ -610,5 +610,18 @@ namespace zalviBex.Modelos
                 dataVenda = value;
             }
         }
+
+        /// <summary>
+        /// Cópia do item para gravar em outro banco (sincronização). Sem manterId a cópia fica com
+        /// Id 0 e ganha um novo ao ser gravada. sessao é a sessão de onde o item foi lido: a cópia
+        /// continua apontando para os mesmos produto e venda, que o chamador troca se precisar.
+        /// </summary>
+        public virtual object Clone(bool manterId, NHibernate.ISession sessao)
+        {
+            VendaItem copia = (VendaItem)MemberwiseClone();
+            if (!manterId)
+                copia.Id = 0;
+            return copia;
+        }
     }
 }

@@ -66,5 +66,19 @@ namespace zalviBex.Modelos
         public virtual decimal ValorTroco { get; set; }
 
         #endregion
+
+        /// <summary>
+        /// Cópia do pagamento para gravar em outro banco (sincronização). Sem manterId a cópia fica
+        /// com Id 0 e ganha um novo ao ser gravada. sessao é a sessão de onde o pagamento foi lido:
+        /// a cópia continua apontando para os mesmos título e venda, que o chamador troca se
+        /// precisar.
+        /// </summary>
+        public virtual object Clone(bool manterId, NHibernate.ISession sessao)
+        {
+            VendaPag copia = (VendaPag)MemberwiseClone();
+            if (!manterId)
+                copia.Id = 0;
+            return copia;
+        }
     }
 }

@@ -15,6 +15,10 @@ namespace zalviBex.Util
         public string Servidor { get; set; }
         public string Usuario { get; set; }
         public string Senha { get; set; }
+        /// <summary>
+        /// A senha foi informada pelo operador para ficar com a conexão (frmNovoParametro).
+        /// </summary>
+        public bool SalvarSenha { get; set; }
         public string NomeBanco { get; set; }
         public string Porta { get; set; }
         /// <summary>
