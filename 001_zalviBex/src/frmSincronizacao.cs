@@ -1,8 +1,8 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using zalviBex.Controllers;
-using zalviBex.Extensions;
 using zalviBex.Modelos;
+using zalviBex.Enums;
 using NHibernate;
 using NHibernate.Criterion;
 using System;
@@ -41,8 +41,8 @@ namespace zalviBex
                     Text = "Sincronizando " + Item;
 
                     // Dispatch is by the runtime type name of each item's Value. Only a value
-                    // whose type is named DadosBasicosController runs an export; any other type
-                    // falls to default and is skipped.
+                    // whose type is named DadosBasicosController (the first option) runs an
+                    // export; any other type falls to default and is skipped.
                     switch (Item.Value.GetType().Name)
                     {
                         case "DadosBasicosController":
@@ -66,7 +66,7 @@ namespace zalviBex
                 "no EAD (Escritório de Atendimento Digital) seja o mesmo do PAF." + Environment.NewLine +
                 "Deseja prosseguir?", "zalviBex", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
-                ISession Db = AppInfo.ConexaoLocal.OpenSession();
+                ISession Db = AppInfo.ConexaoLocal.Factory.OpenSession();
                 try
                 {
                     Text = "Consistindo vendas já realizadas...";
@@ -75,12 +75,12 @@ namespace zalviBex
                     // not been synchronised. Movements in any other status are never counted.
                     var movimentosPendentes = Db.QueryOver<Movimento>()
                         .Where(x =>
-                            (x.Status == (int)Movimento.StatusMovimento.Fechado && x.SincronizadoAbertura == false) ||
-                            (x.Status == (int)Movimento.StatusMovimento.Fechado && x.SincronizadoFechamento == false)).List();
+                            (x.Status == StatusMovimentoEnum.Fechado && x.SincronizadoAbertura == false) ||
+                            (x.Status == StatusMovimentoEnum.Fechado && x.SincronizadoFechamento == false)).List();
 
-                    // Only received sales still flagged as unsynchronised count as pending.
+                    // Only finalized sales still flagged as unsynchronised count as pending.
                     var vendasPendentes = Db.QueryOver<Venda>()
-                        .Where(x => x.Status == (int)PedidoVenda.StatusVenda.Recebido && x.Sincronizado == false).List();
+                        .Where(x => x.Status == StatusVendaEnum.Finalizada && x.Sincronizado == false).List();
 
                     // The contingency table is cloned only when both pending lists are empty. Any
                     // pending record shows the failure message instead, and nothing is cloned.
@@ -165,7 +165,7 @@ namespace zalviBex
             // clbOpcoes
             // 
             this.clbOpcoes.Items.AddRange(new CheckedListBoxItem[] {
-            new CheckedListBoxItem("Opcao1", "Opção 1", CheckState.Unchecked),
+            new CheckedListBoxItem(new DadosBasicosController(null, null), "Dados básicos", CheckState.Unchecked),
             new CheckedListBoxItem("Opcao2", "Opção 2", CheckState.Unchecked),
             new CheckedListBoxItem("Opcao3", "Opção 3", CheckState.Unchecked),
             new CheckedListBoxItem("Opcao4", "Opção 4", CheckState.Unchecked),

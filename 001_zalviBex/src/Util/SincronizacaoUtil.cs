@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using NHibernate.Criterion;
 using zalviBex.Modelos;
+using zalviBex.Mapeamento;
+using zalviBex.Enums;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -44,40 +46,29 @@ namespace zalviBex.Util
                 }
 
                 Splasher.Status = Textos.SYNC_CIDADE_ESTADO;
-                // States are synced before cities, and both before the settings sync that looks up
-                // cities locally.
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Estado, EstadoMap>();
+                // Cities are synced before the settings sync that looks them up locally.
                 SincronizacaoHelper.SincronizarTabelasConfiguracao<Cidade, CidadeMap>();
                 Splasher.Status = Mensagens.SincronizarConfiguracao;
                 SincronizacaoUtil.SincronizarConfiguracao();
                 Splasher.Status = Textos.SYNC_NFE;
                 SincronizacaoUtil.SincronizarNotas();
                 Splasher.Status = Textos.SYNC_MATERIAIS_PDV;
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<CategoriaIcmsMap>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Cest>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Cfop>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<CodigoBarrasMap>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<ConfiguracaoImpressoraMap>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<CsosnMap>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Cst>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Departamento>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Ncm>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<OfertaMap>();
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Pafecf>();
+                // The local database checks foreign keys, so each table comes after the ones it
+                // refers to (a product after its unit and tax, a barcode after its product).
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<UnidadeMap>();
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<TributoMap>();
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<RegraFiscalMap>();
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<NCM>();
                 SincronizacaoHelper.SincronizarTabelasConfiguracao<Produto>();
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<ProdutoReferenciaMap>();
                 SincronizacaoHelper.SincronizarTabelasConfiguracao<Promocao>();
-                // Only the sections and units of measure linked to the store are kept.
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Secao>(t => Loja.Secoes.Select(l => l.Secao));
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<UnidadeMedidaMap>(t => Loja.UnidadesMedida.Select(l => l.UnidadeMedida));
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<PromocaoItemMap>();
                 
-                // Clients are read from the server once. Their employees are synced from that same
-                // list before the clients themselves.
-                var clientes = Servidor.Obter<Cliente>();
-                FuncionarioHelper.Sincronizar(clientes.Where(t => t.Funcionario != null).Select(t => t.Funcionario));
-                SincronizacaoHelper.SincronizarTabelasConfiguracao<Cliente>(t => clientes.Select(l => l));
+                // Clients are read from the server once. Employees are Correntista rows too, so
+                // they come in the same list.
+                var clientes = Servidor.Obter<Correntista>();
+                SincronizacaoHelper.SincronizarTabelasConfiguracao<Correntista>(t => clientes.Select(l => l));
 
-                Splasher.Status = Textos.SYNC_ICMS_INTERESTADUAL;
-                SincronizacaoUtil.SincronizarIcmsInterestadual();
                 Splasher.Status = Mensagens.SincronizarConfiguracaoTerminal;
                 SincronizacaoUtil.SincronizarVariaveisPdv();
             }
@@ -85,6 +76,7 @@ namespace zalviBex.Util
             {
                 // Any failing step stops the rest of the sequence, and tables already synced stay
                 // as they are.
+                AppInfo.Log.Error("Erro ao sincronizar os dados: " + ex);
                 return false;
             }
 
@@ -100,7 +92,7 @@ namespace zalviBex.Util
         {
             // Obter a conexăo com o servidor
             if (conexaoServidor == null)
-                conexaoServidor = AppInfo.ConexaoServidor;
+                conexaoServidor = AppInfo.ConexaoServidor.Sessao;
 
             // Any failure, including more than one match for SingleOrDefault, returns null. The
             // caller cannot tell this apart from "not found".
@@ -121,11 +113,11 @@ namespace zalviBex.Util
         {
             try
             {
-                AppInfo.Log.Debug("Sincronizando", venda);
+                AppInfo.Log.DebugFormat("Sincronizando {0}", venda.Id);
 
                 // Resgatar a conexăo com o Servidor
-                var conexaoServidor = AppInfo.ConexaoServidor;
-                var conexaoLocal = AppInfo.ConexaoLocal;
+                var conexaoServidor = AppInfo.ConexaoServidor.Factory.OpenSession(true);
+                var conexaoLocal = AppInfo.ConexaoLocal.Sessao;
 
                 // Criar transaçăo no servidor
                 var transacao = conexaoServidor.BeginTransaction();
@@ -135,17 +127,23 @@ namespace zalviBex.Util
                     // A clone goes to the server so the local entity is not attached to the server
                     // session.
                     var novaVenda = (Venda)venda.Clone();
-                    novaVenda.Status = StatusVenda.Sincronizada;
-                    novaVenda.Movimento = AppInfo.Movimento.Ultimo().Clone();
-                    novaVenda.Cliente = AppInfo.Aplicacao.Cliente;
+                    // The server numbers the rows it receives: a local id could be another
+                    // terminal's sale there.
+                    novaVenda.Id = 0;
+                    novaVenda.Sincronizado = true;
+                    novaVenda.Movimento = SemDetalhes((Movimento)venda.Movimento.Clone());
+                    // Items and payments are sent one by one below and added to the server sale's
+                    // own lists, so the clone leaves without the local lists.
+                    novaVenda.Items = new List<VendaItem>();
+                    novaVenda.Pagamentos = new List<VendaPag>();
 
                     var movimentoServidor = SincronizacaoUtil.CarregarMovimentoServidor(venda.Movimento, conexaoServidor);
 
                     if (movimentoServidor == null)
                     {
                         AppInfo.Log.Debug("Năo encontrou movimento, sincronizando");
-                        // The latest local movement is created on the server and then read back.
-                        // This way the sale points to an instance owned by the server session.
+                        // The sale's movement is created on the server and then read back. This way
+                        // the sale points to an instance owned by the server session.
                         conexaoServidor.Merge(novaVenda.Movimento.Clone());
                         movimentoServidor = SincronizacaoUtil.CarregarMovimentoServidor(venda.Movimento, conexaoServidor);
 
@@ -162,7 +160,7 @@ namespace zalviBex.Util
 
                     AppInfo.Log.Debug("Sincronizando os item da venda");
 
-                    foreach (var item in venda.Itens)
+                    foreach (var item in venda.Items)
                     {
                         // Items and payments are copied through the local session and re-parented
                         // to the merged server sale. They are not saved with their local parent.
@@ -170,6 +168,7 @@ namespace zalviBex.Util
                         
                         vendaServidorItem.Venda = vendaServidor;
                         conexaoServidor.Save(vendaServidorItem);
+                        vendaServidor.Items.Add(vendaServidorItem);
                     }
 
                     AppInfo.Log.Debug("Sincronizando os pagamentos");
@@ -179,6 +178,7 @@ namespace zalviBex.Util
                         
                         vendaServidorPagamento.Venda = vendaServidor;
                         conexaoServidor.Save(vendaServidorPagamento);
+                        vendaServidor.Pagamentos.Add(vendaServidorPagamento);
                     }
 
                     AppInfo.Log.Debug("Confirmar a sincronizaçăo da venda");
@@ -187,11 +187,11 @@ namespace zalviBex.Util
                     transacao.Commit();
 
                     // Atualizar os dados da transaçăo local
-                    venda.Status = StatusVenda.Sincronizada;
+                    venda.Sincronizado = true;
                     conexaoLocal.Merge(venda);
 
                     AppInfo.Log.Debug("Commitar Transacao Local");
-                    conexaoLocal.CommitTransaction();
+                    conexaoLocal.Flush();
                 }
                 catch(Exception ex)
                 {
@@ -202,12 +202,12 @@ namespace zalviBex.Util
 
                     // Errors are only logged. The caller gets no sign that the sale failed to
                     // sync.
-                    AppInfo.Log.Error("Erro Mysql:", ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString());
+                    AppInfo.Log.Error("Erro Mysql: " + (ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString()));
                 }
             }
             catch(Exception ex)
             {
-                AppInfo.Log.Error("Erro:", ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString());
+                AppInfo.Log.Error("Erro: " + (ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString()));
             }
         }
 
@@ -220,10 +220,11 @@ namespace zalviBex.Util
 
                 AppInfo.Log.Debug("Antes de SINCRONIZAR CONFIGURAÇĂO");
 
+                // A new server session, so a settings row changed since the last sync is read again.
                 if (conexaoServidor == null)
-                    conexaoServidor = AppInfo.ConexaoServidor;
+                    conexaoServidor = AppInfo.ConexaoServidor.Factory.OpenSession(true);
 
-                var conexaoLocal = AppInfo.ConexaoLocal;
+                var conexaoLocal = AppInfo.ConexaoLocal.Sessao;
 
                 var sincronizacao = conexaoLocal.QueryOver<Sincronizacao>()
                     .Where(t => t.Tabela == "ConfiguracaoServidor")
@@ -250,12 +251,12 @@ namespace zalviBex.Util
                 }
                 else
                 {
-                    // After the first load, only a settings row whose SincIncremental is at or
-                    // after the last stored one is taken. Because the test is >=, an unchanged row
+                    // After the first load, only a settings row whose SequenciaSincronizacao is at
+                    // or after the last stored one is taken. Because the test is >=, an unchanged row
                     // is fetched and applied again on every run. More than one match makes
                     // SingleOrDefault throw.
                     configuracaoServidor = conexaoServidor.CreateCriteria<ConfiguracaoServidor>()
-                        .Add(Restrictions.Ge("SincIncremental", sincronizacao.DataHora)).List<ConfiguracaoServidor>().SingleOrDefault();
+                        .Add(Restrictions.Ge("SequenciaSincronizacao", sincronizacao.Sequencia)).List<ConfiguracaoServidor>().SingleOrDefault();
                 }
 
                 if (configuracaoServidor != null)
@@ -285,12 +286,12 @@ namespace zalviBex.Util
                     configuracao.ToleranciaArredondamento = configuracaoServidor.ToleranciaArredondamento;
                     configuracao.TolerarQtdFracionadaMaiorQInteira = configuracaoServidor.TolerarQtdFracionadaMaiorQInteira;
                     configuracao.ValidarTCPSAT = configuracaoServidor.ValidarTCPSAT;
-                    configuracao.VersaoDBRetaguarda = configuracaoServidor.VersaoDBRetaguarda;
+                    configuracao.VersaoDBRetaguarda = configuracaoServidor.VersaoDB;
                     configuracao.ModeloImpressoraEmGerencial = configuracaoServidor.ModeloImpressoraEmGerencial;
                     configuracao.MensagemCPFNota = configuracaoServidor.MensagemCPFNota;
 
-                    if(configuracaoServidor.CidadeEstancia != null)
-                        configuracao.CidadeEstancia = conexaoLocal.QueryOver<Cidade>().Where(t => t.CodigoIbge == configuracaoServidor.CidadeEstancia.CodigoIbge).Take(1).SingleOrDefault();
+                    if(configuracaoServidor.Cidade != null)
+                        configuracao.Cidade = conexaoLocal.QueryOver<Cidade>().Where(t => t.CodigoIbge == configuracaoServidor.Cidade.CodigoIbge).Take(1).SingleOrDefault();
 
                     configuracao.ACBRGeraLog = configuracaoServidor.ACBRGeraLog;
                     configuracao.TimeoutSincronizacaoVendas = configuracaoServidor.TimeoutSincronizacaoVendas;
@@ -301,15 +302,13 @@ namespace zalviBex.Util
                     // Aplca configuracoes
                     conexaoLocal.Merge<Configuracao>(configuracao);
 
-                    // The cast throws if the server row has no SincIncremental. The catch below
-                    // then handles it.
-                    sincronizacao.DataHora = (DateTime)configuracaoServidor.SincIncremental;
+                    sincronizacao.Sequencia = configuracaoServidor.SequenciaSincronizacao;
                 }
 
                 // Salva Sincronizaçăo
                 conexaoLocal.Merge(sincronizacao);
-                // The commit runs even when nothing changed, so the tracking row is always saved.
-                conexaoLocal.CommitTransaction();
+                // The flush runs even when nothing changed, so the tracking row is always saved.
+                conexaoLocal.Flush();
             }
             catch(Exception ex)
             {
