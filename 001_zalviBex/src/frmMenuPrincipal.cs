@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Singletons;
+using zalviBex.Enums;
 
 namespace zalviBex
 {
@@ -14,9 +15,9 @@ namespace zalviBex
         private void frmMenuPrincipal_Load(object sender, EventArgs e)
         {
             // With no configuration loaded, the label is left empty.
-            lb_data.Text = AppInfo.Configuracao == null ? "" : AppInfo.Configuracao.Terminal;
-            lb_atendente_atual.Text = AppInfo.Funcionario.Nome;
-            DateTime data = AppInfo.Movimento.Data;
+            lb_terminal.Text = AppInfo.Configuracao == null ? "" : AppInfo.Configuracao.Terminal;
+            lb_atendente_atual.Text = AppInfo.Funcionario.RazaoSocial;
+            DateTime data = AppInfo.Movimento.DataAbertura;
             label4.Text = string.Format(StringTable.LookupName(8175), data.ToShortDateString(), AppInfo.Movimento.Id);
         }
 
@@ -41,7 +42,7 @@ namespace zalviBex
 
                 // The closing report is printed only for an ECF emitter, and only after the
                 // closing dialog returns.
-                if (AppInfo.Configuracao.TipoEmissor == TipoEmissor.ECF)
+                if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.ECF)
                     RelatorioFechamento.Imprimir(AppInfo.Movimento);
 
                 MessageBox.Show(StringTable.LookupName(11841), StringTable.LookupName(11908), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -86,7 +87,7 @@ namespace zalviBex
         /// </summary>
         private void EmitirReducaoZ()
         {
-            if (AppInfo.Configuracao.TipoEmissor == TipoEmissor.ECF)
+            if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.ECF)
             {
                 EmissorECF emissor = frmCaixa.Instancia.Emissor as EmissorECF;
                 DialogResult resultado;

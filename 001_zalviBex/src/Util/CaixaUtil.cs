@@ -11,7 +11,7 @@ namespace zalviBex.Util
 	{
 		public static void Sangria(string historico, decimal valor)
 		{
-			ITransaction transaction = AppInfo.ConexaoLocal.BeginTransaction();
+			ITransaction transaction = AppInfo.ConexaoLocal.Sessao.BeginTransaction();
 
 			try
 			{
@@ -20,17 +20,17 @@ namespace zalviBex.Util
 				s.Historico = historico;
 				s.Valor = valor;
 				s.NumeroCaixa = AppInfo.NumeroCaixa;
-				s.DataHora = DataUtil.DateTime();
+				s.Data = DataUtil.DateTime();
+				s.Hora = DateTime.Now.ToString("HH:mm:ss");
 				s.Movimento = AppInfo.Movimento;
 
-				AppInfo.ConexaoLocal.Save(s);
+				AppInfo.ConexaoLocal.Sessao.Save(s);
 
 				transaction.Commit();
 
 				if (frmCaixa.Instancia.Emissor is EmissorNFCe) //Executa somente se o caixa for portador de NFCe
 				{
-					EmissorNFCe emissor = frmCaixa.Instancia.Emissor as EmissorNFCe;
-					emissor.ReforcarSuprimento(s);
+					RelatorioUtil.ImprimirSangria(s);
 				}
 			}
 			catch (Exception ex)
@@ -47,7 +47,7 @@ namespace zalviBex.Util
             ITransaction transaction = null;
 
             if (inTransaction)
-               transaction = AppInfo.ConexaoLocal.BeginTransaction();
+               transaction = AppInfo.ConexaoLocal.Sessao.BeginTransaction();
 
 			try
 			{
@@ -56,18 +56,19 @@ namespace zalviBex.Util
 				s.Historico = historico;
 				s.Valor = valor;
 				s.NumeroCaixa = AppInfo.NumeroCaixa;
-				s.DataHora = DataUtil.DateTime();
+				s.Data = DataUtil.DateTime();
+				s.Hora = DateTime.Now.ToString("HH:mm:ss");
 				s.Movimento = AppInfo.Movimento;
 
-				AppInfo.ConexaoLocal.Save(s);
+				AppInfo.ConexaoLocal.Sessao.Save(s);
 
 				if (frmCaixa.Instancia.Emissor is EmissorECF){
 					EmissorECF emissor = (frmCaixa.Instancia.Emissor as EmissorECF);
-					emissor.EfetuarSuprimento(valor, historico);
+					emissor.Suprimento(valor, historico);
 				}
 					
 				if (frmCaixa.Instancia.Emissor is EmissorNFCe) //Executa somente se o caixa for portador de NFCe
-					((EmissorNFCe)frmCaixa.Instancia.Emissor).ReforcarSuprimento(s);
+					RelatorioUtil.ImprimirSuprimento(s);
 				
                 if (inTransaction)
                     transaction.Commit();
@@ -102,21 +103,21 @@ namespace zalviBex.Util
 					numSerie = emissorAtual.ECF.NumSerie;
 				}
 
-				ISession session = AppInfo.ConexaoLocal;
+				ISession session = AppInfo.ConexaoLocal.Sessao;
 
 				Estoque estoque;
 
 				estoque = session.CreateCriteria<Estoque>()
-										.Add(Restrictions.Eq("Data", dataSemHora))
+										.Add(Restrictions.Eq("DataAtualizacao", dataSemHora))
 										.SetMaxResults(1)
 										.UniqueResult<Estoque>();
 				
 				if (estoque == null)
 				{
 					estoque = new Estoque();
-					estoque.Data = dataSemHora;
-					estoque.Hora = hora;
-					estoque.NumECF = numSerie;
+					estoque.DataAtualizacao = dataSemHora;
+					estoque.HoraAtualizacao = hora;
+					estoque.NumeroSerie = numSerie;
 
 					session.Save(estoque);
 					session.Flush();
