@@ -103,7 +103,7 @@ namespace zalviBex
         private void LoadXmlSettings() {
 
 
-            string caminho = System.IO.Path.Combine(AppInfo.Diretorio, "Arquivos\\IBPT");
+            string caminho = System.IO.Path.Combine(Application.StartupPath, "Arquivos\\IBPT");
 
             if (System.IO.File.Exists(caminho))
             {
@@ -128,10 +128,10 @@ namespace zalviBex
         {
 
             // The auxiliary file is opened only if it exists. Otherwise the flags below come from
-            // acbrAac as it stands.
+            // acbrAac as it stands, and saving creates the file.
+            acbrAac.NomeArquivoAux = pendingDevicePath;
             if (System.IO.File.Exists(pendingDevicePath))
             {
-                acbrAac.NomeArquivoAux = pendingDevicePath;
                 acbrAac.AbrirArquivo();
             }
 
@@ -172,7 +172,7 @@ namespace zalviBex
 
             // SingleOrDefault throws if more than one row exists. With no row, a new unsaved
             // Configuracao keeps the binding from being empty.
-            Configuracao config = AppInfo.ConexaoLocal.Session.QueryOver<Configuracao>().SingleOrDefault();
+            Configuracao config = AppInfo.ConexaoLocal.Sessao.QueryOver<Configuracao>().SingleOrDefault();
             if (config == null)
                 config = new Configuracao();
             ConfigBindingSource.DataSource = config;

@@ -53,35 +53,35 @@ namespace zalviBex
 
         private void LoadConfiguration()
         {
-            ISession conexao = SessionFactory.OpenSession(AppInfo.ConexaoLocal);
+            ISession conexao = AppInfo.ConexaoLocal.Factory.OpenSession();
             // AppInfo.Configuracao is replaced only after Salvar returns. An exception there
-            // leaves the previous record in place and skips CloseSession.
+            // leaves the previous record in place and skips Close.
             pAFParametrosDAO.Salvar(conexao, ((Configuracao) ConfigBindingSource.Current));
-            SessionFactory.CloseSession(conexao);
+            conexao.Close();
             AppInfo.Configuracao = (Configuracao) ConfigBindingSource.Current;
         }
 
         private void BindControlsToIni()
         {
-            // Check box numbers don't follow property order. Each pairing is fixed only by these
-            // assignments.
-            acbrAac.IdentPAF.Paf.DesenvolvimentoExecutavelUnico = ParamCheck03.Checked;
-            acbrAac.IdentPAF.Paf.DesenvolvimentoEulaProjeto = ParamCheck02.Checked;
-            acbrAac.IdentPAF.Paf.DesenvolvimentoTituloMensagemVersaoUsuario = ParamCheck01.Checked;
-            acbrAac.IdentPAF.Paf.DesenvolvimentoStaMariaTituloCalculadora = ParamCheck09.Checked;
-            acbrAac.IdentPAF.Paf.ArquivoComplementarLeiaute = ParamCheck12.Checked;
-            acbrAac.IdentPAF.Paf.ArquivoComplementarNfe = ParamCheck17.Checked;
-            acbrAac.IdentPAF.Paf.TratamentoArredondamentoTotalizador = ParamCheck14.Checked;
-            acbrAac.IdentPAF.Paf.PagamentoEmTecladoPAF = ParamCheck13.Checked;
-            acbrAac.IdentPAF.Paf.ECF2D = ParamCheck05.Checked;
-            acbrAac.IdentPAF.Paf.InformarTituloCalculadora = ParamCheck16.Checked;
-            acbrAac.IdentPAF.Paf.IntegracaoAutomaticaBematech = ParamCheck10.Checked;
-            acbrAac.IdentPAF.Paf.IntegracaoManualBematech = ParamCheck11.Checked;
-            acbrAac.IdentPAF.Paf.TefDisc = ParamCheck07.Checked;
-            acbrAac.IdentPAF.Paf.LeituraImc = ParamCheck06.Checked;
-            acbrAac.IdentPAF.Paf.LeituraMedia = ParamCheck08.Checked;
-            acbrAac.IdentPAF.Paf.LtExportadorMataLeao = ParamCheck04.Checked;
-            acbrAac.IdentPAF.Paf.LtImprimeNumeroContaAssociado = ParamCheck15.Checked;
+            // Check box numbers don't follow property order. Each check box is saved to the flag
+            // HandleFormLoad reads it from.
+            acbrAac.IdentPAF.Paf.RealizaPreVenda = ParamCheck03.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVECF = ParamCheck02.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal = ParamCheck01.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVOS = ParamCheck09.Checked;
+            acbrAac.IdentPAF.Paf.DAVConfAnexoII = ParamCheck12.Checked;
+            acbrAac.IdentPAF.Paf.RealizaLancamentoMesa = ParamCheck17.Checked;
+            acbrAac.IdentPAF.Paf.IndiceTecnicoProd = ParamCheck14.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante = ParamCheck13.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarECFComum = ParamCheck05.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarBalanca = ParamCheck16.Checked;
+            acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal = ParamCheck10.Checked;
+            acbrAac.IdentPAF.Paf.DAVDiscrFormula = ParamCheck11.Checked;
+            acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero = ParamCheck07.Checked;
+            acbrAac.IdentPAF.Paf.AcumulaVolumeDiario = ParamCheck06.Checked;
+            acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal = ParamCheck08.Checked;
+            acbrAac.IdentPAF.Paf.CadastroPlacaBomba = ParamCheck04.Checked;
+            acbrAac.IdentPAF.Paf.IntegradoComBombas = ParamCheck15.Checked;
 
             acbrAac.IdentPAF.NumeroLaudo = optionsCodeTextEdit.Text;
             acbrAac.IdentPAF.Paf.Nome = optionsNameTextEdit.Text;

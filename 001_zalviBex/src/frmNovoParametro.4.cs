@@ -19,7 +19,7 @@ namespace zalviBex
 				HelperMensagem.ExibirMensagemAguarde(Resources.frmNovoParametro.lblSalvando);
 
 				//Atualiza a conexão
-				AppInfo.ConexaoServidor.TipoBanco = BancoDadosEnum.Local;
+				AppInfo.ConexaoServidor.TipoConexao = BancoDadosEnum.MySQL;
 				AppInfo.ConexaoServidor.Servidor = Resources.frmNovoParametro.ServidorPadrao;
 				AppInfo.ConexaoServidor.Usuario = Resources.frmNovoParametro.UsuarioPadrao;
 				// Only the password comes from the user; the server and user name are resource

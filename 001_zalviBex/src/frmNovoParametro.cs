@@ -5,7 +5,6 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 
 using Cybevia.PDV.Controller;
-using Cybevia.PDV.Model;
 
 namespace zalviBex
 {

@@ -40,7 +40,7 @@ namespace zalviBex
 
         private void OnCancelClick(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
+            this.DialogResult = DialogResult.Cancel;
         }
 
         private void ShowChecklistMessage()
@@ -127,7 +127,7 @@ namespace zalviBex
 
                 AcbrSocketHelper.SocketInit();
 
-                var resultado2 = MessageBox.Show("", "ACBr: teste de comunicação ", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                var resultado2 = MessageBox.Show("Comunicação com a impressora fiscal OK.", "ACBr: teste de comunicação ", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {

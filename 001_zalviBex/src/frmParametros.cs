@@ -3,13 +3,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using zalviBex.Modelos;
-using zalviBex.Infraestrutura.Servicos;
 using zalviBex.Util;
 using System.Xml;
 using System.IO;
 using zalviBex.DAO;
 using System.Security.Cryptography.X509Certificates;
-using zalviBex.Infraestrutura;
 using zalviBex.Enums;
 
 namespace zalviBex
@@ -90,9 +88,9 @@ namespace zalviBex
 
         #region ATRIBUTOS
         /// <summary>
-        /// Holds Desligado until LoadConfiguration replaces it with the stored mode.
+        /// Holds NaoConfigurado until LoadConfiguration replaces it with the stored mode.
         /// </summary>
-        private ModoTrabalhoFiscalEnum fiscalWorkMode = ModoTrabalhoFiscalEnum.Desligado;
+        private ModoTrabalhoFiscalEnum fiscalWorkMode = ModoTrabalhoFiscalEnum.NaoConfigurado;
         private System.ComponentModel.IContainer components = null;
         #endregion
 

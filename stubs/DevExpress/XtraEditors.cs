@@ -157,7 +157,15 @@ namespace DevExpress.XtraEditors
         public event ButtonPressedEventHandler ButtonClick;
     }
 
-    public class ComboBoxEdit : ComboBox { }
+    /// <summary>A ComboBox whose text (its edit value) also reports a change when an item is picked.</summary>
+    public class ComboBoxEdit : ComboBox
+    {
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            OnTextChanged(EventArgs.Empty);
+        }
+    }
 
     public class CheckEdit : CheckBox { }
 
