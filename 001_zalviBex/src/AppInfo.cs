@@ -47,6 +47,21 @@ namespace zalviBex
 		/// Formato de data e hora dos relatórios.
 		/// </summary>
 		public const string DTFORMAT = "dd/MM/yyyy HH:mm:ss";
+		/// <summary>
+		/// Número (nome) deste caixa: o Terminal da configuração carregada.
+		/// </summary>
+		public static string NumeroCaixa
+		{
+			get { return Configuracao == null ? null : Configuracao.Terminal; }
+		}
+
+		/// <summary>
+		/// Reabre a conexão local: nova fábrica e nova sessão em ConexaoLocal.
+		/// </summary>
+		public static void AbrirConexaoLocal()
+		{
+			ConexaoLocal.InicializarConexao();
+		}
 
 		/// <summary>
 		/// Sale options copied into each new Venda.

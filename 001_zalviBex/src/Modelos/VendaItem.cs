@@ -615,5 +615,18 @@ namespace zalviBex.Modelos
         /// yet: only EmissorNFCe's unused arredondarTroco reads it.
         /// </summary>
         public virtual decimal ValorARatear { get; set; }
+
+        /// <summary>
+        /// Cópia do item para gravar em outro banco (sincronização). Sem manterId a cópia fica com
+        /// Id 0 e ganha um novo ao ser gravada. sessao é a sessão de onde o item foi lido: a cópia
+        /// continua apontando para os mesmos produto e venda, que o chamador troca se precisar.
+        /// </summary>
+        public virtual object Clone(bool manterId, NHibernate.ISession sessao)
+        {
+            VendaItem copia = (VendaItem)MemberwiseClone();
+            if (!manterId)
+                copia.Id = 0;
+            return copia;
+        }
     }
 }
