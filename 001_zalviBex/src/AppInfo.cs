@@ -34,6 +34,14 @@ namespace zalviBex
 		public static bool Mobile = false;
 
 		/// <summary>
+		/// Textos fixos do caixa.
+		/// </summary>
+		public const string CaixaAberto = "CAIXA ABERTO";
+		public const string MsgPDV = "PDV";
+		public const string MsgParametrizarEquipamento = "Deseja parametrizar os equipamentos?";
+		public const string MsgImpressoraNaoConfigurada = "Equipamento não configurado: ";
+
+		/// <summary>
 		/// Sale options copied into each new Venda.
 		/// </summary>
 		public static class Configuracoes

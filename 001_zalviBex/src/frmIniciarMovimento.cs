@@ -6,6 +6,8 @@ using DevExpress.XtraEditors;
 using zalviBex.Enums;
 using zalviBex.Modelos;
 using NHibernate;
+using Singletons;
+using zalviBex.Util;
 
 namespace zalviBex
 {
@@ -39,7 +41,7 @@ namespace zalviBex
 
 			btAbrirMovimento.Enabled = false;
 
-			ITransaction Transacao = NHibernateHelper.ObterSessao(AppInfo.ConexaoLocal).BeginTransaction();
+			ITransaction Transacao = AppInfo.ConexaoLocal.Sessao.BeginTransaction();
 
 			try
 			{
@@ -49,21 +51,19 @@ namespace zalviBex
 				bool SuprimentoOk = Decimal.TryParse(txtValorSuprimento.Text, out Suprimento);
 
 				Modelos.Movimento Movimento = new Movimento();
-				Movimento.ID = MovimentoDAL.ObterProximoID();
-				Movimento.Data = DateTime.Now.Date;
+				Movimento.DataAbertura = DateTime.Now.Date;
+				Movimento.HoraAbertura = DateTime.Now.ToString("HH:mm:ss");
 				Movimento.Status = StatusMovimentoEnum.Aberto;
 				Movimento.Funcionario = AppInfo.Funcionario;
-				Movimento.Suprimento = Suprimento;
+				Movimento.ValorAbertura = Suprimento;
 
-				NHibernateDAL<Movimento>.Salvar(Movimento);
-
-				NHibernateHelper.ObterSessao(AppInfo.ConexaoLocal).Save(Movimento);
+				AppInfo.ConexaoLocal.Sessao.Save(Movimento);
 
 				AppInfo.Movimento = Movimento;
 
 				// An ID of zero or less is read as a shift already being open, and the application
 				// exits.
-				if (!(Movimento.ID > 0))
+				if (!(Movimento.Id > 0))
 				{
 					XtraMessageBox.Show("Não é possível iniciar um novo movimento, pois há um movimento aberto!");
 
@@ -75,7 +75,7 @@ namespace zalviBex
 				// The printer call runs before Commit, so a printer exception reaches the catch
 				// and rolls back the shift record.
 				if (Suprimento > 0)
-					ECFFactory.Suprimento("Dinheiro", Suprimento, false);
+					CaixaUtil.Suprimento("Dinheiro", Suprimento, false);
 
 				Transacao.Commit();
 
@@ -98,7 +98,7 @@ namespace zalviBex
 
 		private void frmIniciarMovimento_Shown(object sender, EventArgs e)
 		{
-			lbCaixa.Text = AppInfo.Funcionario.Nome;
+			lbCaixa.Text = AppInfo.Funcionario.RazaoSocial;
 		}
 
 		/// <summary>
@@ -142,7 +142,7 @@ namespace zalviBex
 			// 
 			// pbImagem
 			// 
-			this.pbImagem.Image = global::zalviBex.Properties.Resources.caixa;
+			this.pbImagem.Image = ImageResources.Dinheiro1_48x48;
 			this.pbImagem.Location = new Point(12, 12);
 			this.pbImagem.Name = "pbImagem";
 			this.pbImagem.Size = new Size(64, 64);

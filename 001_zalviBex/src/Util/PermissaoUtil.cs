@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using zalviBex.View;
-using zalviBex.Controller;
 using NHibernate.Criterion;
-using zalviBex.Repository;
 using zalviBex.Modelos;
 using zalviBex.Classes;
 using zalviBex.Enums;
@@ -18,17 +15,17 @@ namespace zalviBex.Util
 
         public static void RegistrarRotinas()
         {
-            Rotinas.Add(DC.Parametros.RELATORIO_PRODUTOS_ZERADOS, "Relatório de Produtos Zerados");
+            Rotinas.Add(RotinaConst.LIBERAR_LIMITE_CREDITO_EXCEDIDO, "Liberar limite de crédito excedido");
         }
 
         public static RetornoPermissao SolicitarLiberacao(string rotina, string infoAdicional = "")
         {
             string mensagem = "";
             bool permissao = PermissaoUtil.Rotinas.TryGetValue(rotina, out mensagem);
-            if (PermissaoUtil.VerificarPermissao(rotina, TipoPermissaoEnum.LIBERACAO_PERMANENTE, AppInfo.Funcionario))
+            if (PermissaoUtil.VerificarPermissao(rotina, TipoPermissaoEnum.Liberar, AppInfo.Funcionario))
             {
                 RetornoPermissao retorno = new RetornoPermissao();
-                retorno.Aplicar = false;
+                retorno.Aplicar = true;
                 retorno.Usuario = AppInfo.Funcionario.Usuario;
                 return retorno;
             }
@@ -37,7 +34,7 @@ namespace zalviBex.Util
             if (r == DialogResult.OK)
             {
                 RetornoPermissao retorno = new RetornoPermissao();
-                retorno.Aplicar = false;
+                retorno.Aplicar = true;
                 retorno.Usuario = f.Usuario;
                 return retorno;
             }
@@ -52,30 +49,30 @@ namespace zalviBex.Util
         public static bool VerificarPermissao(string rotina, TipoPermissaoEnum tipoPermissao, Correntista funcionario = null)
         {
             if (funcionario == null) funcionario = AppInfo.Funcionario;
-            if (funcionario.Usuario.Email.Equals("suporte@vendor.example")) return true;
+            if (string.Equals(funcionario.Email, "suporte@vendor.example")) return true;
             else if (funcionario.GrupoUsuario == null) return false;
-            GrupoUsuarioPermissao grupoUsuarioPermissao = FabricaDeSessoes.SessionServidor.CreateCriteria<GrupoUsuarioPermissao>().Add(
-                Restrictions.Eq("Rotina", rotina)).Add(Restrictions.Eq("GrupoUsuario", funcionario.GrupoUsuario))
+            GrupoUsuarioPermissao grupoUsuarioPermissao = AppInfo.ConexaoServidor.Sessao.CreateCriteria<GrupoUsuarioPermissao>().Add(
+                Restrictions.Eq("Rotina", rotina)).Add(Restrictions.Eq("Grupo", funcionario.GrupoUsuario))
                 .SetMaxResults(1).UniqueResult<GrupoUsuarioPermissao>();
             if (grupoUsuarioPermissao == null)
             {
                 grupoUsuarioPermissao = new GrupoUsuarioPermissao();
-                grupoUsuarioPermissao.Ativo = true;
-                grupoUsuarioPermissao.Permissao = true;
-                grupoUsuarioPermissao.Fechar = true;
-                grupoUsuarioPermissao.Sair = true;
-                grupoUsuarioPermissao.LiberacaoPermanente = false;
+                grupoUsuarioPermissao.Acessar = true;
+                grupoUsuarioPermissao.Alterar = true;
+                grupoUsuarioPermissao.Incluir = true;
+                grupoUsuarioPermissao.Excluir = true;
+                grupoUsuarioPermissao.Liberar = false;
                 grupoUsuarioPermissao.Rotina = rotina;
                 if (Rotinas.ContainsKey(rotina))
-                    grupoUsuarioPermissao.TipoRotina = TipoRotinaEnum.SISTEMA;
+                    grupoUsuarioPermissao.TipoRotina = TipoRotinaEnum.Rotina;
                 else
-                    grupoUsuarioPermissao.TipoRotina = TipoRotinaEnum.PDV;
+                    grupoUsuarioPermissao.TipoRotina = TipoRotinaEnum.Tabela;
             }
-            if (tipoPermissao == TipoPermissaoEnum.PERMISSAO) return grupoUsuarioPermissao.Permissao;
-            else if (tipoPermissao == TipoPermissaoEnum.FECHAR) return grupoUsuarioPermissao.Fechar;
-            else if (tipoPermissao == TipoPermissaoEnum.SAIR) return grupoUsuarioPermissao.Sair;
-            else if (tipoPermissao == TipoPermissaoEnum.ATIVO) return grupoUsuarioPermissao.Ativo;
-            else if (tipoPermissao == TipoPermissaoEnum.LIBERACAO_PERMANENTE) return grupoUsuarioPermissao.LiberacaoPermanente;
+            if (tipoPermissao == TipoPermissaoEnum.Acessar) return grupoUsuarioPermissao.Acessar;
+            else if (tipoPermissao == TipoPermissaoEnum.Alterar) return grupoUsuarioPermissao.Alterar;
+            else if (tipoPermissao == TipoPermissaoEnum.Incluir) return grupoUsuarioPermissao.Incluir;
+            else if (tipoPermissao == TipoPermissaoEnum.Excluir) return grupoUsuarioPermissao.Excluir;
+            else if (tipoPermissao == TipoPermissaoEnum.Liberar) return grupoUsuarioPermissao.Liberar;
             return true;
         }
     }

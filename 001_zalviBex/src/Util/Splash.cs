@@ -2,8 +2,7 @@ using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
-using zalviBex.Properties;
-using zalviBex.Controller;
+using Singletons;
 
 namespace zalviBex.Util
 {
@@ -32,7 +31,7 @@ namespace zalviBex.Util
         /// <summary>
         /// <remarks>Atributo que possui a referência do Form que vai receber o Splash.</remarks>
         /// </summary>
-        private static Form mainForm = null;
+        private static frmSplash mainForm = null;
 
         #endregion
 
@@ -45,7 +44,7 @@ namespace zalviBex.Util
         public static void Inicializar(Form form)
         {
             pbxMain = new PictureBox();
-            pbxMain.BackgroundImage = Resources.loadCamadasFiscais;
+            pbxMain.BackgroundImage = ImageResources.Splash;
             pbxMain.BackgroundImageLayout = ImageLayout.Center;
             // Dock Fill makes the picture follow the panel's client area once it is added, so the
             // Location and Size below do not decide its final bounds.
@@ -95,6 +94,7 @@ namespace zalviBex.Util
             else
             {
                 frmSplash frmSplash = new frmSplash();
+                mainForm = frmSplash;
                 // The window is shown first and given its text afterwards.
                 frmSplash.Show();
                 frmSplash.AlterarTexto(texto);
