@@ -67,13 +67,13 @@ namespace zalviBex
             string linha = "";
 
             bobina.Add(Separador());
-            linha = AppInfo.Configuracao.NomeEstabelecimento.PadRoundPlus(Colunas);
+            linha = AppInfo.Configuracao.NomeFantasia.PadRoundPlus(Colunas);
 
             bobina.Add(linha);
             // Three characters are removed before parsing. Any other non-digit, or an empty
             // result, makes Convert.ToInt64 throw. The number also loses leading zeros unless the
             // format string puts them back.
-            bobina.Add(string.Format(StringTable.LookupName(33293), Convert.ToInt64(AppInfo.Configuracao.Cnpj.Replace(StringTable.LookupName(2830), "").Replace(StringTable.LookupName(2833), "").Replace(StringTable.LookupName(2836), ""))).PadRoundPlus(Colunas));
+            bobina.Add(string.Format(StringTable.LookupName(33293), Convert.ToInt64(AppInfo.Configuracao.CNPJ_CPF.Replace(StringTable.LookupName(2830), "").Replace(StringTable.LookupName(2833), "").Replace(StringTable.LookupName(2836), ""))).PadRoundPlus(Colunas));
             bobina.Add(Separador());
             bobina.Add(StringTable.LookupName(33312));
             bobina.Add(StringTable.LookupName(33371));
@@ -93,11 +93,11 @@ namespace zalviBex
             string formatoLinha1 = StringTable.LookupName(33464);
             string l1, l2;
 
-            string numero = item.IdUsuario.ToString().PadLeft(ArrayIndexHelper.GetArrayIndex(16164), (char)ArrayIndexHelper.GetArrayIndex(16168));
+            string numero = item.Sequencia.ToString().PadLeft(ArrayIndexHelper.GetArrayIndex(16164), (char)ArrayIndexHelper.GetArrayIndex(16168));
             string codigo;
             // The barcode is used when present; a null or empty one falls back to the reference.
             if (string.IsNullOrEmpty(item.Produto.CodigoBarra))
-                codigo = item.Produto.Referencia.ToString();
+                codigo = Convert.ToString(item.Produto.CodigoReferencia);
             else
                 codigo = item.Produto.CodigoBarra;
 
@@ -111,8 +111,8 @@ namespace zalviBex
             object[] valores = new object[ArrayIndexHelper.GetArrayIndex(16180)];
             valores[ArrayIndexHelper.GetArrayIndex(16184)] = item.Quantidade.ToString().PadLeft(ArrayIndexHelper.GetArrayIndex(16188), (char)ArrayIndexHelper.GetArrayIndex(16192));
             valores[ArrayIndexHelper.GetArrayIndex(16196)] = StringTable.LookupName(1547);
-            valores[ArrayIndexHelper.GetArrayIndex(16200)] = item.PrecoUnitario.ToString(StringTable.LookupName(7380)).PadRight(ArrayIndexHelper.GetArrayIndex(16204));
-            valores[ArrayIndexHelper.GetArrayIndex(16208)] = item.Preco.ToString(StringTable.LookupName(7380)).PadLeft(ArrayIndexHelper.GetArrayIndex(16212));
+            valores[ArrayIndexHelper.GetArrayIndex(16200)] = item.ValorUnitario.ToString(StringTable.LookupName(7380)).PadRight(ArrayIndexHelper.GetArrayIndex(16204));
+            valores[ArrayIndexHelper.GetArrayIndex(16208)] = item.ValorTotal.ToString(StringTable.LookupName(7380)).PadLeft(ArrayIndexHelper.GetArrayIndex(16212));
             l2 = string.Format(formatoLinha2, valores);
 
             bobina.Add(l1);
@@ -124,9 +124,9 @@ namespace zalviBex
         public void CancelarItem(VendaItem vendaItem)
         {
             string formato = StringTable.LookupName(33587);
-            string numero = vendaItem.IdUsuario.ToString().PadLeft(ArrayIndexHelper.GetArrayIndex(16220), (char)ArrayIndexHelper.GetArrayIndex(16224));
+            string numero = vendaItem.Sequencia.ToString().PadLeft(ArrayIndexHelper.GetArrayIndex(16220), (char)ArrayIndexHelper.GetArrayIndex(16224));
             // Negating the price makes the cancelled amount print as negative.
-            decimal valor = vendaItem.Preco * -1;
+            decimal valor = vendaItem.ValorTotal * -1;
             bobina.Add(string.Format(formato, numero, valor.ToString(StringTable.LookupName(7380)).PadLeft(ArrayIndexHelper.GetArrayIndex(16228), (char)ArrayIndexHelper.GetArrayIndex(16232))));
             OnAtualizarBobinaHandler();
         }

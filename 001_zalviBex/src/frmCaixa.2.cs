@@ -21,23 +21,23 @@ namespace zalviBex
 				// keep their current values.
 				if (Venda.Cliente != null)
 				{
-					Venda.NomeCliente = Venda.Cliente.Nome;
-					Venda.DocCliente = Venda.Cliente.Cpf;
-					Venda.EnderecoCliente = Venda.Cliente.Endereco;
-					Venda.NumeroCliente = Venda.Cliente.Numero;
-					Venda.BairroCliente = Venda.Cliente.Bairro;
-					Venda.CidadeCliente = Venda.Cliente.Cidade;
-					Venda.UFCliente = Venda.Cliente.UF;
+					Venda.ClienteNome = Venda.Cliente.RazaoSocial;
+					Venda.ClienteCpf = Venda.Cliente.CPF_CNPJ;
+					Venda.ClienteEndereco = Venda.Cliente.Logradouro;
+					Venda.ClienteNumero = Venda.Cliente.Numero;
+					Venda.ClienteBairro = Venda.Cliente.Bairro;
+					Venda.ClienteCidade = Venda.Cliente.Cidade;
+					Venda.ClienteUF = Venda.Cliente.UF;
 				}
 				else if (DadosConsumidorFinal != null)
 				{
-					Venda.NomeCliente = DadosConsumidorFinal.Nome;
-					Venda.DocCliente = DadosConsumidorFinal.Cpf;
-					Venda.EnderecoCliente = DadosConsumidorFinal.Endereco;
-					Venda.NumeroCliente = DadosConsumidorFinal.Numero;
-					Venda.BairroCliente = DadosConsumidorFinal.Bairro;
-					Venda.CidadeCliente = DadosConsumidorFinal.Cidade;
-					Venda.UFCliente = DadosConsumidorFinal.UF;
+					Venda.ClienteNome = DadosConsumidorFinal.Nome;
+					Venda.ClienteCpf = DadosConsumidorFinal.CPF;
+					Venda.ClienteEndereco = DadosConsumidorFinal.Endereco;
+					Venda.ClienteNumero = DadosConsumidorFinal.Numero;
+					Venda.ClienteBairro = DadosConsumidorFinal.Bairro;
+					Venda.ClienteCidade = DadosConsumidorFinal.Cidade;
+					Venda.ClienteUF = DadosConsumidorFinal.UF;
 				}
 			}
 		}
@@ -51,7 +51,7 @@ namespace zalviBex
 			try
 			{
 				var list = new List<MovimentoTitulo>();
-				ISession uow = AppInfo.ConexaoLocal.CreateSession();
+				ISession uow = AppInfo.ConexaoLocal.Factory.OpenSession();
 				var projectionList = ((IQueryOver<Titulo, Titulo>)uow.QueryOver<Titulo>()).List<Titulo>();
 				
 				foreach (Titulo titulo in projectionList)
@@ -68,14 +68,14 @@ namespace zalviBex
 					// payment type; the result is rounded to 2 decimals.
 					decimal valor = Math.Round(vendas
 						.SetProjection(Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernateUtil.Decimal,
-							Projections.Sum("pagamento.Valor"), Projections.Constant(decimal.Zero))))
+							Projections.Sum("pagamento.ValorPago"), Projections.Constant(decimal.Zero))))
 						.FutureValue<decimal>().Value, 2);
 					
 					MovimentoTitulo movimentoTitulo = new MovimentoTitulo();
-					movimentoTitulo.Descricao = titulo.Descricao;
+					movimentoTitulo.DescTitulo = titulo.Descricao;
 					movimentoTitulo.Titulo = titulo;
-					movimentoTitulo.ValorApurado = valor;
-					movimentoTitulo.ValorFechamento = 0;
+					movimentoTitulo.ValorEntrada = valor;
+					movimentoTitulo.ValorSaida = 0;
 					list.Add(movimentoTitulo);
 				}
 				
@@ -84,9 +84,9 @@ namespace zalviBex
 						Projections.Sum<Suprimento>(s => s.Valor), Projections.Constant(decimal.Zero)))).FutureValue<decimal>().Value, 2);
 				
 				MovimentoTitulo val = new MovimentoTitulo();
-				val.Descricao = "SUPRIMENTOS";
-				val.ValorApurado = value;
-				val.ValorFechamento = new decimal(0, 0, 0, false, 0);
+				val.DescTitulo = "SUPRIMENTOS";
+				val.ValorEntrada = value;
+				val.ValorSaida = new decimal(0, 0, 0, false, 0);
 				list.Add(val);
 				
 				value = Math.Round(uow.CreateCriteria<Sangria>().Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
@@ -94,9 +94,9 @@ namespace zalviBex
 						Projections.Sum<Sangria>(s => s.Valor), Projections.Constant(0)))).FutureValue<decimal>().Value, 2);
 				
 				MovimentoTitulo val2 = new MovimentoTitulo();
-				val2.Descricao = "SANGRIAS";
-				val2.ValorApurado = 0;
-				val2.ValorFechamento = value;
+				val2.DescTitulo = "SANGRIAS";
+				val2.ValorEntrada = 0;
+				val2.ValorSaida = value;
 				list.Add(val2);
 				
 				return list;
@@ -114,16 +114,19 @@ namespace zalviBex
 			session.Refresh((object)AppInfo.Movimento);
 			AppInfo.Movimento.Status = StatusMovimentoEnum.Fechado;
 			AppInfo.Movimento.DataFechamento = DateTime.Now;
-			AppInfo.Movimento.HoraFechamento = DateTime.Now.TimeOfDay;
+			AppInfo.Movimento.HoraFechamento = DateTime.Now.ToString("HH:mm:ss");
 			// Example: top-ups of 50.00 and 20.00 give an opening change of 70.00.
-			AppInfo.Movimento.TrocoAbertura = AppInfo.Movimento.Suprimentos.Sum(s => s.Valor);
-			AppInfo.Movimento.TrocoFechamento = AppInfo.Movimento.Sangrias.Sum(s => s.Valor);
+			AppInfo.Movimento.TotalSuprimento = AppInfo.Movimento.Suprimentos.Sum(s => s.Valor);
+			AppInfo.Movimento.TotalSangria = AppInfo.Movimento.Sangrias.Sum(s => s.Valor);
+			ISession val = AppInfo.ConexaoLocal.Factory.OpenSession();
 			foreach (MovimentoTitulo item in RetornarMovimentacaoTitulo())
 			{
-				AppInfo.Movimento.MovimentosTitulo.Add(item);
+				item.Movimento = AppInfo.Movimento;
+				// The collection has no cascade, so each new row is saved before the merge.
+				val.Save(item);
+				AppInfo.Movimento.Titulos.Add(item);
 			}
 			
-			ISession val = AppInfo.ConexaoLocal.CreateSession();
 			// Merge copies the shift's state into this session; Flush writes it.
 			object movimento = val.Merge((object)AppInfo.Movimento);
 			val.Flush();
@@ -135,9 +138,9 @@ namespace zalviBex
 			{
 				Pag.Venda = Venda;
 				// Order is 1-based and taken before the add, so the first payment gets 1.
-				Pag.Ordem = Venda.Pagamentos.Count + 1;
+				Pag.Sequencia = Venda.Pagamentos.Count + 1;
 				Venda.Pagamentos.Add(Pag);
-				object vendaPag = session.Merge((object)Pag);
+				session.Save(Pag);
 			}
 			catch (Exception)
 			{

@@ -18,6 +18,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using zalviBex.Enums;
 using zalviBex.Controles;
 using zalviBex.Modelos;
+using zalviBex.Util;
 using Singletons;
 
 namespace zalviBex
@@ -31,7 +32,7 @@ namespace zalviBex
 		private List<VendaPag> GroupPaymentsByType(List<VendaPag> pagamentos)
 		{
 			List<VendaPag> agrupados = new List<VendaPag>();
-			foreach (var grupo in pagamentos.GroupBy(p => p.TipoTitulo).ToList())
+			foreach (var grupo in pagamentos.GroupBy(p => p.Titulo.TipoTitulo).ToList())
 			{
 				foreach (VendaPag pagamento in grupo)
 				{
@@ -46,13 +47,13 @@ namespace zalviBex
 		/// </summary>
 		private decimal SumPaymentsByType(List<VendaPag> pagamentos)
 		{
-			var grupos = pagamentos.GroupBy(p => p.TipoTitulo).ToList();
+			var grupos = pagamentos.GroupBy(p => p.Titulo.TipoTitulo).ToList();
 			decimal total = 0m;
 			foreach (var grupo in grupos)
 			{
 				foreach (VendaPag pagamento in grupo)
 				{
-					total += pagamento.Valor;
+					total += pagamento.ValorInformado;
 				}
 			}
 			return total;
@@ -84,9 +85,9 @@ namespace zalviBex
 		{
 			try
 			{
-				picStatusNf.Image = Image.FromFile(AppInfo.LayoutCaixa.ImagemFundo);
-				logoPictureBox.Image = Image.FromFile(AppInfo.LayoutCaixa.ImagemLogo);
-				Size = new Size(AppInfo.LayoutCaixa.Largura, AppInfo.LayoutCaixa.Altura);
+				picStatusNf.Image = Image.FromFile(Info.Layout.ImagemFundoVenda);
+				logoPictureBox.Image = Image.FromFile(Info.Layout.ImagemLogoPrincipal);
+				Size = new Size(Info.Layout.ResolucaoW, Info.Layout.ResolucaoH);
 
 				Control[] controlesLayout = new Control[]
 				{
@@ -128,9 +129,9 @@ namespace zalviBex
 		/// </summary>
 		public bool IniciarVenda(Correntista cliente = null, Orcamento davPV = null)
 		{
-			session.Evict(typeof(Produto));
+			session.SessionFactory.Evict(typeof(Produto));
 			ConfigurarEmissor();
-			if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.NFCe)
+			if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.NFCE)
 			{
 				string webSrvLocation = WebSrvLocation;
 				// Any non-empty location stops the start here, before the receipt roll or status
@@ -141,25 +142,28 @@ namespace zalviBex
 					return false;
 				}
 			}
-			bobina.Limpar();
-			statusPdv = StatusPDVEnum.STATUS_VENDA_ABERTA;
+			bobina.LimparBobina();
+			statusPdv = StatusPDVEnum.Venda;
 			Modelos.Venda venda = new Modelos.Venda();
 			venda.Data = DateTime.Today;
 			DateTime now = DateTime.Now;
-			venda.Hora = now.TimeOfDay;
+			venda.Hora = now.ToString("HH:mm:ss");
+			venda.Cliente = cliente;
 			Venda = venda;
 			// With an ECF, the printer's clock replaces the local date and time so the sale
 			// matches the fiscal printer.
-			if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.ECF)
+			if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF)
 			{
 				DateTime value = (Emissor as EmissorECF).ECF.DataHora;
 				Venda.Data = value.Date;
 				value = (Emissor as EmissorECF).ECF.DataHora;
-				Venda.Hora = value.TimeOfDay;
+				Venda.Hora = value.ToString("HH:mm:ss");
 			}
 			DAV_PV = davPV;
+			// Saved now, so the items sold next can refer to it.
+			session.Save(Venda);
 			this.emissor.IniciarVenda(Venda, cliente);
-			adjustEcfProvider(true);
+			AtualizarPDVBobina(true);
 			return true;
 		}
 	}

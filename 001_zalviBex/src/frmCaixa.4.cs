@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using NHibernate;
+using zalviBex.Enums;
 
 namespace zalviBex
 {
@@ -15,15 +16,14 @@ namespace zalviBex
 
                 if (string.IsNullOrEmpty(codigoBarra)) return produto;
 
-                var session = AppInfo.ConexaoLocal.OpenSession();
+                var session = AppInfo.ConexaoLocal.Factory.OpenSession();
 
                 Classes.InfoCodigoBarra codigoBarraAnalisado = new Classes.InfoCodigoBarra(codigoBarra);
-                // Every lookup below uses the parsed code, while the commercial and taxable
-                // barcodes come from the parsed object.
+                // Every lookup below uses the parsed code.
                 codigoBarra = codigoBarraAnalisado.Codigo;
 
                 // Alternative barcodes return here and skip the direct, reference and id lookups.
-                if (IsAlternativeBarcode(codigoBarra)) return FindProductByAlternativeBarcode(codigoBarra);
+                if (ProdutoBalanca(codigoBarra)) return FindProductByAlternativeBarcode(codigoBarra);
 
 				produto = session.QueryOver<Modelos.Produto>().Where(p => p.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).SingleOrDefault();
                 if (produto != null) return produto;
@@ -50,12 +50,6 @@ namespace zalviBex
 
                 if (produto != null) session.SaveOrUpdate(produto);
 
-                if (produto != null)
-                {
-                    produto.CodigoDeBarrasComercial = !string.IsNullOrEmpty(codigoBarraAnalisado.CodigoBarrasComercial) ? codigoBarraAnalisado.CodigoBarrasComercial : string.Empty;
-                    produto.CodigoDeBarrasTributavel = !string.IsNullOrEmpty(codigoBarraAnalisado.CodigoBarrasTributavel) ? codigoBarraAnalisado.CodigoBarrasTributavel : string.Empty;
-                }
-
                 return produto;
             }
             catch (Exception ex)
@@ -67,44 +61,59 @@ namespace zalviBex
             }
         }
 
+        /// <summary>
+        /// Produto de uma etiqueta da balança: o código do produto vem logo depois do dígito
+        /// inicial, com o tamanho configurado, e o peso ou o valor da etiqueta vai para a
+        /// quantidade (AtribuirDadosBalanca). Null quando nenhum produto tem esse código.
+        /// </summary>
+        private Modelos.Produto FindProductByAlternativeBarcode(string codigoBarra)
+        {
+            int id;
+            if (!int.TryParse(codigoBarra.Substring(1, AppInfo.Configuracao.TamanhoCodigoProdutoBalanca), out id)) return null;
+
+            Modelos.Produto produto = AppInfo.ConexaoLocal.Factory.OpenSession().Get<Modelos.Produto>(id);
+            if (produto != null) AtribuirDadosBalanca(produto, codigoBarra);
+            return produto;
+        }
+
         public decimal CalcularValorTributo(Modelos.Produto produto, decimal valorTotal)
         {
             decimal tributoAjustado = default(decimal);
             // Avisar warns and uses the tabulated percentage, Bloquear throws, and any other
             // setting goes on silently.
-            if (string.IsNullOrEmpty(produto.NCM) && (AppInfo.Configuracao.ValidacaoNCM == ValidacaoNCM.Avisar || AppInfo.Configuracao.ValidacaoNCM == ValidacaoNCM.Bloquear))
+            if (string.IsNullOrEmpty(produto.NCM) && (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar || AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Bloquear))
             {
 
                 string mensagem = Constantes.NAO_PRODUTO_PESQUISADO_TEXTO;
 
-                if (AppInfo.Configuracao.ValidacaoNCM == ValidacaoNCM.Avisar)
+                if (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar)
                 {
                     var confirmed = MessageBox.Show(mensagem);
-                    tributoAjustado = AppInfo.Configuracao.PercentualIbptTabelado;
+                    tributoAjustado = AppInfo.Configuracao.PercentualPadraoIBPT;
                 }
                 else throw new Exception(mensagem);
             }
 
             var ncm = session.QueryOver<zalviBex.Modelos.NCM>().Where(n => n.CodigoNCM == produto.NCM).Take(1).SingleOrDefault();
 
-            if (ncm == null && (AppInfo.Configuracao.ValidacaoNCM == ValidacaoNCM.Avisar || AppInfo.Configuracao.ValidacaoNCM == ValidacaoNCM.Bloquear))
+            if (ncm == null && (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar || AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Bloquear))
             {
                 string mensagem = string.Format(Constantes.NCM_NAO_ENCONTRADO_TEXTO, produto.NCM);
 
-                if (AppInfo.Configuracao.ValidacaoNCM == ValidacaoNCM.Avisar)
+                if (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar)
                 {
                     var confirmed = MessageBox.Show(mensagem);
-                    tributoAjustado = AppInfo.Configuracao.PercentualIbptTabelado;
+                    tributoAjustado = AppInfo.Configuracao.PercentualPadraoIBPT;
                 }
                 else throw new Exception(mensagem);
             }
 
             // Rates are percentages and replace the tabulated fallback, e.g. 4.2 + 0 + 18 = 22.2,
             // so 100.00 gives 22.20.
-            if (ncm != null) tributoAjustado = (ncm.AliquotaNacional + ncm.AliquotaImportacao) + ncm.AliquotaEstadual;
+            if (ncm != null) tributoAjustado = (ncm.ImpostosFederais + ncm.ImpostosExterior) + ncm.ImpostosEstaduais;
 
             if (tributoAjustado == decimal.Zero) return decimal.Zero;
-            else return ((valorTotal * tributoAjustado) / 100).Arredondar(2, false);
+            else return Global.Arredondar((valorTotal * tributoAjustado) / 100, 2, false);
         }
     }
 }

@@ -7,8 +7,8 @@ using ACBrFramework;
 using ACBrFramework.BAL;
 using DevExpress.XtraEditors;
 using zalviBex.Controles;
-using zalviBex.Dao;
 using zalviBex.Modelos;
+using zalviBex.Util;
 using log4net;
 using NHibernate;
 
@@ -30,11 +30,6 @@ namespace zalviBex
             {
                 sellingInProgress = true;
 
-                if ((statusPdv == Enums.StatusPDVEnum.Venda) && (MessageBox.Show(this, "Deseja finalizar a venda?", "Confirmação", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
-                {
-                    return null;
-                }
-
                 Produto produto = this.FindProductByBarcode(codigoBarras);
 
                 if (produto == null)
@@ -45,7 +40,7 @@ namespace zalviBex
                     {
                         if ((frm.ShowDialog() == DialogResult.OK) && (frm.Produto != null))
                         {
-                            int codigoInterno = frm.Produto.Codigo;
+                            int codigoInterno = frm.Produto.Id;
                             // The chosen product's internal code becomes the lookup key, both for
                             // the second search and for the later calls that use codigoBarras.
                             codigoBarras = codigoInterno.ToString();
@@ -69,17 +64,7 @@ namespace zalviBex
 
                 // If the second lookup also returns null, this access throws and the catch below
                 // shows the error.
-                if (produto.ProdutoControlado)
-                {
-                    DialogResult rs = MessageBox.Show(LanguageHelpers.GetString("PRODUTO CONTROLADO."));
-
-                    return null;
-                }
-
                 labelControl.Text = Convert.ToString(produto.Descricao);
-
-                if (CtrlPesquisa.PesquisaValida(this, codigoBarras))
-                    CtrlResultado.BuscarProduto(this, produto, codigoBarras);
 
                 // Zero means "not given". The price comes from the argument, then from lblDesconto
                 // when manual value entry is on, then from the product's sale price.
@@ -89,7 +74,7 @@ namespace zalviBex
                         CtrlHelpers.TextoParaDecimal(lblDesconto.Text, out valorUnitario);
 
                     if (valorUnitario.Equals(0))
-                        valorUnitario = produto.Venda;
+                        valorUnitario = produto.ValorVenda;
                 }
 
                 if (quantidade.Equals(0))
@@ -109,7 +94,7 @@ namespace zalviBex
                 if (valorUnitario.Equals(0))
                 {
                     MessageBox.Show(LanguageHelpers.GetString("PRODUTO SEM VALOR CADASTRADO. VERIFIQUE."),
-                        Globalization.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     return null;
                 }
@@ -118,20 +103,7 @@ namespace zalviBex
                 decimal _valorCheio = Global.Arredondar((valorUnitario*quantidade), 2, _valoresRoundOff == 1);
                 decimal _valorDesconto = 0;
 
-                if (produto.CalculaDescontoVenda == 1)
-                {
-                    // Both discounts are taken from the same full value, not one after the other.
-                    // With a full value of 20.00, 10% gives 2.00, a second 5% gives 1.00, and the
-                    // final value is 17.00.
-                    _valorDesconto = Global.Arredondar((Global.Arredondar((GlobalFramework.SessionFramework.ProdutoPlanoPagamento.GetByPlanoPagamentoProduto(this.Venda.PlanoPagamento, produto)?.PercentualDesconto ?? 0), 2, _valoresRoundOff == 1)/100)*_valorCheio, 2, _valoresRoundOff == 1);
-                }
-
                 decimal _valorDesconto2 = 0;
-
-                if (produto.PermiteDesconto == true)
-                {
-                    _valorDesconto2 = Global.Arredondar((Global.Arredondar((GlobalFramework.SessionFramework.ProdutoPlanoPagamento.GetByPlanoPagamentoProduto(this.Venda.PlanoPagamento, produto)?.PercentualDesconto2 ?? 0), 2, _valoresRoundOff == 1)/100)*_valorCheio, 2, _valoresRoundOff == 1);
-                }
 
 
 
@@ -147,25 +119,18 @@ namespace zalviBex
                 // Position is the list count plus one. The item joins the list only at the end, so
                 // a failure before that leaves the count unchanged. Cancelled items stay in the
                 // list, so positions are not reused.
-                venderItem.Posicao = Venda.ListaItens.Count + 1;
-                venderItem.PercentualDesconto = _valorDesconto;
+                venderItem.Sequencia = Venda.Items.Count + 1;
+                venderItem.ValorDesconto = _valorDesconto + _valorDesconto2;
                 venderItem.Produto = produto;
-                venderItem.CodigoSATCFe = produto.CodigoSATCFe ?? "0";
-                venderItem.CstIcms = produto.CstIcms;
-                venderItem.Aliquota = produto.AliquotaIcms;
-                venderItem.ValorTotalItem = _valorCheio;
-                venderItem.ValorFinal = _valorFinal;
-                venderItem.PercentualDesconto2 = _valorDesconto2;
-                venderItem.PercentualReducaoBaseIcms = produto.PercentualReducaoBaseIcms;
-                venderItem.Cest = produto.Cest;
+                venderItem.CST_CSOSN = produto.Tributo != null ? produto.Tributo.CST : null;
+                venderItem.AliquotaICMS = produto.Tributo != null ? produto.Tributo.Aliquota : 0;
+                venderItem.ValorBruto = venderItem.ValorTotal = _valorCheio;
+                venderItem.ValorLiquido = _valorFinal;
+                venderItem.ValorTributos = CalcularValorTributo(produto, _valorFinal);
 
-                venderItem.PautaFiscal = this.ReferenciaPauta(produto, GlobalFramework.SessionFramework.Uf.Codigo);
-                venderItem.AliquotaCpfNota = produto.Grupo.AliquotaCpfNota;
-                
-
-                // A true result from the emitter ends the call here, before the item is saved,
+                // A false result from the emitter ends the call here, before the item is saved,
                 // shown or added to the totals.
-                if (emissor.Emite(venderItem))
+                if (!emissor.VenderItem(venderItem))
                 {
                     return null;
                 }
@@ -175,28 +140,28 @@ namespace zalviBex
                 AppInfo.Log.Info(LanguageHelpers.GetString("NHibernate.IIniciando transação"));
                 // The transaction covers only the item save. The receipt, image and totals change
                 // only after the commit succeeds.
-                transaction = session.BeginTransaction(System.Data.IsolationLevel.ReadUncommitted);
+                transaction = session.BeginTransaction();
                 session.Save(venderItem);
                 transaction.Commit();
                 AppInfo.Log.Info(LanguageHelpers.GetString("NHibernate.IIniciando transação"));
 
-                bobina.AddVendaItem(venderItem);
-                receiptRollControl.AddItem(venderItem);
+                bobina.VenderItem(venderItem);
+                receiptRollControl.VenderItem(venderItem);
 
-                int imagemId = venderItem.Produto.Codigo;
+                int imagemId = venderItem.Produto.Id;
 
                 Image imagem = this.GetProdutoImagem(imagemId.ToString(), LanguageHelpers.GetString("IMAGENS"));
 
                 if (imagem != null)
                     iconPictureBox.Image = imagem;
                 else
-                    iconPictureBox.Image = Resources.ResourceHelpers.GetIcone((int) '1');
+                    iconPictureBox.ImageLocation = Info.Layout.ProdutoSemImagem;
 
-                Venda.ValorTotalVenda = Global.Arredondar((Venda.ValorTotalVenda + venderItem.ValorTotalItem), 2,
+                Venda.ValorBruto = Global.Arredondar((Venda.ValorBruto + venderItem.ValorBruto), 2,
                     _valoresRoundOff == 1);
-                Venda.ValorDesconto = Global.Arredondar((Venda.ValorDesconto + venderItem.ValorDescontoItem), 2,
+                Venda.ValorDesconto = Global.Arredondar((Venda.ValorDesconto + venderItem.ValorDesconto), 2,
                     _valoresRoundOff == 1);
-                Venda.ValorEmAberto = Global.Arredondar(Venda.ValorEmAberto + venderItem.ValorFinal, 2,
+                Venda.ValorLiquido = Global.Arredondar(Venda.ValorLiquido + venderItem.ValorLiquido, 2,
                     _valoresRoundOff == 1);
 
                 AtualizarInformacoesVenda();
@@ -204,7 +169,7 @@ namespace zalviBex
 
                 manualValueEnabled = false;
 
-                Venda.ListaItens.Add(venderItem);
+                Venda.Items.Add(venderItem);
 
                 return venderItem;
             }
@@ -233,11 +198,119 @@ namespace zalviBex
             if (Venda == null)
                 totalLabel.Text = LanguageHelpers.GetString("R$ 0,00");
             else
-                totalLabel.Text = Venda.ValorFinalVenda.ToString(Globalization.MoneyStringFormat);
+                totalLabel.Text = Venda.ValorLiquido.ToString("C2");
         }
 
-        private void HandleBarcodeKeyDown(object sender, KeyEventArgs e)
+        /// <summary>
+        /// Teclas do caixa (KeyPreview): Enter vende o código digitado ("3*código" vende 3),
+        /// abrindo a venda se preciso, ou o produto escolhido na grade de pesquisa; F1 pesquisa
+        /// produtos, F2 cliente, F3 desconto/acréscimo, F4 peso da balança, F5 fechamento
+        /// (pagamento), F6 cancela item, F7 cancela a venda, F8 cancela a última venda, F9
+        /// redução Z, F12 menu principal; Esc limpa o que foi digitado ou, sem venda, sai.
+        /// </summary>
+        private void frmCaixa_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Enter)
+            {
+                if (!string.IsNullOrEmpty(txtEntrada.Text))
+                    LancarEntrada();
+                else if (itemsGrid.Visible && itemsGrid.Focused && itemsView.RowCount > 0)
+                {
+                    if (Venda != null || IniciarVenda())
+                        AddSelectedProduct();
+                }
+                else
+                    return;
+            }
+            else if (e.KeyCode == Keys.F1)
+            {
+                LancarEntrada();
+            }
+            else if (e.KeyCode == Keys.F2)
+            {
+                using (frmClientes frm = new frmClientes())
+                    if (frm.ShowDialog() == DialogResult.OK && frm.ClienteSelecionado != null)
+                    {
+                        if (Venda == null)
+                            IniciarVenda(frm.ClienteSelecionado);
+                        else
+                            Venda.Cliente = frm.ClienteSelecionado;
+                        AtualizarInformacoesVenda();
+                    }
+            }
+            else if (e.KeyCode == Keys.F3 && Venda != null)
+            {
+                using (frmDescontoAcrescimo frm = new frmDescontoAcrescimo())
+                    frm.ShowDialog();
+                AtualizarInformacoesVenda();
+            }
+            else if (e.KeyCode == Keys.F4)
+            {
+                CapturarPesoBalanca();
+            }
+            else if (e.KeyCode == Keys.F5 && Venda != null && Venda.Items.Any(i => !i.Cancelado))
+            {
+                AbrirFechamentoVenda();
+            }
+            else if (e.KeyCode == Keys.F6 && Venda != null)
+            {
+                using (frmCancelarItem frm = new frmCancelarItem())
+                    if (frm.ShowDialog() == DialogResult.OK)
+                        CancelarItem(frm.Posicao);
+            }
+            else if (e.KeyCode == Keys.F7 && Venda != null)
+            {
+                if (MessageBox.Show("Cancelar a venda atual?", AppInfo.MsgPDV, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    CancelarVenda();
+            }
+            else if (e.KeyCode == Keys.F8 && Venda == null)
+            {
+                CancelarUltimaVenda();
+            }
+            else if (e.KeyCode == Keys.F9 && Venda == null)
+            {
+                ReducaoZ();
+            }
+            else if (e.KeyCode == Keys.F12)
+            {
+                using (frmMenuPrincipal frm = new frmMenuPrincipal())
+                    frm.ShowDialog();
+            }
+            else if (e.KeyCode == Keys.Escape)
+            {
+                if (!string.IsNullOrEmpty(txtEntrada.Text) || itemsGrid.Visible)
+                {
+                    txtEntrada.ResetText();
+                    amountLabel.ResetText();
+                    itemsGrid.Visible = false;
+                }
+                else if (Venda == null && MessageBox.Show("Sair do caixa?", AppInfo.MsgPDV, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    Close();
+            }
+            else
+                return;
+
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Vende o que foi digitado: "quantidade*código" põe a quantidade no peso antes de vender.
+        /// Sem código, VenderItem abre a pesquisa de produtos.
+        /// </summary>
+        private void LancarEntrada()
+        {
+            string entrada = txtEntrada.Text;
+            int asterisco = entrada.IndexOf('*');
+            if (asterisco >= 0)
+            {
+                lblPeso.Text = entrada.Substring(0, asterisco);
+                entrada = entrada.Substring(asterisco + 1);
+            }
+
+            txtEntrada.ResetText();
+            if (Venda != null || IniciarVenda())
+                VenderItem(entrada);
+            LimparCampos();
         }
 
         public void CapturarPesoBalanca()
@@ -280,8 +353,23 @@ namespace zalviBex
             }
         }
 
-        private void HandleInputKeyPress(object sender, KeyPressEventArgs e)
+        /// <summary>
+        /// Dígitos, vírgula e '*' formam o código (com a quantidade) em txtEntrada; letras e
+        /// espaço pesquisam produtos pela descrição na grade; Backspace apaga o último dígito.
+        /// </summary>
+        private void frmCaixa_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (char.IsDigit(e.KeyChar) || e.KeyChar == ',' || e.KeyChar == '*')
+                txtEntrada.Text += e.KeyChar.ToString();
+            else if (e.KeyChar == '\b' && txtEntrada.Text.Length > 0)
+                txtEntrada.Text = txtEntrada.Text.Substring(0, txtEntrada.Text.Length - 1);
+            else if (char.IsLetter(e.KeyChar) || e.KeyChar == ' ')
+                ProcessCodeKey(e.KeyChar);
+            else
+                return;
+
+            amountLabel.Text = txtEntrada.Text;
+            e.Handled = true;
         }
 
         /// <summary>
@@ -292,9 +380,9 @@ namespace zalviBex
         {
             try
             {
-                foreach (VendaItem item in Venda.ListaItens)
+                foreach (VendaItem item in Venda.Items)
                 {
-                    if (item.Posicao == posicao)
+                    if (item.Sequencia == posicao)
                         return item;
                 }
             }
@@ -310,9 +398,9 @@ namespace zalviBex
         {
             VendaItem itemCancelado = null;
 
-            foreach (VendaItem item in Venda.ListaItens)
+            foreach (VendaItem item in Venda.Items)
             {
-                if (item.Posicao == posicaoItem)
+                if (item.Sequencia == posicaoItem)
                 {
                     itemCancelado = item;
                     break;
@@ -342,15 +430,16 @@ namespace zalviBex
             receiptRollControl.CancelarItem(itemCancelado);
 
             // The totals subtract exactly the amounts VenderItem added for this item.
-            Venda.ValorTotalVenda = Global.Arredondar(Venda.ValorTotalVenda - itemCancelado.ValorTotalItem, 2,
+            Venda.ValorBruto = Global.Arredondar(Venda.ValorBruto - itemCancelado.ValorBruto, 2,
                 _valoresRoundOff == 1);
-            Venda.ValorDesconto = Global.Arredondar(Venda.ValorDesconto - itemCancelado.ValorDescontoItem, 2,
+            Venda.ValorDesconto = Global.Arredondar(Venda.ValorDesconto - itemCancelado.ValorDesconto, 2,
                 _valoresRoundOff == 1);
-            Venda.ValorEmAberto = Global.Arredondar(Venda.ValorEmAberto - itemCancelado.ValorFinal, 2,
+            Venda.ValorLiquido = Global.Arredondar(Venda.ValorLiquido - itemCancelado.ValorLiquido, 2,
                 _valoresRoundOff == 1);
 
             // The item is marked as cancelled but stays in the list.
             itemCancelado.Cancelado = true;
+            session.Flush();
 
             AtualizarInformacoesVenda();
 
@@ -359,10 +448,10 @@ namespace zalviBex
 
         public void SalvarVenda(bool flush = true)
         {
-            // The open value is recalculated only when payments exist and the stored value is
-            // negative.
-            if (this.Venda.ListaPagamentos.Count > 0 && this.Venda.ValorEmAberto < 0)
-                this.Venda.AtualizarValorEmAberto();
+            // The change is the part paid above the net value, worked out only when payments exist
+            // and the open value is negative.
+            if (this.Venda.Pagamentos.Count > 0 && this.Venda.ValorLiquido - this.Venda.ValorPago < 0)
+                this.Venda.Troco = this.Venda.ValorPago - this.Venda.ValorLiquido;
 
             session.Save(this.Venda);
 

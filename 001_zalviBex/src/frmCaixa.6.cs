@@ -4,9 +4,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using zalviBex.Enums;
-using zalviBex.EventArguments;
-using zalviBex.jsonObjects;
-using zalviBex.Metodos;
 using zalviBex.Modelos;
 using NHibernate;
 using NHibernate.Criterion;
@@ -25,7 +22,7 @@ namespace zalviBex
             if (string.IsNullOrWhiteSpace(labelControl.Text))
                 itemsGrid.DataSource = null;
             else
-                itemsGrid.DataSource = AppInfo.ConexaoLocal.OpenSession()
+                itemsGrid.DataSource = AppInfo.ConexaoLocal.Factory.OpenSession()
                                                 .CreateCriteria<Produto>()
                                                 .Add(Restrictions.Like(StringTable.LookupName(6786),
                                                     labelControl.Text.Replace(StringTable.LookupName(36817), StringTable.LookupName(1552)),
@@ -35,36 +32,42 @@ namespace zalviBex
 
         public void CancelarVenda()
         {
-            bool obsOpenVendaEmAndamento = emissor.ObsOpenVendaEmAndamento();
+            bool obsOpenVendaEmAndamento = emissor.CancelarVenda();
             Venda.Status = StatusVendaEnum.Cancelada;
+            session.Flush();
             AtualizarPDVBobina(false);
             AtualizarUltimaVendaPDV();
             AtualizarInformacoesPDV();
-            receiptRollControl.ComandarLimpezaCupom();
+            receiptRollControl.Limpar();
             totalLabel.Text = StringTable.LookupName(9002);
             labelControl.Text = "";
             // Venda is cleared only after the refresh calls, which run while it still holds the
             // cancelled sale.
             Venda = null;
-            statusPdv = StatusPDVEnum.ReadyForUse;            
+            statusPdv = StatusPDVEnum.Livre;            
         }
 
         public void AbrirFechamentoVenda()
         {
-            // The current sale is cancelled only when the closing dialog returns OK. The dialog is
-            // disposed either way.
+            // The finished sale leaves the screen only when the closing dialog returns OK, and its
+            // change stays shown. The dialog is disposed either way.
             using (frmFechamentoVenda frmFechamentoVenda = new frmFechamentoVenda())
                 if (frmFechamentoVenda.ShowDialog() == DialogResult.OK)
-                    CancelarVenda();
+                {
+                    decimal troco = Venda.Troco;
+                    LimparDadosVenda();
+                    lblTroco.Text = troco.ToString("C2");
+                }
         }
 
         public void LimparDadosVenda()
         {
-            bobina.ComandarLimpezaCupom();
-            receiptRollControl.ComandarLimpezaCupom();
-            colPDV.Conexoes.Venda.Limpar(this);
+            bobina.LimparBobina();
+            receiptRollControl.Limpar();
+            LimparCampos();
+            Venda = null;
             AtualizarUltimaVendaPDV();
-            statusPdv = StatusPDVEnum.ReadyForUse;
+            statusPdv = StatusPDVEnum.Livre;
             labelControl.Text = StringTable.LookupName(36820);
         }
 
@@ -97,9 +100,7 @@ namespace zalviBex
                     MessageBox.Show(string.Format(StringTable.LookupName(36967), vendaAtual), StringTable.LookupName(1329), MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    PDV.Funcoes.WriteIntSicDomil(StringTable.LookupName(37040));
-
-                    bool obsOpenVendaEmAndamento = emissor.ObsOpenVendaEmAndamento(venda);
+                    bool obsOpenVendaEmAndamento = emissor.CancelarUltimaVenda(venda);
                     // The cancellation is its own transaction. If it fails, it is rolled back only
                     // if still active, the error is shown, and execution continues to the refresh
                     // below.
@@ -107,7 +108,7 @@ namespace zalviBex
                     try
                     {
                         venda.Status = StatusVendaEnum.Cancelada;
-                        venda.Enviado = false;
+                        venda.SincronizadoCancelamento = false;
                         session.Update(venda);
                         transacao.Commit();
                     }
@@ -125,7 +126,7 @@ namespace zalviBex
                     }
 
                     // This refresh runs whether the commit succeeded or failed.
-                    colPDV.Conexoes.Funcoes.AtualizarUltimaVendaPDV();
+                    AtualizarUltimaVendaPDV();
                     if (exibirMensagens)
                     {
                         DialogResult resultado = MessageBox.Show(StringTable.LookupName(37079));
@@ -137,7 +138,7 @@ namespace zalviBex
             {
                 // This also catches the "no sale" and "already cancelled" cases thrown above, so
                 // the last-sale display is refreshed on every path.
-                colPDV.Conexoes.Funcoes.AtualizarUltimaVendaPDV();
+                AtualizarUltimaVendaPDV();
                 DialogResult mostrarErro = MessageBox.Show(ex.ToString(), StringTable.LookupName(1329), MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
             }
@@ -163,7 +164,7 @@ namespace zalviBex
             // Pending window messages are processed so the form shows its info and time before the
             // receipt setup runs.
             Application.DoEvents();
-            colPDV.Conexoes.Funcoes.ConfigurarCupom(this);
+            CarregarLayoutCaixa();
         }
 
         private void OnPlaceholderEvent(object sender, EventArgs e)
@@ -213,7 +214,7 @@ namespace zalviBex
                 if (produto != null)
                 {
                     itemsGrid.Visible = false;
-                    VendaItem vendaItem = InsertOrAddVendaItem(produto.Codigo.ToString(), decimal.Zero, decimal.Zero);
+                    VendaItem vendaItem = VenderItem(produto.Id.ToString(), decimal.Zero, decimal.Zero);
                 }
             }
         }

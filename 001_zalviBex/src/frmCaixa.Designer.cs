@@ -36,7 +36,7 @@ namespace zalviBex
             this.iconPictureBox = new System.Windows.Forms.PictureBox();
             this.logoPictureBox = new System.Windows.Forms.PictureBox();
             this.picStatusNf = new System.Windows.Forms.PictureBox();
-            this.receiptRollControl = new System.Windows.Forms.Panel();
+            this.receiptRollControl = new zalviBex.Controles.CtrlBobina();
             this.itemsGrid = new DevExpress.XtraGrid.GridControl();
             this.itemsView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colCodigo = new DevExpress.XtraGrid.Columns.GridColumn();

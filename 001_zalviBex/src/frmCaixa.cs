@@ -7,25 +7,20 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Drawing;
 
-using NFe.Impressao.Formularios;
 using NHibernate;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 
-using zalviBex.DbConnection;
-using zalviBex.Acessorios;
 using zalviBex.Controles;
 using zalviBex.Emissor;
 using zalviBex.Enums;
 using zalviBex.Helpers;
 using zalviBex.Modelos;
-using zalviBex.NFCe;
-using zalviBex.SAT;
-using zalviBex.Formularios.Services;
-using zalviBex.PreVenda;
 using zalviBex.TEF;
+using zalviBex.Util;
+using ACBrFramework.TEFD;
 using zalviBex.Impressao;
 
 namespace zalviBex
@@ -42,7 +37,7 @@ namespace zalviBex
 
         #region VARIAVEIS
 
-        private StatusPDVEnum statusPdv = StatusPDVEnum.LIVRE;
+        private StatusPDVEnum statusPdv = StatusPDVEnum.Livre;
         private Bobina bobina = new Bobina();
 
         public Venda Venda = null;
@@ -104,41 +99,34 @@ namespace zalviBex
             // The static reference always points at the most recently created form.
             frmCaixa.Instancia = this;
 
-            this.bobina.evAtualizarBobina += new Bobina.AtualizarBobinaHandler(OnFormStartup);
+            this.bobina.OnAtualizarBobina += new Bobina.AtualizarBobinaHandler(OnFormStartup);
 
             // The session must be open before CarregarEquipamentos, which queries it for TEF
             // titles.
-            this.session = frmSplash.posConexao.evAbrirConexao(AppInfo.ConexaoLocal);
+            this.session = AppInfo.ConexaoLocal.Sessao;
 
             this.CarregarEquipamentos();
 
-            this.lblFuncionario.Text = "PDV: " + AppInfo.Funcionario.Nome;
+            this.lblFuncionario.Text = "PDV: " + AppInfo.Funcionario.RazaoSocial;
             this.lblCaption.Text = AppInfo.CaixaAberto;
 
             this.timerBalanca.Enabled = false;
 
-            if (AppInfo.Configuracao.Ambiente == Ambiente.Desenvolvimento)
+            if (AppInfo.DevMode)
             {
-                Help.ShowMessageBox();
                 if (Help.ShowMessageBox(AppInfo.MsgParametrizarEquipamento, AppInfo.MsgPDV, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
                     frmParametros frmParametros = new frmParametros();
                     DialogResult dialogResult = frmParametros.ShowDialog();
-                }
-                
-                if (AppInfo.Configuracao.Ambiente == Ambiente.ClientePDV)
-                {
-                    Help.ShowMessageBox(AppInfo.MsgImpressoraNaoConfigurada, AppInfo.MsgPDV, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    Environment.Exit(0);
                 }
             }
         }
 
         public void CarregarLogo()
         {
-            if (File.Exists(AppInfo.Empresa.CaminhoLogomarca))
+            if (File.Exists(Info.Layout.ImagemLogoPrincipal))
             {
-                this.iconPictureBox.Image = Image.FromFile(AppInfo.Empresa.CaminhoLogomarca);
+                this.logoPictureBox.Image = Image.FromFile(Info.Layout.ImagemLogoPrincipal);
             }
         }
 
@@ -193,18 +181,17 @@ namespace zalviBex
 
             IQueryOver<Titulo, Titulo> query = this.session.QueryOver<Titulo>();
             // Only whether such a title exists matters, so one row is enough.
-            titulos = query.Where(x => x.TipoTitulo == TipoTituloEnum.TEF && x.GerenciadorTEF != GerenciadorTEFEnum.Nenhum).Take(1).List<Titulo>();
+            titulos = query.Where(x => x.TipoTitulo == TipoTituloEnum.Cartao && x.GerenciadorTEF != TefTipo.gpNenhum).Take(1).List<Titulo>();
 
             if (titulos.Count > 0)
             {
                 Help.ShowMessageBox("Gerenciador Financeiro Definido!");
                 GatewayTEF gatewayTEF = new GatewayTEF();
-                Help.ShowMessageBox();
             }
 
             // A printer is set up only in homologation. In other environments ImpressoraNF stays
             // null.
-            if (AppInfo.Configuracao.Ambiente == Ambiente.Homologacao) ConfigurarImpressora();
+            if (AppInfo.Configuracao.AmbienteNFCe == AmbienteNFCeEnum.Homologacao) ConfigurarImpressora();
         }
 
         private void ConfigurarImpressora()
@@ -224,11 +211,11 @@ namespace zalviBex
             if (emissor != null) return;
 
             // Dev mode takes precedence over the configured environment.
-            if(AppInfo.DevModeActive) emissor = new EmissorSATDev();
-            else if (AppInfo.Configuracao.Ambiente == Ambiente.Homologacao) emissor = new EmissorSAT();
-            else if (AppInfo.Configuracao.Ambiente == Ambiente.Producao) emissor = new EmissorNFC();
+            if(AppInfo.DevModeActive) emissor = new EmissorTestes();
+            else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF) emissor = new EmissorECF();
+            else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.NFCE) emissor = new EmissorNFCe();
 
-            bool b = emissor.PossuiEquipamentoConectado;
+            bool b = emissor.InicializarEquipamento();
         }
 
         public Boolean ProdutoBalanca(String codigoBarras)
@@ -260,20 +247,20 @@ namespace zalviBex
                 // is reported by the catch below.
                 decimal peso = decimal.Parse(codigoBarras.Substring(7, 5)) / 100;
 
-                if (EquipamentoHelper.TipoEtiquetaBalanca(AppInfo.Configuracao) == TipoEtiquetaBalancaEnum.Valor)
+                if (EquipamentoHelper.TipoEtiquetaBalanca(AppInfo.Configuracao) == TipoCapturaEtiquetaBalancaEnum.Valor)
                 {
                     // On price labels the field is the total amount, so dividing by the unit price
                     // gives the quantity, rounded to 3 decimals: 12.50 / 25.00 = 0.500. A zero
-                    // PrecoPor throws and also ends in the catch.
-                    decimal pesoT = Arredondar.EmPara(peso / produto.PrecoPor, 3, false);
-                    this.lblPeso.Text = pesoT.ToString("C");
+                    // ValorVenda throws and also ends in the catch.
+                    decimal pesoT = Global.Arredondar(peso / produto.ValorVenda, 3, false);
+                    this.lblPeso.Text = pesoT.ToString();
                 }
-                else if (EquipamentoHelper.TipoEtiquetaBalanca(AppInfo.Configuracao) == TipoEtiquetaBalancaEnum.Peso)
+                else if (EquipamentoHelper.TipoEtiquetaBalanca(AppInfo.Configuracao) == TipoCapturaEtiquetaBalancaEnum.Peso)
                 {
                     // On weight labels the field is divided by 1000 in all, e.g. "01250" gives
                     // 1.250.
                     decimal pesoT = peso / 10;
-                    this.lblPeso.Text = pesoT.ToString("C");
+                    this.lblPeso.Text = pesoT.ToString();
                 }
             }
             catch (Exception ex)

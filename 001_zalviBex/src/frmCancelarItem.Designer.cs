@@ -69,7 +69,7 @@ namespace zalviBex
 				}				
 				else
 				{			
-					Modelos.VendaItem vi = frmCaixa.Instancia.BuscaItem(num);
+					Modelos.VendaItem vi = frmCaixa.Instancia.ProdutoNaPosicao(num);
 					
 					if (vi == null)
 						Mensagem.Show(Mensagem.ItemInformadoInexistente);

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using zalviBex.Rotinas;
-
 namespace zalviBex
 {
 	/// <summary>

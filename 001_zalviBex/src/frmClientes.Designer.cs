@@ -115,7 +115,7 @@ namespace zalviBex
             // colId
             // 
             this.colId.Caption = "CODIGO";
-            this.colId.FieldName = "IdCorrentista";
+            this.colId.FieldName = "Id";
             this.colId.Name = "colId";
             this.colId.Visible = true;
             this.colId.VisibleIndex = 0;
@@ -124,7 +124,7 @@ namespace zalviBex
             // colNome
             // 
             this.colNome.Caption = "NOME";
-            this.colNome.FieldName = "NomeRazao";
+            this.colNome.FieldName = "RazaoSocial";
             this.colNome.Name = "colNome";
             this.colNome.Visible = true;
             this.colNome.VisibleIndex = 1;
@@ -152,6 +152,7 @@ namespace zalviBex
             this.Controls.Add(this.picCaminhoImagem);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.KeyPreview = true;
             this.MaximizeBox = false;
             this.Name = "frmClientes";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

@@ -8,6 +8,7 @@ using NHibernate.Criterion;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
+using zalviBex.Util;
 
 namespace zalviBex
 {
@@ -21,8 +22,6 @@ namespace zalviBex
         public frmClientes()
         {
             InitializeComponent();
-
-            Kit.Controles.Botao.Botao1Clique(this);
 
             txtBusca.Text = "";
             ActiveControl = lblNome;
@@ -40,14 +39,14 @@ namespace zalviBex
         }
         public void CarregarLayout()
         {
-            picCaminhoImagem.Image = System.Drawing.Image.FromFile(Sistema.Diretorio.ObterLayout(AppInfo.Layout));
-            Size = new System.Drawing.Size(System.Convert.ToInt32(AppInfo.LayoutBusca["Largura"]), System.Convert.ToInt32(AppInfo.LayoutBusca["Altura"]));
+            picCaminhoImagem.Image = System.Drawing.Image.FromFile(Info.Layout.ImagemConsultaCliente);
+            Size = new System.Drawing.Size(Info.Layout.ResolucaoW, Info.Layout.ResolucaoH);
 
-            Kit.Controles.Definir.Texto_AlinharAoCentro(Name, txtBusca);
-            Kit.Controles.Definir.Texto_AlinharAoCentro(Name, lblNome);
-            Kit.Controles.Definir.Texto_AlinharAoCentro(Name, lblEmail);
-            Kit.Controles.Definir.Texto_AlinharAoCentro(Name, lblCpfCnpj);
-            Kit.Controles.Definir.Texto_AlinharAoCentro(Name, grdDados);
+            PdvLayout.AplicarConfiguracaoControle(Name, txtBusca);
+            PdvLayout.AplicarConfiguracaoControle(Name, lblNome);
+            PdvLayout.AplicarConfiguracaoControle(Name, lblEmail);
+            PdvLayout.AplicarConfiguracaoControle(Name, lblCpfCnpj);
+            PdvLayout.AplicarConfiguracaoControle(Name, grdDados);
 
             TornarTransparente(lblEmail);
             TornarTransparente(txtBusca);
@@ -61,9 +60,9 @@ namespace zalviBex
                 Correntista u = (Correntista)grdViewDados.GetRow(e.FocusedRowHandle);
                 if (u != null)
                 {
-                    lblNome.Text = u.IdCorrentista.ToString();
-                    lblCpfCnpj.Text = u.CNPJ_CPFF;
-                    lblEmail.Text = u.NomeRazao;
+                    lblNome.Text = u.RazaoSocial;
+                    lblCpfCnpj.Text = u.CPF_CNPJ;
+                    lblEmail.Text = u.Email;
                 }
             }
         #endregion
@@ -91,7 +90,7 @@ namespace zalviBex
                                 // above keeps the array from being empty.
                                 Correntista u = (Correntista)grdViewDados.GetRow(grdViewDados.GetSelectedRows()[0]);
                                 if (MessageBox.Show(
-                                    string.Format("C.O.D. {0}\r\nImportar o cliente {1} ?", u.IdCorrentista, u.NomeRazao), "S.I.N.C.O", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+                                    string.Format("C.O.D. {0}\r\nImportar o cliente {1} ?", u.Id, u.RazaoSocial), "S.I.N.C.O", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                                 {
                                     ClienteSelecionado = u;
                                     DialogResult = DialogResult.OK;
@@ -101,14 +100,14 @@ namespace zalviBex
             }
             public void BuscarClientes()
             {
-                ISession localSession = DadosDoneSession.OpenSession(AppInfo.ConexaoLocal);
+                ISession localSession = AppInfo.ConexaoLocal.Factory.OpenSession();
                 ICriteria criteria = localSession.CreateCriteria<Correntista>();
 
                 string busca = txtBusca.Text;
                 int iCode = 0;
 
                 ICriterion busca2 = Restrictions.Or(
-                    Restrictions.Like("NomeRazao", busca, MatchMode.Anywhere),
+                    Restrictions.Like("RazaoSocial", busca, MatchMode.Anywhere),
                     Restrictions.Like("Email", busca, MatchMode.Anywhere));
 
                 // A purely numeric search also matches the customer code exactly, on top of the
@@ -116,13 +115,13 @@ namespace zalviBex
                 // e-mail containing "123".
                 if (int.TryParse(busca, out iCode))
                     criteria.Add(Restrictions.Or(busca2,
-                        Restrictions.Eq("IdCorrentista", iCode)));
+                        Restrictions.Eq("Id", iCode)));
                 else
                     criteria.Add(busca2);
 
-                // Only customers whose InutilizadoEm is false are listed, so inactive ones can
-                // never be picked.
-                criteria.Add(Restrictions.Eq("InutilizadoEm", false));
+                // Only customers whose Inativo is false are listed, so inactive ones can never be
+                // picked.
+                criteria.Add(Restrictions.Eq("Inativo", false));
 
                 // The grid is cleared before the query, so a search with no results leaves it
                 // empty instead of showing the previous list.

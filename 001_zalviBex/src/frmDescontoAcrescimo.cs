@@ -26,7 +26,7 @@ namespace zalviBex
         /// <summary>
         /// Starts as a discount; F1 switches between the two types.
         /// </summary>
-        private DescontoAcrescimoEnum Tipo = DescontoAcrescimoEnum.Descontar;
+        private DescontoAcrescimoEnum Tipo = DescontoAcrescimoEnum.Desconto;
         private IContainer components = null;
 
         public frmDescontoAcrescimo()
@@ -47,12 +47,12 @@ namespace zalviBex
         }
 
         /// <summary>
-        /// Adds the per-item discount/surcharge amounts back onto ValorTotal, so the percentage
-        /// always applies to the same base. For example, a total of 90 with items summing 10 gives
-        /// a base of 100.
+        /// Adds every discount and surcharge of the sale back onto its net value, so the
+        /// percentage always applies to the same base. For example, a net value of 90 after a
+        /// discount of 10 gives a base of 100.
         /// </summary>
         private decimal TotalSemAcrescimoDesconto() => 
-            (frmCaixa.Instancia.Venda.ValorTotal + frmCaixa.Instancia.Venda.Itens.Sum<VendaItem>(a => a.ValorDescontoAcrescimo));
+            (frmCaixa.Instancia.Venda.ValorLiquido + frmCaixa.Instancia.Venda.ValorDesconto - frmCaixa.Instancia.Venda.ValorAcrescimo);
 
         /// <summary>
         /// If parsing fails, valor stays 0, so empty or non-numeric text yields 0. Parsing uses the
@@ -105,7 +105,7 @@ namespace zalviBex
             {
                 if (this.Tipo == DescontoAcrescimoEnum.Acrescimo)
                 {
-                    this.Tipo = DescontoAcrescimoEnum.Descontar;
+                    this.Tipo = DescontoAcrescimoEnum.Desconto;
                 }
                 else
                 {
@@ -117,9 +117,9 @@ namespace zalviBex
             {
                 decimal num = this.TotalSemAcrescimoDesconto();
                 decimal num2 = CalcularPorcentagem(this.txtAcrescimo.Text, num, 2);
-                if (AppInfo.Funcionario.Desconto_Maximo > decimal.Zero)
+                if (AppInfo.Funcionario.FUN_LimiteDesconto > decimal.Zero)
                 {
-                    decimal maximo = AppInfo.Funcionario.Desconto_Maximo;
+                    decimal maximo = AppInfo.Funcionario.FUN_LimiteDesconto;
                     // Converting to text and back uses the same current culture, so the limit
                     // matches the percentage. For example, a maximum of 5 on a base of 100 gives a
                     // limit of 5.00.
@@ -128,7 +128,7 @@ namespace zalviBex
                     // of zero or below skips the check.
                     if (Math.Abs(num2) > Math.Abs(limite))
                     {
-                        MessageBox.Show("Desconto máximo permitido: " + (AppInfo.Funcionario.Desconto_Maximo + "%"), "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show("Desconto máximo permitido: " + (AppInfo.Funcionario.FUN_LimiteDesconto + "%"), "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // Returns without a DialogResult so the dialog stays open for a smaller
                         // value.
                         return;
@@ -137,12 +137,14 @@ namespace zalviBex
                 if (this.Tipo == DescontoAcrescimoEnum.Acrescimo)
                 {
                     frmCaixa.Instancia.Venda.ValorAcrescimo = num2;
-                    frmCaixa.Instancia.Venda.ValorTotal = num + num2;
+                    frmCaixa.Instancia.Venda.ValorDesconto = 0;
+                    frmCaixa.Instancia.Venda.ValorLiquido = num + num2;
                 }
                 else
                 {
                     frmCaixa.Instancia.Venda.ValorDesconto = num2;
-                    frmCaixa.Instancia.Venda.ValorTotal = num - num2;
+                    frmCaixa.Instancia.Venda.ValorAcrescimo = 0;
+                    frmCaixa.Instancia.Venda.ValorLiquido = num - num2;
                 }
                 base.DialogResult = DialogResult.OK;
             }

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using landaVio;
 using NHibernate;
 using NHibernate.Criterion;
-using zalviBex.Lib;
 using System.Drawing;
-using zalviBex.NFe.Impressao.Generica;
+using Singletons;
 using zalviBex.Modelos;
-using zalviBex.UI_Form;
+using zalviBex.Util;
 
 
 namespace zalviBex
@@ -53,10 +51,10 @@ namespace zalviBex
 
         public void CarregarLayout()
         {
-            picProdutos.Image = ByteImage.byteArrayToImage(AppInfo.ResolucaoAtual.ImagemFundo);
+            picProdutos.Image = Image.FromFile(Info.Layout.ImagemConsultaProduto);
 
             // This replaces the designer size with the current resolution.
-            this.ClientSize = new System.Drawing.Size(AppInfo.ResolucaoAtual.Width, AppInfo.ResolucaoAtual.Height);
+            this.ClientSize = new System.Drawing.Size(Info.Layout.ResolucaoW, Info.Layout.ResolucaoH);
 
             Controls.Add(gcProduto);
             Controls.Add(txtFiltrar);
@@ -92,24 +90,21 @@ namespace zalviBex
 
         public void BuscarProdutos()
         {
-            ISession sessao = AppInfo.ConexaoLocal.OpenSession();
+            ISession sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
             ICriteria criterio = sessao.CreateCriteria<Modelos.Produto>();
             int ID;
 
             // A barcode must match exactly, while the description matches anywhere. For example,
             // "cafe" finds "Pó de café"? No, the match is by substring, so "cafe" finds "cafe
             // torrado".
-            var vp = Restrictions.Or(Restrictions.Eq("codigoBarras", txtFiltrar.Text), Restrictions.Like("descricao", txtFiltrar.Text, MatchMode.Anywhere));
+            var vp = Restrictions.Or(Restrictions.Eq("CodigoBarra", txtFiltrar.Text), Restrictions.Like("Descricao", txtFiltrar.Text, MatchMode.Anywhere));
 
             // The id alternative is added only when the whole text parses as an int, such as
             // "123".
             if (int.TryParse(txtFiltrar.Text, out ID))
-                criterio.Add(Restrictions.Or(vp, Restrictions.Eq("id", ID)));
+                criterio.Add(Restrictions.Or(vp, Restrictions.Eq("Id", ID)));
             else
                 criterio.Add(vp);
-
-            // Services are always excluded from the list.
-            criterio.Add(Restrictions.Eq("ehServico", false));
 
             // The old list is cleared before querying, so an empty result leaves the grid blank.
             gcProduto.DataSource = null;
@@ -170,15 +165,15 @@ namespace zalviBex
                 // search.
                 if (Control.ModifierKeys == Keys.Control)
                 {
-                    Aguarde.Exibir(this, "Atualizando os produtos...");
+                    Splash.ExibirPainel("Atualizando os produtos...");
                     // The finally block closes the waiting overlay even if sync throws.
                     try
                     {
-                        Sincronizacao.Sincronizar("Produto", null, false, null);
+                        SincronizacaoUtil.SincronizarDados();
                     }
                     finally
                     {
-                        Aguarde.Fechar();
+                        Splash.FecharPainel();
                     }
                 }
 
@@ -202,16 +197,13 @@ namespace zalviBex
             // A null row leaves the labels showing the previous product.
             if (p != null)
             {
-                lblDescricao.Text = Convert.ToString(p.viwDescricao);
-                lblUnidade.Text = (p.Unidade != null ? p.Unidade.viwUnidade : "");
+                lblDescricao.Text = Convert.ToString(p.Descricao);
+                lblUnidade.Text = (p.Unidade != null ? p.Unidade.Sigla : "");
 
-                decimal preco = p.PrecoBruto;
+                decimal preco = p.ValorVenda;
                 // The price uses two decimals with the current culture, e.g. 12.5 shows as
                 // "12.50".
                 lblPreco.Text = preco.ToString("N2");
-
-                int estoque = p.Estoque;
-                lblEstoque.Text = estoque.ToString();
             }
         }
 
@@ -271,7 +263,7 @@ namespace zalviBex
             // picProdutos
             // 
             this.picProdutos.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.picProdutos.Image = global::zalviBex.Properties.Resources.FundoProdutos;
+            this.picProdutos.Image = ImageResources.CONSULTA;
             this.picProdutos.Location = new System.Drawing.Point(0, 0);
             this.picProdutos.Name = "picProdutos";
             this.picProdutos.Size = new System.Drawing.Size(800, 600);
@@ -308,7 +300,7 @@ namespace zalviBex
             // colCodigo
             // 
             this.colCodigo.Name = "colCodigo";
-            this.colCodigo.FieldName = "id";
+            this.colCodigo.FieldName = "Id";
             this.colCodigo.MinWidth = 70;
             this.colCodigo.Caption = "Código";
             this.colCodigo.Visible = true;
@@ -318,7 +310,7 @@ namespace zalviBex
             // colDescricao
             // 
             this.colDescricao.Name = "colDescricao";
-            this.colDescricao.FieldName = "descricao";
+            this.colDescricao.FieldName = "Descricao";
             this.colDescricao.Caption = "Descrição";
             this.colDescricao.Visible = true;
             this.colDescricao.VisibleIndex = 1;
@@ -349,7 +341,7 @@ namespace zalviBex
             this.colPreco.Name = "precoBruto";
             this.colPreco.DisplayFormat.FormatString = "N2";
             this.colPreco.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.colPreco.FieldName = "precoBruto";
+            this.colPreco.FieldName = "ValorVenda";
             this.colPreco.MinWidth = 100;
             this.colPreco.Caption = "Preço";
             this.colPreco.Visible = true;
@@ -373,7 +365,7 @@ namespace zalviBex
             this.btnCancelar.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnCancelar.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnCancelar.ForeColor = System.Drawing.Color.White;
-            this.btnCancelar.Image = global::zalviBex.Properties.Resources.Cancelar;
+            this.btnCancelar.Image = ImageResources.Cancelar_24x24;
             this.btnCancelar.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnCancelar.Location = new System.Drawing.Point(567, 3);
             this.btnCancelar.Margin = new System.Windows.Forms.Padding(3);

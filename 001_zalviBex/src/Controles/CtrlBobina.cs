@@ -133,22 +133,22 @@ namespace zalviBex.Controles
             _Base.Dock = DockStyle.Top;
             _Base.Size = new Size(584, 48);
 
-            string SequenciaNome_ = c.SequenciaString, CodigoBarraNome_;
+            string SequenciaNome_ = c.Sequencia.ToString(), CodigoBarraNome_;
             // Items without a barcode show the product Id instead.
-            if (string.IsNullOrEmpty(c.Produto.CodigoBarras))
+            if (string.IsNullOrEmpty(c.Produto.CodigoBarra))
                 CodigoBarraNome_ = c.Produto.Id.ToString();
             else
-                CodigoBarraNome_ = c.Produto.CodigoBarras;
+                CodigoBarraNome_ = c.Produto.CodigoBarra;
 
             Label Sequencia = _Label(c.Sequencia, SequenciaNome_, SequenciaPosicao.X, SequenciaPosicao.Y, SequenciaTamanho.X, SequenciaTamanho.Y, right: true);
             Sequencia.Tag = c.Sequencia;
 
             Label CodigoBarra = _Label(c.Sequencia, CodigoBarraNome_, CodigoBarraPosicao.X, CodigoBarraPosicao.Y, CodigoBarraTamanho.X, CodigoBarraTamanho.Y);
             Label Descricao = _Label(c.Sequencia, c.Produto.Descricao.First(13), DescricaoPosicao.X, DescricaoPosicao.Y, DescricaoTamanho.X, DescricaoTamanho.Y);
-            // Falls back to "UN" when the product has no purchase unit.
-            Label Unidade = _Label(c.Sequencia, c.Produto.UnidadeCompra != null ? c.Produto.UnidadeCompra.Medida : "UN", UnidadePosicao.X, UnidadePosicao.Y, UnidadeTamanho.X, UnidadeTamanho.Y);
+            // Falls back to "UN" when the product has no unit.
+            Label Unidade = _Label(c.Sequencia, c.Produto.Unidade != null ? c.Produto.Unidade.Sigla : "UN", UnidadePosicao.X, UnidadePosicao.Y, UnidadeTamanho.X, UnidadeTamanho.Y);
 
-            Label ValorUnitario = _Label(c.Sequencia, Estado.fmtValor(c, c.PrecoUnitario), ValorUnitarioPosicao.X, ValorUnitarioPosicao.Y, ValorUnitarioTamanho.X, ValorUnitarioTamanho.Y);
+            Label ValorUnitario = _Label(c.Sequencia, Estado.fmtValor(c, c.ValorUnitario), ValorUnitarioPosicao.X, ValorUnitarioPosicao.Y, ValorUnitarioTamanho.X, ValorUnitarioTamanho.Y);
             Label Qtd = _Label(c.Sequencia, Estado.fmtQtd(c, c.Quantidade), QuantidadePosicao.X, QuantidadePosicao.Y, QuantidadeTamanho.X, QuantidadeTamanho.Y);
             Label ValorTotal = _Label(c.Sequencia, Estado.fmtValor(c, c.ValorTotal), ValorTotalPosicao.X, ValorTotalPosicao.Y, ValorTotalTamanho.X, ValorTotalTamanho.Y);
 
@@ -192,8 +192,8 @@ namespace zalviBex.Controles
             _Base.Size = new Size(484, 50);
 
             
-            string Forma_ = c.FormaPag.Descricao;
-            string Valor_ = Estado.fmtValor(c, c.Valor);
+            string Forma_ = c.Titulo.Descricao;
+            string Valor_ = Estado.fmtValor(c, c.ValorInformado);
             Label PagForma = _Label(0, Forma_, 160, 28, 0, 25, Alinhamento: "MiddleLeft");
             Label PagValor = _Label(0, Valor_, 0, 28, 120, 25, Alinhamento: "MiddleRight");
 

@@ -1,9 +1,5 @@
 using System.Windows.Forms;
-using zalvibex.Integracao;
-using zalviBex.Dados;
 using zalviBex.Modelos;
-using zalvibex.Integracao.Menssagens;
-using zalviBex.Central;
 
 namespace zalviBex.Emissor
 {
@@ -26,8 +22,8 @@ namespace zalviBex.Emissor
         {
             get
             {
-                // False unless the card-change setting is true.
-                return (Configurador.PermitirTrocoCartaoCredito == true);
+                // No setting allows change on a card payment, so the test device never does.
+                return false;
             }
         }
 
@@ -62,11 +58,7 @@ namespace zalviBex.Emissor
 
         public bool FinalizarVenda(string numeroDAV = "", string numeroPV = "")
         {
-            FuncoesFormulario.SetarFoco(frmCaixa.Instancia, true);
-
-            // Uses the sale kept by IniciarVenda; if no sale was started, _venda is still null
-            // here.
-            FuncoesVenda.AtualizarPontuacaoFidelidade(this._venda, numeroDAV, ModeloNota.Subtotalizacao, SIM_NAO.S);
+            frmCaixa.Instancia.Activate();
 
             return true;
         }
