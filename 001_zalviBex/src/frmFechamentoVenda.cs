@@ -6,14 +6,17 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using zalviBex.TEF;
 using zalviBex.Controles;
+using zalviBex.Enums;
 using zalviBex.Modelos;
+using zalviBex.Util;
+using ACBrFramework.TEFD;
 using Singletons;
 
 namespace zalviBex
 {
     /// <summary>
     /// Payment-closing dialog. Payments go into parcelas, and the outstanding balance is always
-    /// venda.TotalVenda minus their sum. The dialog closes with OK after FinalizarVenda, or with
+    /// venda.ValorLiquido minus their sum. The dialog closes with OK after FinalizarVenda, or with
     /// Cancel from Escape.
     /// </summary>
     public class frmFechamentoVenda : XtraForm
@@ -80,7 +83,7 @@ namespace zalviBex
             CarregarLayout();
 
             // Builds the legend of payment titles allowed at this till, ordered by CodigoPDV.
-            var listaTitulo = AppInfo.ConexaoLocal.OpenSession().QueryOver<Titulo>()
+            var listaTitulo = AppInfo.ConexaoLocal.Factory.OpenSession().QueryOver<Titulo>()
                 .Where(m => m.PermitirPDV)
                 .OrderBy(m => m.CodigoPDV).Asc
                 .List();
@@ -92,8 +95,8 @@ namespace zalviBex
                 lblTitulos.Text += String.Format(StringTable.LookupName(10350), titulo.CodigoPDV, titulo.Descricao);
             }
 
-            textBox1.Text = venda.TotalVenda.ToString(StringTable.LookupName(7380));
-            lblTotalVenda.Text = venda.TotalVenda.ToString(StringTable.LookupName(2168));
+            textBox1.Text = venda.ValorLiquido.ToString(StringTable.LookupName(7380));
+            lblTotalVenda.Text = venda.ValorLiquido.ToString(StringTable.LookupName(2168));
             lblDescontoAcrescimo.Text = StringTable.LookupName(7385);
             lblRecebido.Text = StringTable.LookupName(9002);
             lblTotalPagar.Text = StringTable.LookupName(9002);
@@ -111,40 +114,40 @@ namespace zalviBex
             listBox1.Items.Add("".PadRight(ArrayIndexHelper.GetArrayIndex(3592), (char)ArrayIndexHelper.GetArrayIndex(3596)));
             listBox1.Items.Add(StringTable.LookupName(8813).PadRight(ArrayIndexHelper.GetArrayIndex(3600)));
             listBox1.Items.Add("".PadRight(ArrayIndexHelper.GetArrayIndex(3604), (char)ArrayIndexHelper.GetArrayIndex(3608)));
-            listBox1.Items.Add(string.Format(StringTable.LookupName(8852), venda.SubTotal));
-            if (venda.Desconto > 0)
+            listBox1.Items.Add(string.Format(StringTable.LookupName(8852), venda.ValorBruto));
+            if (venda.ValorDesconto > 0)
             {
-                listBox1.Items.Add(string.Format(StringTable.LookupName(8891), venda.Desconto));
+                listBox1.Items.Add(string.Format(StringTable.LookupName(8891), venda.ValorDesconto));
             }
-            if (venda.Acrescimo > 0)
+            if (venda.ValorAcrescimo > 0)
             {
-                listBox1.Items.Add(string.Format(StringTable.LookupName(8926), venda.Acrescimo));
+                listBox1.Items.Add(string.Format(StringTable.LookupName(8926), venda.ValorAcrescimo));
             }
-            listBox1.Items.Add(string.Format(StringTable.LookupName(8959), venda.TotalVenda));
+            listBox1.Items.Add(string.Format(StringTable.LookupName(8959), venda.ValorLiquido));
         }
 
         public void CarregarLayout()
         {
-            pictureBox1.Image = Image.FromFile(AppInfo.Configs.ImagemFechamento);
+            pictureBox1.Image = Image.FromFile(Info.Layout.ImagemFundoFechamento);
 
-            this.Size = new Size(AppInfo.Configs.WidthForm, AppInfo.Configs.HeightForm);
+            this.Size = new Size(Info.Layout.ResolucaoW, Info.Layout.ResolucaoH);
 
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, listBox1);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, textBox1);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, listBox1);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, label1);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblNomeCliente);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, listBox1);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblValorInputado);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblSaldoDebito);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, pictureBox2);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblTitulos);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, ctrlBobina);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblCursor);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblTotalVenda);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblDescontoAcrescimo);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblRecebido);
-            stmFechamentoVenda.AplicarPropriedadesNosControles(this.Name, lblTotalPagar);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, listBox1);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, textBox1);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, labelControl1);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, label1);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblNomeCliente);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, listBox1);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblValorInputado);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblSaldoDebito);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, pictureBox2);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblTitulos);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, ctrlBobina);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblCursor);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblTotalVenda);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblDescontoAcrescimo);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblRecebido);
+            PdvLayout.AplicarConfiguracaoControle(this.Name, lblTotalPagar);
 
             // A Transparent BackColor in WinForms shows the parent's background, so these controls
             // must be children of pictureBox1 for the image to show through.
@@ -195,17 +198,17 @@ namespace zalviBex
         {
             var saldo = GetSaldoDebitoVenda();
             lblValorInputado.Text = saldo > 0 ? GetSaldoDebitoVenda().ToString(StringTable.LookupName(7380)) : StringTable.LookupName(9002);
-            textBox1.Text = venda.SubTotal.ToString(StringTable.LookupName(7380));
+            textBox1.Text = venda.ValorBruto.ToString(StringTable.LookupName(7380));
             lblSaldoDebito.Text = saldo > 0 ? GetSaldoDebitoVenda().ToString(StringTable.LookupName(7380)) : StringTable.LookupName(9002);
-            lblTotalPagar.Text = venda.TotalVenda.ToString(StringTable.LookupName(7380));
+            lblTotalPagar.Text = venda.ValorLiquido.ToString(StringTable.LookupName(7380));
             lblRecebido.Text = GetTotalRecebido().ToString(StringTable.LookupName(7380));
             // Net adjustment, for example discount 5 and surcharge 2 shows 3.
-            lblDescontoAcrescimo.Text = (venda.Desconto - venda.Acrescimo).ToString(StringTable.LookupName(7380));
+            lblDescontoAcrescimo.Text = (venda.ValorDesconto - venda.ValorAcrescimo).ToString(StringTable.LookupName(7380));
         }
 
         private decimal GetTotalRecebido()
         {
-            return parcelas.Sum(m => m.ValorParcela);
+            return parcelas.Sum(m => m.ValorInformado);
         }
 
         /// <summary>
@@ -215,7 +218,7 @@ namespace zalviBex
         private decimal GetSaldoDebitoVenda()
         {
             var recebido = GetTotalRecebido();
-            return (venda.TotalVenda - recebido);
+            return (venda.ValorLiquido - recebido);
         }
 
         /// <summary>
@@ -227,7 +230,7 @@ namespace zalviBex
             if (String.IsNullOrEmpty(label1.Text))
                 return null;
 
-            var titulo = AppInfo.ConexaoLocal.OpenSession().QueryOver<Titulo>()
+            var titulo = AppInfo.ConexaoLocal.Factory.OpenSession().QueryOver<Titulo>()
                 .Where(m => m.CodigoPDV == (label1.Text))
                 .SingleOrDefault();
 
@@ -247,7 +250,7 @@ namespace zalviBex
         {
             var titulo = ObterTitulo();
 
-            if (titulo.Tipo == EnumTitulo.Crediario)
+            if (titulo.TipoTitulo == TipoTituloEnum.Duplicata)
             {
                 // Store credit needs a customer, and the picker opens only when the sale has none.
                 if (venda.Cliente == null)
@@ -268,9 +271,9 @@ namespace zalviBex
                     // Only instalments due after today are recorded.
                     foreach (var parcela in frmParcelas.ListaParcelas.Where(m => m.DataVencimento > DateTime.Today))
                     {
-                        parcela.CodigoTitulo = titulo;
+                        parcela.Titulo = titulo;
                         parcelas.Add(parcela);
-                        ctrlBobina.AdicionarParcela(parcela);
+                        ctrlBobina.EfetuarPag(parcela);
                     }
                 }
                 else
@@ -322,7 +325,7 @@ namespace zalviBex
                             return;
                     }
 
-                    venda.ListaPagamentos.Clear();
+                    venda.Pagamentos.Clear();
                     this.DialogResult = DialogResult.Cancel;
                 }
             }
@@ -349,7 +352,7 @@ namespace zalviBex
                     {
                         // Store credit skips amount entry: the instalments define the amount and
                         // the sale is finished right away.
-                        if (titulo.Tipo == EnumTitulo.Crediario)
+                        if (titulo.TipoTitulo == TipoTituloEnum.Duplicata)
                         {
                             if (LancarCrediario())
                                 FinalizarVenda();
@@ -383,8 +386,8 @@ namespace zalviBex
         }
 
         /// <summary>
-        /// An amount above the balance is allowed only when PermiteTrocoTEF is set and the excess
-        /// is no more than ValorMaximoTrocoTEF. Example: balance 80, card 100 gives excess 20,
+        /// An amount above the balance is allowed only when the emitter allows card change and the
+        /// excess is no more than its maximum. Example: balance 80, card 100 gives excess 20,
         /// which is refused if the maximum is 10. Errors are shown and null is returned, as when
         /// the terminal declines.
         /// </summary>
@@ -394,16 +397,16 @@ namespace zalviBex
             {
                 if (valor > GetSaldoDebitoVenda())
                 {
-                    if (!frmCaixa.Instancia.Parametros.PermiteTrocoTEF)
+                    if (!frmCaixa.Instancia.Emissor.PermitirTrocoCartao)
                         throw new zalviBexException(StringTable.LookupName(9499));
 
                     var excedente = valor - GetSaldoDebitoVenda();
-                    if (excedente > frmCaixa.Instancia.Parametros.ValorMaximoTrocoTEF)
+                    if (excedente > frmCaixa.Instancia.Emissor.ValorMaximoTrocoCartao)
                         throw new zalviBexException(String.Format(StringTable.LookupName(9564), excedente));
                 }
 
                 var tef = new GatewayTEF();
-                if (tef.Transacao(ObterTitulo(), valor))
+                if (tef.EfetuarPagamento(ObterTitulo(), valor))
                     return tef;
 
                 return null;
@@ -430,28 +433,29 @@ namespace zalviBex
             if (valor <= 0)
                 return false;
 
-            decimal troco = 0;
+            // The change is what is paid above the balance, e.g. 50 on a balance of 35 gives 15.
+            decimal troco = Math.Max(0, valor - GetSaldoDebitoVenda());
             GatewayTEF tef = null;
 
-            // Only card titles with a nonzero TipoTransacao go through the terminal. Other titles
-            // are recorded directly with zero change.
-            if (titulo.Tipo == EnumTitulo.Cartao && titulo.TipoTransacao != 0)
+            // Only card titles with a TEF manager go through the terminal. Other titles are
+            // recorded directly.
+            if (titulo.TipoTitulo == TipoTituloEnum.Cartao && titulo.GerenciadorTEF != TefTipo.gpNenhum)
             {
                 tef = TransacaoTEF(valor);
-                if (tef != null)
-                    troco = valor - GetSaldoDebitoVenda();
-                else
+                if (tef == null)
                     return false;
             }
 
             var parcela = new VendaPag();
-            parcela.ValorParcela = valor;
-            parcela.CodigoTitulo = titulo;
-            parcela.Tef = tef;
-            parcela.Troco = troco;
+            parcela.ValorInformado = valor;
+            parcela.ValorPago = valor - troco;
+            parcela.Titulo = titulo;
+            parcela.ObjetoPagamento = tef;
+            parcela.ValorTroco = troco;
+            parcela.DataVencimento = DateTime.Today;
 
             parcelas.Add(parcela);
-            ctrlBobina.AdicionarParcela(parcela);
+            ctrlBobina.EfetuarPag(parcela);
 
             label1.ResetText();
             lblValorInputado.ResetText();
@@ -478,8 +482,19 @@ namespace zalviBex
         {
             // Runs before DialogResult is set, so the sale is handed to frmCaixa before the dialog
             // closes with OK.
-            frmCaixa.Instancia.FinalizarVenda(parcelas, ArrayIndexHelper.GetArrayIndex(3860) != 0, ArrayIndexHelper.GetArrayIndex(3864) != 0);
-            this.DialogResult = DialogResult.OK;
+            if (frmCaixa.Instancia.FinalizarVenda(parcelas, ArrayIndexHelper.GetArrayIndex(3860) != 0, ArrayIndexHelper.GetArrayIndex(3864) != 0))
+                this.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Mostra o aviso de espera com o texto dado, enquanto o emissor trabalha.
+        /// </summary>
+        public void AtualizarTelaAvisoAguarde(string texto)
+        {
+            lblAguarde.Text = texto;
+            pnlAguarde.Visible = true;
+            pnlAguarde.BringToFront();
+            Application.DoEvents();
         }
 
         private void FrmFechamentoVendaShown(object sender, EventArgs e)
@@ -623,7 +638,7 @@ namespace zalviBex
             // 
             // picAguarde
             // 
-            this.picAguarde.BackgroundImage = Properties.Resources.imgAguarde;
+            this.picAguarde.BackgroundImage = ImageResources.Splash;
             this.picAguarde.BackgroundImageLayout = (ImageLayout)ArrayIndexHelper.GetArrayIndex(4084);
             this.picAguarde.Dock = (DockStyle)ArrayIndexHelper.GetArrayIndex(4088);
             this.picAguarde.Location = new Point(ArrayIndexHelper.GetArrayIndex(4092), ArrayIndexHelper.GetArrayIndex(4096));
@@ -635,7 +650,7 @@ namespace zalviBex
             // pictureBox1
             // 
             this.pictureBox1.Dock = (DockStyle)ArrayIndexHelper.GetArrayIndex(4116);
-            this.pictureBox1.Image = Properties.Resources.imgFundoFechamento;
+            this.pictureBox1.Image = ImageResources.FECHAMENTO;
             this.pictureBox1.Location = new Point(ArrayIndexHelper.GetArrayIndex(4120), ArrayIndexHelper.GetArrayIndex(4124));
             this.pictureBox1.Name = StringTable.LookupName(4332);
             this.pictureBox1.Size = new Size(ArrayIndexHelper.GetArrayIndex(4128), ArrayIndexHelper.GetArrayIndex(4132));
@@ -645,7 +660,7 @@ namespace zalviBex
             // pictureBox2
             // 
             this.pictureBox2.BackColor = Color.Transparent;
-            this.pictureBox2.BackgroundImage = Properties.Resources.imgConsultarCPF;
+            this.pictureBox2.BackgroundImage = ImageResources.CONSULTA;
             this.pictureBox2.BackgroundImageLayout = (ImageLayout)ArrayIndexHelper.GetArrayIndex(4144);
             this.pictureBox2.Location = new Point(ArrayIndexHelper.GetArrayIndex(4148), ArrayIndexHelper.GetArrayIndex(4152));
             this.pictureBox2.Name = StringTable.LookupName(9893);

@@ -9,7 +9,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using NHibernate.Criterion;
 using zalviBex.Modelos;
 using zalviBex.Repositorio;
-using zalviBex.Tipos;
+using zalviBex.Enums;
+using zalviBex.Util;
 using zalviBex.ExcecoesPersonalizadas;
 using DevExpress.XtraWizard;
 
@@ -26,11 +27,25 @@ namespace zalviBex
         private List<VendaPag> m_lstVendaPag = new List<VendaPag>();
         private zalviBex.Modelos.PlanoPagamento dPlanoPagamento;
 
-        public List<VendaPag> ListaParcelas;
+        public List<VendaPag> ListaParcelas = new List<VendaPag>();
 
         public frmPrazo()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Parcelamento da venda atual: o saldo a receber é o total menos os pagamentos já
+        /// lançados (a entrada); os planos vêm do cadastro.
+        /// </summary>
+        public frmPrazo(List<VendaPag> parcelas) : this()
+        {
+            m_lstVendaPag = parcelas;
+            m_dValorTotal = frmCaixa.Instancia.Venda.ValorLiquido;
+            m_dSaldoReceber = m_dValorTotal - RetornaValorEntrada();
+            lblValorTotal.Text = m_dValorTotal.ToString("N2");
+            lblSaldoReceber.Text = m_dSaldoReceber.ToString("N2");
+            grdPlanoPagamento.DataSource = AppInfo.ConexaoLocal.Sessao.QueryOver<zalviBex.Modelos.PlanoPagamento>().List();
         }
 
         #region Validacao Passos
@@ -61,19 +76,18 @@ namespace zalviBex
                 VendaPag vp;
                 DateTime dtFinal;
 
-                // A single-condition plan gets one entry for the whole total, with no down payment
-                // split off.
-                if (dPlanoPagamento.NuCondicao == 1)
+                // A single-condition plan gets one entry for the whole balance still to be
+                // received.
+                if (dPlanoPagamento.QuantidadeParcelas == 1)
                 {
                     vp = new zalviBex.Modelos.VendaPag();
-                    vp.Valor = m_dValorTotal;
-                    vp.vlParcela = m_dValorTotal;
+                    vp.ValorInformado = m_dSaldoReceber;
+                    vp.ValorPago = m_dSaldoReceber;
                     dtFinal = DateTime.Today;
-                    vp.dtVencimento = dtFinal.AddDays(dPlanoPagamento.Intervalo);
-                    vp.idPlanoPagamento = dPlanoPagamento;
+                    vp.DataVencimento = dtFinal.AddDays(dPlanoPagamento.IntervaloDias);
                     // Take(1) makes SingleOrDefault return the first match, or null when no Titulo
                     // has this type.
-                    vp.tipoTitulo = AppInfo.ConexaoLocal.Sessao.QueryOver<zalviBex.Modelos.Titulo>().Where(t => t.TipoTitulo == zalviBex.Tipos.TipoTitulo.Receber).Take(1).SingleOrDefault();
+                    vp.Titulo = AppInfo.ConexaoLocal.Sessao.QueryOver<zalviBex.Modelos.Titulo>().Where(t => t.TipoTitulo == TipoTituloEnum.Duplicata).Take(1).SingleOrDefault();
 
                     ListaParcelas.Add(vp);
                 }
@@ -84,47 +98,45 @@ namespace zalviBex
                     if (vlEntrada > 0)
                     {
                         vp = new zalviBex.Modelos.VendaPag();
-                        vp.Valor = vlEntrada;
-                        vp.vlParcela = vlEntrada;
-                        vp.dtVencimento = DateTime.Today;
-                        vp.idPlanoPagamento = dPlanoPagamento;
-                        vp.tipoTitulo = AppInfo.ConexaoLocal.Sessao.QueryOver<zalviBex.Modelos.Titulo>().Where(t => t.TipoTitulo == zalviBex.Tipos.TipoTitulo.Receber).Take(1).SingleOrDefault();
+                        vp.ValorInformado = vlEntrada;
+                        vp.ValorPago = vlEntrada;
+                        vp.DataVencimento = DateTime.Today;
+                        vp.Titulo = AppInfo.ConexaoLocal.Sessao.QueryOver<zalviBex.Modelos.Titulo>().Where(t => t.TipoTitulo == TipoTituloEnum.Duplicata).Take(1).SingleOrDefault();
 
                         ListaParcelas.Add(vp);
                     }
 
-                    // A down payment counts as one of the plan's NuCondicao entries. E.g.
-                    // NuCondicao 4 with a down payment gives 3 dated instalments.
-                    int prazoMedio = vlEntrada > 0 ? dPlanoPagamento.NuCondicao - 1 : dPlanoPagamento.NuCondicao;
+                    // A down payment counts as one of the plan's QuantidadeParcelas entries. E.g.
+                    // QuantidadeParcelas 4 with a down payment gives 3 dated instalments.
+                    int prazoMedio = vlEntrada > 0 ? dPlanoPagamento.QuantidadeParcelas - 1 : dPlanoPagamento.QuantidadeParcelas;
 
                     // The zero guard avoids dividing by zero; the loop below then adds nothing.
-                    decimal vlParcela = prazoMedio > 0 ? (m_dSaldoReceber / prazoMedio).Arredonda(2, true) : m_dSaldoReceber;
+                    decimal vlParcela = prazoMedio > 0 ? Global.Arredondar(m_dSaldoReceber / prazoMedio, 2, true) : m_dSaldoReceber;
 
                     for (int i = 1; i <= prazoMedio; i++)
                     {
                         vp = new zalviBex.Modelos.VendaPag();
-                        vp.vlParcela = vlParcela;
-                        vp.Valor = vlParcela;
-                        vp.idPlanoPagamento = dPlanoPagamento;
+                        vp.ValorPago = vlParcela;
+                        vp.ValorInformado = vlParcela;
                         dtFinal = DateTime.Today;
-                        // Due dates step by Intervalo days from today, e.g. Intervalo 30 gives 30,
-                        // 60, 90.
-                        vp.dtVencimento = dtFinal.AddDays(dPlanoPagamento.Intervalo * i);
+                        // Due dates step by IntervaloDias days from today, e.g. 30 gives 30, 60,
+                        // 90.
+                        vp.DataVencimento = dtFinal.AddDays(dPlanoPagamento.IntervaloDias * i);
 
                         ListaParcelas.Add(vp);
                     }
 
-                    var ValorTotal = ListaParcelas.Sum(p => p.Valor);
+                    var ValorTotal = ListaParcelas.Sum(p => p.ValorInformado);
 
                     // The rounding leftover goes onto the last entry so the list sums to exactly
                     // m_dValorTotal. E.g. 100.00 over 3 gives 33.33 each, and the last becomes
                     // 33.34.
-                    decimal vlSaldoParcela = (m_dValorTotal - ValorTotal).Arredonda(2, true);
+                    decimal vlSaldoParcela = Global.Arredondar(m_dValorTotal - ValorTotal, 2, true);
 
-                    // Needs at least one entry. With no down payment and NuCondicao of 0 the list
-                    // is empty and Last() throws.
-                    ListaParcelas.Last().Valor = (ListaParcelas.Last().Valor + vlSaldoParcela);
-                    ListaParcelas.Last().vlParcela = (ListaParcelas.Last().vlParcela + vlSaldoParcela);
+                    // Needs at least one entry. With no down payment and QuantidadeParcelas of 0
+                    // the list is empty and Last() throws.
+                    ListaParcelas.Last().ValorInformado = (ListaParcelas.Last().ValorInformado + vlSaldoParcela);
+                    ListaParcelas.Last().ValorPago = (ListaParcelas.Last().ValorPago + vlSaldoParcela);
                 }
 
                 this.grdDetalhesParcelas.BeginUpdate();
@@ -141,32 +153,40 @@ namespace zalviBex
         {
             if (e.Direction == Direction.Forward)
             {
-                if (AppInfo.ClienteTemLimite)
+                if (LimiteCreditoUtil.ControlarLimiteCredito())
                 {
                     zalviBex.Modelos.Venda venda = frmCaixa.Instancia.Venda;
-                    // Only entries whose idVenda equals the current sale's count toward the limit.
-                    decimal dValorDesejadoParcelas = ListaParcelas.Where(p => Equals(p.idVenda, venda.idVenda)).Sum(o => o.Valor);
+                    // Only the instalments still to be received (due after today) count toward the
+                    // limit; the down payment is already paid.
+                    decimal dValorDesejadoParcelas = ListaParcelas.Where(p => p.DataVencimento > DateTime.Today).Sum(o => o.ValorInformado);
 
-                    zalviBex.Modelos.Correntista correntista = frmCaixa.Instancia.Venda.Correntista;
+                    zalviBex.Modelos.Correntista correntista = frmCaixa.Instancia.Venda.Cliente;
 
-                    decimal dLimiteDisponivel = correntista.DisponivelLimite;
+                    decimal dLimiteDisponivel = LimiteCreditoUtil.ConsultarSaldoCredito(correntista);
 
                     decimal dLimiteRestante = (dLimiteDisponivel - dValorDesejadoParcelas);
 
                     if (dLimiteRestante < 0)
                     {
-                        string titulo = "CREDITO DISPONÍVEL: {0:c2}" + Padrao.Enter +
-                            "SALDO DESEJADO: {1:c2}" + Padrao.Enter +
-                            "SALDO RESTANTE EM LIMITE:{2:c2}" + Padrao.Enter +
+                        string titulo = "CREDITO DISPONÍVEL: {0:c2}" + Environment.NewLine +
+                            "SALDO DESEJADO: {1:c2}" + Environment.NewLine +
+                            "SALDO RESTANTE EM LIMITE:{2:c2}" + Environment.NewLine +
                             "CONTINUAR CONSULTANDO LIMITE ?";
 
                         decimal dLimiteCredito = correntista.LimiteCredito;
 
-                        string retorno = string.Format(titulo, dLimiteDisponivel.ToString("c2"), dLimiteCredito.ToString("c2"), dValorDesejadoParcelas.ToString("c2"), dLimiteRestante.ToString("c2"));
+                        string retorno = string.Format(titulo, dLimiteDisponivel.ToString("c2"), dValorDesejadoParcelas.ToString("c2"), dLimiteRestante.ToString("c2"));
 
                         if (Verificar.Escolha(MensagemPadrao.RetornaMensagem(DispararExcecao.Atencao, retorno)) == false)
                         {
                             // Declining keeps the wizard on this page.
+                            e.Valid = false;
+                            return;
+                        }
+
+                        // Going on over the limit needs a user allowed to release it.
+                        if (!PermissaoUtil.SolicitarLiberacao(RotinaConst.LIBERAR_LIMITE_CREDITO_EXCEDIDO, retorno).Aplicar)
+                        {
                             e.Valid = false;
                             return;
                         }
@@ -181,12 +201,26 @@ namespace zalviBex
         #region Métodos Privados
 
         /// <summary>
-        /// Down payment is the sum of payments already recorded whose type is not Prazo; 0 when
-        /// there are none.
+        /// Down payment is the sum of payments already recorded whose title is not a credit
+        /// (Duplicata) title; 0 when there are none.
         /// </summary>
         private decimal RetornaValorEntrada()
         {
-            return m_lstVendaPag.Where(p => p.idTipoPagamento.TipoPagamento != zalviBex.Tipos.TipoPagamento.Prazo).Sum(p => p.vlParcela);
+            return m_lstVendaPag.Where(p => p.Titulo.TipoTitulo != TipoTituloEnum.Duplicata).Sum(p => p.ValorPago);
+        }
+
+        /// <summary>
+        /// Concluir fecha o assistente com OK, depois de a página das parcelas validar o limite;
+        /// Cancelar fecha com Cancel.
+        /// </summary>
+        private void wzdPrazo_Concluir(object sender, CancelEventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+        }
+
+        private void wzdPrazo_Cancelar(object sender, CancelEventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
         }
 
         #endregion
@@ -269,6 +303,8 @@ namespace zalviBex
             this.wzdPrazo.Size = new System.Drawing.Size(600, 400);
             this.wzdPrazo.Text = "Pagamento a Prazo";
             this.wzdPrazo.WizardStyle = DevExpress.XtraWizard.WizardStyle.WizardAero;
+            this.wzdPrazo.FinishClick += new System.ComponentModel.CancelEventHandler(this.wzdPrazo_Concluir);
+            this.wzdPrazo.CancelClick += new System.ComponentModel.CancelEventHandler(this.wzdPrazo_Cancelar);
             // 
             // wpgPlano
             // 
@@ -314,7 +350,7 @@ namespace zalviBex
             // colNuCondicao
             // 
             this.colNuCondicao.Caption = "Parcelas";
-            this.colNuCondicao.FieldName = "NuCondicao";
+            this.colNuCondicao.FieldName = "QuantidadeParcelas";
             this.colNuCondicao.MaxWidth = 80;
             this.colNuCondicao.MinWidth = 80;
             this.colNuCondicao.Name = "colNuCondicao";
@@ -327,7 +363,7 @@ namespace zalviBex
             this.colValorPlano.Caption = "Valor";
             this.colValorPlano.DisplayFormat.FormatString = "c2";
             this.colValorPlano.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.colValorPlano.FieldName = "Valor";
+            this.colValorPlano.FieldName = "ValorParcela";
             this.colValorPlano.MaxWidth = 120;
             this.colValorPlano.MinWidth = 120;
             this.colValorPlano.Name = "colValorPlano";
@@ -418,7 +454,7 @@ namespace zalviBex
             // colVencimento
             // 
             this.colVencimento.Caption = "Vencimento";
-            this.colVencimento.FieldName = "dtVencimento";
+            this.colVencimento.FieldName = "DataVencimento";
             this.colVencimento.MaxWidth = 90;
             this.colVencimento.MinWidth = 90;
             this.colVencimento.Name = "colVencimento";
@@ -437,7 +473,7 @@ namespace zalviBex
             // colTipoTitulo
             // 
             this.colTipoTitulo.Caption = "Tipo";
-            this.colTipoTitulo.FieldName = "tipoTitulo.Descricao";
+            this.colTipoTitulo.FieldName = "Titulo.Descricao";
             this.colTipoTitulo.MaxWidth = 120;
             this.colTipoTitulo.MinWidth = 120;
             this.colTipoTitulo.Name = "colTipoTitulo";
@@ -450,7 +486,7 @@ namespace zalviBex
             this.colValor.Caption = "Valor";
             this.colValor.DisplayFormat.FormatString = "c2";
             this.colValor.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.colValor.FieldName = "Valor";
+            this.colValor.FieldName = "ValorInformado";
             this.colValor.MaxWidth = 120;
             this.colValor.MinWidth = 120;
             this.colValor.Name = "colValor";

@@ -2,12 +2,9 @@ namespace zalviBex.TEF
 {
     using ACBrFramework.ECF;
     using ACBrFramework.TEFD;
-    using Cybevia.SINPED.Interop;
     using zalviBex;
-    using zalviBex.Funcoes;
-    using zalviBex.Funcoes.Repositorio;
+    using zalviBex.Enums;
     using zalviBex.Modelos;
-    using zalviBex.ServicoNFe;
     using NHibernate;
     using System;
     using System.Collections.Generic;
@@ -31,7 +28,7 @@ namespace zalviBex.TEF
         private static bool mensagemEmViasCNF = true;
         private ACBrECF cksatECF = null;
         private Resp TransacaoTef = null;
-        private ISession session = RepositorioOrm.ObterSessao(AppInfo.ConexaoLocal);
+        private ISession session = AppInfo.ConexaoLocal.Sessao;
 
         public GatewayTEF()
         {
@@ -77,8 +74,6 @@ namespace zalviBex.TEF
             pinpad.CliSiTef.Propriedades.TransacoesHabilitadasADM = "111";
             pinpad.CliSiTef.Propriedades.DirSPool = pinpad.DirSPool + @"\SiTef";
             pinpad.CliSiTef.Propriedades.TrataAPI = true;
-            pinpad.CliSiTef.Propriedades.OnExibeMenu += new EventHandler<ACBrFramework.TEFD.TEFCliSiTefExibeMenuEventArgs>(this.TrataTEFExibeMenu);
-            pinpad.CliSiTef.Propriedades.OnObtemCampo += new EventHandler<ACBrFramework.TEFD.TEFCliSiTefObtemCampoEventArgs>(this.TrataTEFObtemCampo);
             pinpad.CliSiTef.Propriedades.PermiteCampoCodigoEmbarque = true;
             pinpad.CliSiTef.Propriedades.PermiteCampoNsuOriginal = true;
             pinpad.CliSiTef.Propriedades.PermiteCampoDtHrOriginal = true;
@@ -93,21 +88,21 @@ namespace zalviBex.TEF
             pinpad.DestacarViaClienteReduzida = false;
             pinpad.ImprimirViaClienteSemConfirmacao = true;
             // Picks the active manager from the methods the library reports as available.
-            pinpad.GPAtual = (byte) pinpad.AchaGPAtual(pinpad.RetornaInformacao(ACBrFramework.TEFD.MetodoTEF.gpExeTEF, ACBrFramework.TEFD.TEFDInformacoes.infoMetodosDisponiveis));
+            pinpad.GPAtual = (TefTipo) pinpad.AchaGPAtual(pinpad.RetornaInformacao(ACBrFramework.TEFD.MetodoTEF.gpExeTEF, ACBrFramework.TEFD.TEFDInformacoes.infoMetodosDisponiveis));
             pinpad.AlterarValorMaximoTroco(ValorMaximoTroco);
             IQueryOver<Modelos.Titulo, Modelos.Titulo> query = this.session.QueryOver<Modelos.Titulo>();
             // Every matching title calls Inicializar again, so two such titles initialise the same
             // manager twice.
-            IList<Modelos.Titulo> titulos = query.Where(x => (int) x.TipoTitulo == 2 && (int) x.GerenciadorTEF == 1).List<Modelos.Titulo>();
+            IList<Modelos.Titulo> titulos = query.Where(x => x.TipoTitulo == TipoTituloEnum.Cartao && x.GerenciadorTEF == TefTipo.gpCliSiTef).List<Modelos.Titulo>();
             foreach (Modelos.Titulo tituloaPagar in titulos)
             {
                 pinpad.Inicializar(tituloaPagar.GerenciadorTEF);
             }
             // Only emitter type 1 has a fiscal printer; with other types cksatECF stays null and
             // no printer calls are made.
-            if (((int) AppInfo.Configuracao.TipoEmissor) == 1)
+            if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 1)
             {
-                this.cksatECF = (frmCaixa.Instancia.ECF as EmissorECF).ACBrECF;
+                this.cksatECF = (frmCaixa.Instancia.Emissor as EmissorECF).ECF;
             }
         }
 
@@ -124,7 +119,7 @@ namespace zalviBex.TEF
 
         private decimal RetornaValorTotalNaoFiscal()
         {
-            return (frmCaixa.Instancia.ECF as EmissorECF).ACBrECF.TotalNaoFiscal;
+            return (frmCaixa.Instancia.Emissor as EmissorECF).ECF.TotalNaoFiscal;
         }
 
         /// <summary>
@@ -133,7 +128,7 @@ namespace zalviBex.TEF
         /// </summary>
         private string RetornaMensagemRecuperacaoAutomatica()
         {
-            if (((int) AppInfo.Configuracao.TipoEmissor) == 1)
+            if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 1)
             {
                 string mReturnValue = "";
                 switch (this.cksatECF.Estado)
@@ -169,7 +164,7 @@ namespace zalviBex.TEF
         {
             try
             {
-                bool isECF = ((int) AppInfo.Configuracao.TipoEmissor) == 1;
+                bool isECF = ((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 1;
                 switch (e.InfoECF)
                 {
                     case ACBrFramework.TEFD.InfoECF.ineSubTotal:
@@ -177,11 +172,11 @@ namespace zalviBex.TEF
                         {
                             // The subtotal includes open non-fiscal amounts, e.g. a sale of 50.00
                             // plus 10.00 non-fiscal gives 60.00.
-                            e.Valor = new decimal?(frmCaixa.Instancia.Venda.Total + this.RetornaValorTotalNaoFiscal());
+                            e.Valor = new decimal?(frmCaixa.Instancia.Venda.ValorLiquido + this.RetornaValorTotalNaoFiscal());
                         }
                         else
                         {
-                            e.Valor = new decimal?(frmCaixa.Instancia.Venda.Total);
+                            e.Valor = new decimal?(frmCaixa.Instancia.Venda.ValorLiquido);
                         }
                         break;
 
@@ -218,11 +213,11 @@ namespace zalviBex.TEF
         {
             try
             {
-                if (((int) AppInfo.Configuracao.TipoEmissor) == 1)
+                if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 1)
                 {
                     this.cksatECF.LinhaCupomVinculado(e.TextoImpressao);
                 }
-                else if (((int) AppInfo.Configuracao.TipoEmissor) == 2)
+                else if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 2)
                 {
                     MessageBox.Show("Comprovante de pagamento no cartão, imprimir em outra via =>" + e.TextoImpressao);
                 }
@@ -239,11 +234,11 @@ namespace zalviBex.TEF
         {
             try
             {
-                if (((int) AppInfo.Configuracao.TipoEmissor) == 1)
+                if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 1)
                 {
                     // Maps the library's payment code to the printer's own index, falling back to
                     // the raw code when there is no mapping.
-                    string CodFPG = (frmCaixa.Instancia.ECF as EmissorECF).indiceECFparaGerencial(e.CodigoFormaPagto);
+                    string CodFPG = (frmCaixa.Instancia.Emissor as EmissorECF).IndiceFormaPagamento(e.CodigoFormaPagto);
                     if (string.IsNullOrEmpty(CodFPG))
                     {
                         CodFPG = e.CodigoFormaPagto;
@@ -268,7 +263,7 @@ namespace zalviBex.TEF
         {
             try
             {
-                if (((int) AppInfo.Configuracao.TipoEmissor) == 1)
+                if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 1)
                 {
                     switch (e.Operacao)
                     {
@@ -345,7 +340,7 @@ namespace zalviBex.TEF
         {
             pinpad.GPAtual = titulo.GerenciadorTEF;
             bool pagamentoOK = true;
-            pagamentoOK = pinpad.CRT(valorPagamento, titulo.ModalidadeTEF, "", 0);
+            pagamentoOK = pinpad.CRT(valorPagamento, titulo.DescricaoECF, "", 0);
             // Without a new response, TransacaoTef keeps the one from an earlier payment.
             if (pinpad.LastReceivedResp.Count > 0)
             {

@@ -1,6 +1,4 @@
 using zalviBex.DAO;
-using zalviBex.Data;
-using zalviBex.Data.Helper;
 using zalviBex.Modelos;
 using NHibernate.Criterion;
 using NHibernate.Linq;
@@ -17,12 +15,11 @@ namespace zalviBex.Util
         {
             // Only the server installation reads this setting; every other installation gets
             // false.
-            if (AppInfo.TipoInstalacao == TiposInstalacao.Servidor)
+            if (Info.ModoTrabalho == ModoTrabalhoEnum.Servidor)
             {
-                var config = AppInfo.ConexaoServidor.Sessao.QueryOver<ConfiguracaoServidor>().Where(x => x.Identificador == (int)Enumeradores.ConfiguracaoServidor.CredivePDV_TentarBloquearVendaSemLimiteNoCliente).SingleOrDefault();
-                // A missing setting means no blocking. A value other than true or false makes
-                // bool.Parse throw, and more than one matching row makes SingleOrDefault throw.
-                return config != null ? bool.Parse(config.Valor) : false;
+                var config = AppInfo.ConexaoServidor.Sessao.QueryOver<ConfiguracaoServidor>().Take(1).SingleOrDefault();
+                // A missing setting means no blocking.
+                return config != null ? config.ControlarLimiteCredito : false;
 
             }
             return false;
@@ -36,14 +33,15 @@ namespace zalviBex.Util
         public static decimal ConsultarSaldoCredito(Correntista cliente)
         {
             // Other installations get zero without any query.
-            if (AppInfo.TipoInstalacao == TiposInstalacao.Servidor)
+            if (Info.ModoTrabalho == ModoTrabalhoEnum.Servidor)
             {
                 var session = AppInfo.ConexaoServidor.Sessao;
 
                 //Coloca o limite de crédito mais atualizado do cliente
-                ClienteDao.AtualizarLimiteCliente(session, cliente);
+                Correntista clienteServidor = session.Get<Correntista>(cliente.Id);
+                session.Refresh(clienteServidor);
                 // Runs after the limit refresh so the balance uses the newest limit.
-                return MovimentoClienteDao.ConsultarSaldoCredito(cliente);
+                return clienteServidor.LimiteCreditoSaldo;
 
             }
             return 0;
