@@ -25,11 +25,6 @@ namespace zalviBex
         }
     }
 
-    public static class Mensagem
-    {
-        public const string TituloPadrao = "zalviBex";
-    }
-
     /// <summary>
     /// Aviso "aguarde" mostrado enquanto uma operação demorada roda na própria tela.
     /// </summary>

@@ -42,7 +42,7 @@ namespace zalviBex
 
                 // The closing report is printed only for an ECF emitter, and only after the
                 // closing dialog returns.
-                if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.ECF)
+                if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF)
                     RelatorioFechamento.Imprimir(AppInfo.Movimento);
 
                 MessageBox.Show(StringTable.LookupName(11841), StringTable.LookupName(11908), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -87,7 +87,7 @@ namespace zalviBex
         /// </summary>
         private void EmitirReducaoZ()
         {
-            if (AppInfo.Configuracao.TipoEmissor == TipoEmissorEnum.ECF)
+            if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF)
             {
                 EmissorECF emissor = frmCaixa.Instancia.Emissor as EmissorECF;
                 DialogResult resultado;
