@@ -43,8 +43,8 @@ namespace DevExpress.XtraWizard
 
     /// <summary>
     /// Shows its Pages in turn. Leaving a page asks its PageValidating; entering one raises its
-    /// PageInit. Finish (Next on the last page) and Cancel close the form holding the wizard with
-    /// OK / Cancel unless FinishClick / CancelClick cancel it.
+    /// PageInit. Finish (Next on the last page) and Cancel raise FinishClick / CancelClick; the
+    /// form holding the wizard decides what to do with them.
     /// </summary>
     public class WizardControl : Panel, ISupportInitialize
     {
@@ -60,7 +60,7 @@ namespace DevExpress.XtraWizard
             Controls.Add(titulo);
             voltar.Click += (s, e) => { if (Pages[atual].Validar(Direction.Backward)) Mostrar(atual - 1); };
             avancar.Click += (s, e) => Avancar();
-            cancelar.Click += (s, e) => Fechar(CancelClick, DialogResult.Cancel);
+            cancelar.Click += (s, e) => CancelClick?.Invoke(this, new CancelEventArgs());
         }
 
         public List<BaseWizardPage> Pages { get; } = new List<BaseWizardPage>();
@@ -82,15 +82,7 @@ namespace DevExpress.XtraWizard
         {
             if (!Pages[atual].Validar(Direction.Forward)) return;
             if (atual < Pages.Count - 1) Mostrar(atual + 1);
-            else Fechar(FinishClick, DialogResult.OK);
-        }
-
-        void Fechar(CancelEventHandler evento, DialogResult resultado)
-        {
-            var e = new CancelEventArgs();
-            evento?.Invoke(this, e);
-            var form = FindForm();
-            if (!e.Cancel && form != null) form.DialogResult = resultado;
+            else FinishClick?.Invoke(this, new CancelEventArgs());
         }
 
         void Mostrar(int indice)
