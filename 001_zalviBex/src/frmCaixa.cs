@@ -211,7 +211,7 @@ namespace zalviBex
             if (emissor != null) return;
 
             // Dev mode takes precedence over the configured environment.
-            if(AppInfo.DevModeActive) emissor = new EmissorTestes();
+            if(AppInfo.DevMode) emissor = new EmissorTestes();
             else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF) emissor = new EmissorECF();
             else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.NFCE) emissor = new EmissorNFCe();
 

@@ -17,8 +17,8 @@ namespace zalviBex.Tests.Dados
                 Assert.Equal("Local", info["Modo"]);
                 Assert.Equal("SQLite|banco.db|||||NHibernate.Driver.SQLite20Driver|NHibernate.Dialect.SQLiteDialect", info["Local"]);
                 Assert.Equal("True", info["MesmaConexao"]);
-                Assert.Equal(IniOpcoesCaixa.DevModeRelease.ToString(), info["TipoDevMode"]);
-                Assert.Equal("False", info["DevMode"]);
+                Assert.Equal(IniOpcoesCaixa.DevModeDevelopment.ToString(), info["TipoDevMode"]);
+                Assert.Equal("True", info["DevMode"]);
                 Assert.StartsWith(System.IO.Path.Combine(pasta.Pasta, "Layout", "Padrao"), info["Layout"]);
             }
         }
@@ -29,14 +29,14 @@ namespace zalviBex.Tests.Dados
             using (var pasta = new PastaPrograma())
             {
                 pasta.Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
-                pasta.Alterar("OpcoesCaixa.Config", "DEV-MODE", "d");
+                pasta.Alterar("OpcoesCaixa.Config", "DEV-MODE", "r");
                 var info = pasta.Iniciar().CarregarInformacoes();
 
                 Assert.Equal("Servidor", info["Modo"]);
                 Assert.Equal("MySQL|127.0.0.1|3306|zalvibex|zalvibex|zalvibex|NHibernate.Driver.MySqlDataDriver|NHibernate.Dialect.MySQLDialect", info["Servidor"]);
                 Assert.Equal("SQLite|banco.db|||||NHibernate.Driver.SQLite20Driver|NHibernate.Dialect.SQLiteDialect", info["Local"]);
-                Assert.Equal(IniOpcoesCaixa.DevModeDevelopment.ToString(), info["TipoDevMode"]);
-                Assert.Equal("True", info["DevMode"]);
+                Assert.Equal(IniOpcoesCaixa.DevModeRelease.ToString(), info["TipoDevMode"]);
+                Assert.Equal("False", info["DevMode"]);
             }
         }
 
