@@ -10,8 +10,8 @@
    are marked [MarshalAs(UnmanagedType.Currency)], but Mono passes them by value as the 16-byte
    System.Decimal (flags, hi, lo, mid); they are taken in that form and scaled to four decimal
    places, as an OLE CURRENCY would carry them. Enums arrive as their C# member names and
-   are written as the codes their comments give. Dates arrive through DateTime.ToShortDateString,
-   in the culture Mono takes from LC_ALL or LANG. Every call answers "OK" (or an error text). */
+   are written as the codes their comments give. Dates arrive through DateTime.ToShortDateString
+   in the program's culture, pt-BR (dd/MM/yyyy). Every call answers "OK" (or an error text). */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -72,7 +72,7 @@ static const char *code(const char *s)
 }
 
 /* Short date text -> day, month, year. Year first when the first number has four digits;
-   otherwise month first in the cultures Mono gives MM/dd/yyyy (none, C, POSIX, en_US). */
+   otherwise day first, as pt-BR writes it. */
 static int date(const char *s, int *d, int *m, int *y)
 {
 	int n[3], k = 0, w0 = 0;
@@ -83,11 +83,8 @@ static int date(const char *s, int *d, int *m, int *y)
 		k++; p = e;
 	}
 	if (k < 3) return 0;
-	const char *l = getenv("LC_ALL");
-	if (!l || !*l) l = getenv("LANG");
-	int mf = !l || !*l || !strchr(l, '_') || !strncmp(l, "en_US", 5);
 	if (w0 == 4) { *y = n[0]; *m = n[1]; *d = n[2]; }
-	else { *y = n[2]; *m = n[mf ? 0 : 1]; *d = n[mf ? 1 : 0]; }
+	else { *y = n[2]; *m = n[1]; *d = n[0]; }
 	return 1;
 }
 

@@ -17,6 +17,12 @@ namespace zalviBex.Tests.Sinped
     [Collection("SINPED")]
     public class GeracaoArquivosTests
     {
+        /// <summary>The native writer reads the short dates as the program writes them, in pt-BR.</summary>
+        public GeracaoArquivosTests()
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+        }
+
         static string Caminho(string nome) => Path.Combine(Path.GetDirectoryName(typeof(SpedFiscal).Assembly.Location), nome);
 
         static string[] Linhas(string nome) =>

@@ -126,6 +126,8 @@ namespace zalviBex.Tests.Sped
 
         static void Gravar()
         {
+            // The program runs in pt-BR (Program.Main), the culture of the dates the writer reads.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
             Info.CarregarInformacoes();
             DadosConexao dados = AppInfo.ConexaoLocal;
             dados.InicializarConexao(true);
