@@ -189,9 +189,8 @@ namespace zalviBex
                 GatewayTEF gatewayTEF = new GatewayTEF();
             }
 
-            // A printer is set up only in homologation. In other environments ImpressoraNF stays
-            // null.
-            if (AppInfo.Configuracao.AmbienteNFCe == AmbienteNFCeEnum.Homologacao) ConfigurarImpressora();
+            // The receipt printer is set up in every environment: the reports cut paper on it.
+            ConfigurarImpressora();
         }
 
         private void ConfigurarImpressora()
