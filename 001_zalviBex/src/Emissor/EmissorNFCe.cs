@@ -332,11 +332,11 @@ namespace zalviBex.Emissor
             // for it, or directly on an ESC/POS printer. Any other printer type prints nothing.
             if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool && !AppInfo.Configuracao.VisualizarAntesImpressao)
             {
-                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, false, "DANFCe.mrt");
+                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, false, "nfce_termica.mrt");
             }
             else if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool && AppInfo.Configuracao.VisualizarAntesImpressao)
             {
-                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, true, "DANFCe.mrt");
+                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, true, "nfce_termica.mrt");
             }
             else if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.EscPos)
             {
