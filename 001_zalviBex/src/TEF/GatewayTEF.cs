@@ -206,8 +206,8 @@ namespace zalviBex.TEF
         }
 
         /// <summary>
-        /// With type 1 each receipt line goes into the linked coupon; with type 2 the text is only
-        /// shown on screen.
+        /// With type 1 each receipt line goes into the linked coupon; with type 2 the text is
+        /// shown on screen and printed by the TEF receipt report.
         /// </summary>
         private void ObtemComandaECFImprimeVia(object Sender, ComandaECFImprimeViaEventArgs e)
         {
@@ -220,6 +220,7 @@ namespace zalviBex.TEF
                 else if (((int) AppInfo.Configuracao.ModoTrabalhoFiscal) == 2)
                 {
                     MessageBox.Show("Comprovante de pagamento no cartão, imprimir em outra via =>" + e.TextoImpressao);
+                    zalviBex.Util.RelatorioUtil.ImprimirComprovanteTEF(e.TextoImpressao);
                 }
                 // Set on both the normal and the error path, so the receipt is never sent as HTML.
                 e.ImprimirTextoHTML = false;
