@@ -4,7 +4,7 @@ using System.IO;
 namespace zalviBex.Tests.Dados
 {
     /// <summary>
-    /// A program folder in a temp directory (the build output with the shipped config files),
+    /// A program folder in a temp directory (the build output with the shipped config and report files),
     /// run in its own AppDomain so the program's folder is that directory and its static state
     /// (AppInfo, Info) starts fresh.
     /// </summary>
@@ -19,6 +19,9 @@ namespace zalviBex.Tests.Dados
             foreach (string arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 if (!arquivo.EndsWith(".pdb"))
                     File.Copy(arquivo, Path.Combine(Pasta, Path.GetFileName(arquivo)));
+            Directory.CreateDirectory(Path.Combine(Pasta, "Relatorios"));
+            foreach (string arquivo in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Relatorios")))
+                File.Copy(arquivo, Path.Combine(Pasta, "Relatorios", Path.GetFileName(arquivo)));
         }
 
         /// <summary>Replaces a line "KEY=..." of a shipped config file.</summary>
