@@ -30,8 +30,11 @@ namespace zalviBex.Tests.Relatorios
             public Caixa Caixa { get; }
             public Turno()
             {
+                // A terminal in production: the emitter comes from its fiscal mode.
+                Pasta.Alterar("OpcoesCaixa.Config", "DEV-MODE", "R");
                 Caixa = Pasta.Iniciar<Caixa>();
-                Assert.Empty(Caixa.Abrir());
+                // On an NFC-e terminal each cash in and cash out shows its receipt.
+                Assert.Equal(new[] { "suprimento: ", "sangria: ", "suprimento: " }, Caixa.Abrir());
             }
             public void Dispose() => Pasta.Dispose();
         }
