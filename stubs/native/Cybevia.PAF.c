@@ -8,8 +8,9 @@
  *
  * Values: strings may be NULL (empty); UTF-8 text (Mono's ANSI) is written as Latin-1; decimals
  * declared as Currency arrive from Mono as the 16-byte DECIMAL by value (Mono does not convert
- * them to CY) and are written as digits with implicit decimals; dates (dd/MM/yyyy, or M/d/yyyy
- * when the locale is en-US or C, or yyyy-MM-dd) as AAAAMMDD; times (H:mm:ss [AM|PM]) as HHMMSS.
+ * them to CY) and are written as digits with implicit decimals; dates (dd/MM/yyyy, the pt-BR short
+ * date the program runs under; M/d/yyyy only when the second number cannot be a month; or
+ * yyyy-MM-dd) as AAAAMMDD; times (H:mm:ss [AM|PM]) as HHMMSS.
  * Registers without the ECF identification take it from the last R01 (R02-R07), the CRZ and
  * user from the last R02 (R03), the COO/CCF from the last R04 (R05, R07), the DAV number from the
  * last D2 (D3) and the company CNPJ from the last U1 (P2, E2, D2, N1, N9).
@@ -120,14 +121,6 @@ static int grupos(S s, long g[3], int tam[3])
     return n;
 }
 
-/* O mês vem antes do dia na data curta do processo (Mono segue LC_ALL/LANG): en-US e invariante. */
-static int mesPrimeiro(void)
-{
-    const char *l = getenv("LC_ALL");
-    if (!l || !*l) l = getenv("LANG");
-    return !l || !*l || strncmp(l, "en_US", 5) == 0 || strcmp(l, "C") == 0 || strncmp(l, "C.", 2) == 0 || strcmp(l, "POSIX") == 0;
-}
-
 static void D(S s)
 {
     long g[3] = { 0, 0, 0 }, a, m, d;
@@ -137,7 +130,7 @@ static void D(S s)
     else if (n == 1 && t[0] == 8) { d = g[0] / 1000000; m = g[0] / 10000 % 100; a = g[0] % 10000; }
     else if (n < 3) { a = m = d = 0; }
     else if (t[0] == 4) { a = g[0]; m = g[1]; d = g[2]; }
-    else { a = g[2] < 100 ? g[2] + 2000 : g[2]; if (g[1] > 12 || (g[0] <= 12 && mesPrimeiro())) { m = g[0]; d = g[1]; } else { d = g[0]; m = g[1]; } }
+    else { a = g[2] < 100 ? g[2] + 2000 : g[2]; if (g[1] > 12) { m = g[0]; d = g[1]; } else { d = g[0]; m = g[1]; } }
     snprintf(b, sizeof b, "%04ld%02ld%02ld", a % 10000, m % 100, d % 100);
     N(b, 8);
 }
