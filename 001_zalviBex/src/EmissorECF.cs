@@ -985,6 +985,9 @@ namespace zalviBex
         {
             try
             {
+                // The library keeps the records of an export that failed halfway; they are dropped first.
+                _PAF.Inicializar();
+
                 // A new server session is opened on every call.
                 ISession _Conexao = AppInfo.ConexaoServidor.Factory.OpenSession();
 
