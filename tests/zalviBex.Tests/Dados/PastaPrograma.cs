@@ -19,6 +19,13 @@ namespace zalviBex.Tests.Dados
             foreach (string arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 if (!arquivo.EndsWith(".pdb"))
                     File.Copy(arquivo, Path.Combine(Pasta, Path.GetFileName(arquivo)));
+            // The register screen's layout (its images) is read from Layout/ beside the exe.
+            foreach (string arquivo in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Layout"), "*", SearchOption.AllDirectories))
+            {
+                string destino = Path.Combine(Pasta, arquivo.Substring(AppDomain.CurrentDomain.BaseDirectory.Length).TrimStart(Path.DirectorySeparatorChar));
+                Directory.CreateDirectory(Path.GetDirectoryName(destino));
+                File.Copy(arquivo, destino);
+            }
         }
 
         /// <summary>Replaces a line "KEY=..." of a shipped config file.</summary>
