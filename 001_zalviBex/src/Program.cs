@@ -65,7 +65,10 @@ namespace zalviBex
                     AppInfo.ConexaoServidor.InicializarConexao(true);
                     AppInfo.ConexaoServidor.Factory.Update();
                     if (!SincronizacaoUtil.SincronizarDados())
+                    {
+                        MessageBox.Show("Não foi possível sincronizar com o centro de dados; o erro está no log.", AppInfo.MsgPDV, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
+                    }
                 }
 
                 Splasher.Status = "Carregando a configuração...";
