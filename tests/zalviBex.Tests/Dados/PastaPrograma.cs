@@ -19,9 +19,14 @@ namespace zalviBex.Tests.Dados
             foreach (string arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 if (!arquivo.EndsWith(".pdb"))
                     File.Copy(arquivo, Path.Combine(Pasta, Path.GetFileName(arquivo)));
-            Directory.CreateDirectory(Path.Combine(Pasta, "Relatorios"));
-            foreach (string arquivo in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Relatorios")))
-                File.Copy(arquivo, Path.Combine(Pasta, "Relatorios", Path.GetFileName(arquivo)));
+            // The register screen's layout and the report files are read from their folders beside the exe.
+            foreach (string subpasta in new[] { "Layout", "Relatorios" })
+                foreach (string arquivo in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, subpasta), "*", SearchOption.AllDirectories))
+                {
+                    string destino = Path.Combine(Pasta, arquivo.Substring(AppDomain.CurrentDomain.BaseDirectory.Length).TrimStart(Path.DirectorySeparatorChar));
+                    Directory.CreateDirectory(Path.GetDirectoryName(destino));
+                    File.Copy(arquivo, destino);
+                }
         }
 
         /// <summary>Replaces a line "KEY=..." of a shipped config file.</summary>
