@@ -26,16 +26,21 @@ namespace zalviBex
         public string WebSrvLocation { get; set; }
 
         /// <summary>
-        /// Conclui a venda com os pagamentos do fechamento: dados do cliente, subtotal, cada
-        /// pagamento e o fim da venda no emissor; depois os pagamentos na venda, status
-        /// Finalizada e a venda salva (flush grava na hora), com o troco, e os pagamentos na
-        /// bobina da tela. Imprime os
+        /// Conclui a venda com os pagamentos do fechamento: dados do cliente e os pagamentos na
+        /// venda (o emissor da NFC-e os lê dela); subtotal, cada pagamento e o fim da venda no
+        /// emissor; depois status Finalizada e a venda salva (flush grava na hora), com o troco,
+        /// e os pagamentos na bobina da tela. Imprime os
         /// comprovantes do TEF quando pedido e o comprovante da venda a prazo. False, com a venda
-        /// aberta, quando o emissor recusa um passo.
+        /// aberta e os pagamentos nela, quando o emissor recusa um passo.
         /// </summary>
         public bool FinalizarVenda(List<VendaPag> pagamentos, bool imprimirComprovanteTEF, bool flush)
         {
             AssignSaleDetails();
+
+            foreach (VendaPag pagamento in GroupPaymentsByType(pagamentos))
+                AddPayment(pagamento);
+
+            Venda.ValorPago = SumPaymentsByType(pagamentos);
 
             bool emitido = emissor.Subtotalizar(Venda.ValorDesconto, Venda.ValorAcrescimo);
             foreach (VendaPag pagamento in GroupPaymentsByType(pagamentos))
@@ -48,10 +53,6 @@ namespace zalviBex
                 return false;
             }
 
-            foreach (VendaPag pagamento in GroupPaymentsByType(pagamentos))
-                AddPayment(pagamento);
-
-            Venda.ValorPago = SumPaymentsByType(pagamentos);
             Venda.Status = StatusVendaEnum.Finalizada;
             SalvarVenda(flush);
 
