@@ -328,15 +328,18 @@ namespace zalviBex.Emissor
 
             frmCaixa.Instancia.IndicadorNFCEAtiva(true);
 
+            // The DANFCe report reads the sale from the database, so it is saved with its note first.
+            frmCaixa.Instancia.SalvarVenda();
+
             // The receipt is printed by report on a spool printer, with preview when the settings ask
             // for it, or directly on an ESC/POS printer. Any other printer type prints nothing.
             if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool && !AppInfo.Configuracao.VisualizarAntesImpressao)
             {
-                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, false, "DANFCe.mrt");
+                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, false, "nfce_termica.mrt");
             }
             else if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.Spool && AppInfo.Configuracao.VisualizarAntesImpressao)
             {
-                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, true, "DANFCe.mrt");
+                Programa.ImprimirDANFCe(_venda, _nota.URLNFCE, true, "nfce_termica.mrt");
             }
             else if (AppInfo.Configuracao.TipoImpressora == TipoImpressoraEnum.EscPos)
             {
