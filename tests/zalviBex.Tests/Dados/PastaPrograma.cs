@@ -4,7 +4,7 @@ using System.IO;
 namespace zalviBex.Tests.Dados
 {
     /// <summary>
-    /// A program folder in a temp directory (the build output with the shipped config files),
+    /// A program folder in a temp directory (the build output with the shipped config, layout and report files),
     /// run in its own AppDomain so the program's folder is that directory and its static state
     /// (AppInfo, Info) starts fresh.
     /// </summary>
@@ -15,11 +15,23 @@ namespace zalviBex.Tests.Dados
 
         public PastaPrograma()
         {
-            Directory.CreateDirectory(Pasta);
-            foreach (string arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+            string origem = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string arquivo in Directory.GetFiles(origem, "*", SearchOption.AllDirectories))
                 if (!arquivo.EndsWith(".pdb"))
-                    File.Copy(arquivo, Path.Combine(Pasta, Path.GetFileName(arquivo)));
+                {
+                    string destino = Path.Combine(Pasta, arquivo.Substring(origem.Length).TrimStart(Path.DirectorySeparatorChar));
+                    Directory.CreateDirectory(Path.GetDirectoryName(destino));
+                    // The native stand-ins are linked, not copied: a copy would be a second library
+                    // with its own state, and Mono binds a DllImport to whichever copy it finds loaded.
+                    if (arquivo.EndsWith(".so"))
+                        symlink(arquivo, destino);
+                    else
+                        File.Copy(arquivo, destino);
+                }
         }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int symlink(string alvo, string link);
 
         /// <summary>Replaces a line "KEY=..." of a shipped config file.</summary>
         public void Alterar(string arquivo, string chave, string valor)
