@@ -119,13 +119,17 @@ namespace zalviBex
 			AppInfo.Movimento.TotalSuprimento = AppInfo.Movimento.Suprimentos.Sum(s => s.Valor);
 			AppInfo.Movimento.TotalSangria = AppInfo.Movimento.Sangrias.Sum(s => s.Valor);
 			ISession val = AppInfo.ConexaoLocal.Factory.OpenSession();
+			AppInfo.Movimento.TotalEntrada = AppInfo.Movimento.TotalSaida = 0;
 			foreach (MovimentoTitulo item in RetornarMovimentacaoTitulo())
 			{
 				item.Movimento = AppInfo.Movimento;
 				// The collection has no cascade, so each new row is saved before the merge.
 				val.Save(item);
 				AppInfo.Movimento.Titulos.Add(item);
+				AppInfo.Movimento.TotalEntrada += item.ValorEntrada;
+				AppInfo.Movimento.TotalSaida += item.ValorSaida;
 			}
+			AppInfo.Movimento.Saldo = AppInfo.Movimento.TotalEntrada - AppInfo.Movimento.TotalSaida;
 			
 			// Merge copies the shift's state into this session; Flush writes it.
 			object movimento = val.Merge((object)AppInfo.Movimento);

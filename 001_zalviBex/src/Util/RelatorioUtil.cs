@@ -219,7 +219,7 @@ namespace zalviBex.Util
         {
             // No Password key: the program's own connection to the local file has none (SessionFactory).
             StiDatabase bancoDados = new StiSQLiteDatabase("Connection", String.Format("Data Source={0};Cache Size=4000;Pooling=True;Synchronous=Off",
-                                                                                          AppInfo.ConexaoLocal.Servidor));
+                                                                                          Path.Combine(AppInfo.DiretorioAplicacao, AppInfo.ConexaoLocal.Servidor)));
 
             // Only the first database entry is replaced. Any further entries stay as they were
             // saved in the report.
