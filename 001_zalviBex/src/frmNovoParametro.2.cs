@@ -170,6 +170,10 @@ namespace zalviBex
 
             ParamCheck15.Checked = acbrAac.IdentPAF.Paf.IntegradoComBombas;
 
+            optionsCodeTextEdit.Text = acbrAac.IdentPAF.NumeroLaudo;
+            optionsNameTextEdit.Text = acbrAac.IdentPAF.Paf.Nome;
+            optionsDescriptionTextEdit.Text = acbrAac.IdentPAF.VersaoER;
+
             // SingleOrDefault throws if more than one row exists. With no row, a new unsaved
             // Configuracao keeps the binding from being empty.
             Configuracao config = AppInfo.ConexaoLocal.Sessao.QueryOver<Configuracao>().SingleOrDefault();

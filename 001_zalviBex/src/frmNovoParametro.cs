@@ -131,7 +131,7 @@ namespace zalviBex
         /// Chave handler is attached.
         /// </summary>
         private ACBrFramework.AAC.ACBrAAC acbrAac = new ACBrFramework.AAC.ACBrAAC();
-        private string pendingDevicePath = Path.Combine(Application.StartupPath, "Todos");
+        private string pendingDevicePath = Path.Combine(AppInfo.DiretorioAplicacao, "acbrlib.ini");
 
         /// <summary>
         /// Required designer variable.
