@@ -44,10 +44,17 @@ namespace zalviBex.Tests.Apoio
 
                 FieldInfo texto = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 Vistos.Add(form.Text + ": " + (texto == null ? "" : texto.GetValue(form)));
-                AoAbrir?.Invoke(form);
-                if (form.Visible && form.DialogResult == DialogResult.None)
-                    form.DialogResult = Resposta;
+                // Run in the dialog's own loop, not in this tick: Mono does not tick a timer again
+                // while its Tick runs, so a dialog opened by AoAbrir would never be answered.
+                form.BeginInvoke((Action)(() => Atender(form)));
             }
+        }
+
+        private void Atender(Form form)
+        {
+            AoAbrir?.Invoke(form);
+            if (form.Visible && form.DialogResult == DialogResult.None)
+                form.DialogResult = Resposta;
         }
 
         public void Dispose()

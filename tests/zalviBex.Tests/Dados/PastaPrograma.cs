@@ -19,6 +19,14 @@ namespace zalviBex.Tests.Dados
             foreach (string arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 if (!arquivo.EndsWith(".pdb"))
                     File.Copy(arquivo, Path.Combine(Pasta, Path.GetFileName(arquivo)));
+            // The layout and report files the build ships beside the program.
+            foreach (string pasta in new[] { "Layout", "Relatorios" })
+                foreach (string arquivo in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, pasta), "*", SearchOption.AllDirectories))
+                {
+                    string destino = Path.Combine(Pasta, pasta, arquivo.Substring(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, pasta).Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(destino));
+                    File.Copy(arquivo, destino);
+                }
         }
 
         /// <summary>Replaces a line "KEY=..." of a shipped config file.</summary>
