@@ -107,7 +107,7 @@ namespace zalviBex
         /// </summary>
         public void IndicadorNFCEAtiva(bool ativa)
         {
-            iconPictureBox.ImageLocation = ativa ? Info.Layout.IconeOnline : Info.Layout.IconeOffline;
+            iconPictureBox.Load(ativa ? Info.Layout.IconeOnline : Info.Layout.IconeOffline);
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace zalviBex.Tests.NFCe
             Assert.Contains("Protocolo de autorização: " + v["Protocolo"], v["DANFCe"]);
             Assert.Contains("NFC-e nº " + v["Numero"] + " Série 1", v["DANFCe"]);
             Assert.Contains("Valor a pagar R$: 47,50", v["DANFCe"]);
-            Assert.Contains("Dinheiro: 47,50", v["DANFCe"]);
+            Assert.Contains("Dinheiro: 50,00", v["DANFCe"]);
             Assert.Contains("Troco R$: 2,50", v["DANFCe"]);
         }
 

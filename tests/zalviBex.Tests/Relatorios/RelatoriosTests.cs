@@ -220,7 +220,7 @@ namespace zalviBex.Tests.Relatorios
         {
             int n = 0;
             foreach (var p in parcelas)
-                s.Save(new VendaPag { Sequencia = ++n, Venda = v, Titulo = p.Titulo, ValorInformado = p.Valor, ValorPago = p.Valor, ValorTroco = p.Troco, DataVencimento = p.Vencimento });
+                s.Save(new VendaPag { Sequencia = ++n, Venda = v, Titulo = p.Titulo, ValorInformado = p.Valor, ValorPago = p.Valor - p.Troco, ValorTroco = p.Troco, DataVencimento = p.Vencimento });
         }
 
         public string[] Executar(string tarefa)
