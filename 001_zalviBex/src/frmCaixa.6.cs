@@ -45,6 +45,7 @@ namespace zalviBex
             // cancelled sale.
             Venda = null;
             statusPdv = StatusPDVEnum.Livre;            
+            AtualizaStatusCaixa();
         }
 
         public void AbrirFechamentoVenda()
@@ -68,6 +69,7 @@ namespace zalviBex
             Venda = null;
             AtualizarUltimaVendaPDV();
             statusPdv = StatusPDVEnum.Livre;
+            AtualizaStatusCaixa();
             labelControl.Text = StringTable.LookupName(36820);
         }
 
