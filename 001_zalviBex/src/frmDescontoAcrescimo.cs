@@ -130,8 +130,9 @@ namespace zalviBex
                     {
                         MessageBox.Show("Desconto máximo permitido: " + (AppInfo.Funcionario.FUN_LimiteDesconto + "%"), "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // Returns without a DialogResult so the dialog stays open for a smaller
-                        // value.
-                        return;
+                        // value, unless a user allowed to release the routine grants it.
+                        if (!zalviBex.Util.PermissaoUtil.SolicitarLiberacao(zalviBex.Util.RotinaConst.LIBERAR_DESCONTO_MAXIMO_EXCEDIDO, num2.ToString("C2")).Aplicar)
+                            return;
                     }
                 }
                 if (this.Tipo == DescontoAcrescimoEnum.Acrescimo)

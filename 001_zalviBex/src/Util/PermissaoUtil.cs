@@ -16,6 +16,7 @@ namespace zalviBex.Util
         public static void RegistrarRotinas()
         {
             Rotinas.Add(RotinaConst.LIBERAR_LIMITE_CREDITO_EXCEDIDO, "Liberar limite de crédito excedido");
+            Rotinas.Add(RotinaConst.LIBERAR_DESCONTO_MAXIMO_EXCEDIDO, "Liberar desconto acima do máximo do operador");
         }
 
         public static RetornoPermissao SolicitarLiberacao(string rotina, string infoAdicional = "")

@@ -7,5 +7,10 @@ namespace zalviBex.Util
         /// those assemblies rebuilt.
         /// </summary>
         public const string LIBERAR_LIMITE_CREDITO_EXCEDIDO = "LIBLIMCREDEXC";
+
+        /// <summary>
+        /// Desconto ou acréscimo acima do máximo do operador (Correntista.FUN_LimiteDesconto).
+        /// </summary>
+        public const string LIBERAR_DESCONTO_MAXIMO_EXCEDIDO = "LIBDESCMAXEXC";
     }
 }
