@@ -19,6 +19,14 @@ namespace zalviBex.Tests.Dados
             foreach (string arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 if (!arquivo.EndsWith(".pdb"))
                     File.Copy(arquivo, Path.Combine(Pasta, Path.GetFileName(arquivo)));
+            // The screens' layout (Layout/) ships beside the exe too.
+            string layout = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Layout");
+            foreach (string arquivo in Directory.GetFiles(layout, "*", SearchOption.AllDirectories))
+            {
+                string destino = Path.Combine(Pasta, "Layout", arquivo.Substring(layout.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(destino));
+                File.Copy(arquivo, destino);
+            }
         }
 
         /// <summary>Replaces a line "KEY=..." of a shipped config file.</summary>
