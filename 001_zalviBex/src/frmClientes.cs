@@ -22,6 +22,7 @@ namespace zalviBex
         public frmClientes()
         {
             InitializeComponent();
+            CarregarLayout();
 
             txtBusca.Text = "";
             ActiveControl = lblNome;
