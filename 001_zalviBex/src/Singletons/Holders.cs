@@ -1,4 +1,3 @@
-using System.Drawing;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -81,33 +80,4 @@ namespace Singletons
     public static class InstanceHolder0506 { public static void Invoke(List<AACECF> lista, AACECF ecf) { lista.Add(ecf); } }
 
     public static class InstanceHolder071 { public static void Invoke(GridControl grade, object dados) { grade.DataSource = dados; } }
-
-    // Stand-ins for the project's hidden colour and image holders, which are not in the
-    // repository. They hold no table: every colour is Color.Empty (the control keeps its default
-    // colour) and every image is null (no image), which shows that the real values are hidden.
-
-    public static class SelfHolder056
-    {
-        public static Color GetValue() { return Color.Empty; }
-    }
-
-    public static class InstanceHolder0534
-    {
-        public static Color GetValue() { return Color.Empty; }
-    }
-
-    public static class CedarBeacon
-    {
-        public static Color GetValue() { return Color.Empty; }
-    }
-
-    public static class StateHolder57
-    {
-        public static Image GetValue() { return null; }
-    }
-
-    public static class Holder023
-    {
-        public static Image GetValue() { return null; }
-    }
 }
