@@ -40,16 +40,6 @@ namespace zalviBex
         public const string ConfirmarCancelamentoItem = "Confirma o cancelamento do item?";
         public const string SimNao = "Confirmação";
         public const string TituloPadrao = AppInfo.MsgPDV;
-
-        public static DialogResult Show(string texto)
-        {
-            return MessageBox.Show(texto, AppInfo.MsgPDV);
-        }
-
-        public static DialogResult Show(string texto, string titulo, MessageBoxButtons botoes, MessageBoxIcon icone)
-        {
-            return MessageBox.Show(texto, titulo, botoes, icone);
-        }
     }
 
     /// <summary>

@@ -15,17 +15,6 @@ namespace zalviBex
     }
 
     /// <summary>
-    /// Caixa de mensagem do PDV.
-    /// </summary>
-    public static class MessageBoxPDV
-    {
-        public static DialogResult Show(string texto, string titulo, MessageBoxButtons botoes, MessageBoxIcon icone)
-        {
-            return MessageBox.Show(texto, titulo, botoes, icone);
-        }
-    }
-
-    /// <summary>
     /// Aviso "aguarde" mostrado enquanto uma operação demorada roda na própria tela.
     /// </summary>
     public static class HelperMensagem

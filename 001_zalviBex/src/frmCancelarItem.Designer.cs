@@ -58,28 +58,28 @@ namespace zalviBex
         {
             if (this.txtNumeroItem.Text.Equals(string.Empty))
 			{
-				global::System.Windows.Forms.DialogResult erro = global::zalviBex.Mensagem.Show(Mensagem.InformeNumeroItem);				
+				global::System.Windows.Forms.DialogResult erro = global::zalviBex.Help.ShowMessageBox(Mensagem.InformeNumeroItem);				
 			}
 			else
 			{
 				int num = 0;
 				if(!int.TryParse(this.txtNumeroItem.Text, out num))
 				{
-					global::System.Windows.Forms.DialogResult erro = global::zalviBex.Mensagem.Show(Mensagem.NumeroInformadoNumerico);
+					global::System.Windows.Forms.DialogResult erro = global::zalviBex.Help.ShowMessageBox(Mensagem.NumeroInformadoNumerico);
 				}				
 				else
 				{			
 					Modelos.VendaItem vi = frmCaixa.Instancia.ProdutoNaPosicao(num);
 					
 					if (vi == null)
-						Mensagem.Show(Mensagem.ItemInformadoInexistente);
+						Help.ShowMessageBox(Mensagem.ItemInformadoInexistente);
 					else
 					{	
 						if (vi.Cancelado)
-							Mensagem.Show(Mensagem.ItemInformadoJaFoiCancelado);
+							Help.ShowMessageBox(Mensagem.ItemInformadoJaFoiCancelado);
 						else
 						{
-							if (Mensagem.Show(Mensagem.ConfirmarCancelamentoItem, Mensagem.SimNao, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+							if (Help.ShowMessageBox(Mensagem.ConfirmarCancelamentoItem, Mensagem.SimNao, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 							{
 								this.Posicao = num;
 								this.DialogResult = global::System.Windows.Forms.DialogResult.OK;

@@ -36,7 +36,7 @@ namespace zalviBex
                     SerialCombo.Focus();
                     throw new Exception("Modelo / Classe da impressora não estava selecionava, uma busca genérica será realizada");
                 }
-                if (MessageBoxPDV.Show(
+                if (Help.ShowMessageBox(
                     String.Format("Vou procurar a impressora:{0} na Porta {1} senão encontrar a mesma pode ficar travado! Deseja continuar?", ModelCombo.Text, ParameterCombo.Text),
                     Mensagem.TituloPadrao, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes
                 )
@@ -83,7 +83,7 @@ namespace zalviBex
                     // The grid gets a fresh list, so it must be set again after every change to
                     // show it.
                     ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
-                    MessageBoxPDV.Show("Se sua ECF não estiver presente na lista feche o programa abra-o novamente e tente buscar novamente!"
+                    Help.ShowMessageBox("Se sua ECF não estiver presente na lista feche o programa abra-o novamente e tente buscar novamente!"
 , Mensagem.TituloPadrao, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 }
             }
@@ -92,7 +92,7 @@ namespace zalviBex
                 // An exception skips the reset in the try block, so the wait cursor must also be
                 // cleared here.
                 Cursor.Current = Cursors.Default;
-                MessageBoxPDV.Show(ex.Message, Mensagem.TituloPadrao, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                Help.ShowMessageBox(ex.Message, Mensagem.TituloPadrao, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         private void IgnoreEvent(object sender, EventArgs e)
