@@ -17,15 +17,15 @@ namespace zalviBex.Tests.Dados
         }
 
         /// <summary>
-        /// Needs the MariaDB server that .ci/run starts, with the database and user that
-        /// zalviBex.Config names.
+        /// Needs the MariaDB server that .ci/run starts, with the user that zalviBex.Config names
+        /// (on a database of the test's own).
         /// </summary>
         [Fact]
         public void VendaSalvaNoServidorMariaDBEmModoCentroDeDados()
         {
             using (var pasta = new PastaPrograma())
             {
-                pasta.Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
+                pasta.CentroDeDados();
                 Assert.Equal(VendaEsperada, pasta.Iniciar().SalvarVenda(servidor: true));
             }
         }

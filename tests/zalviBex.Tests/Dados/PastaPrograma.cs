@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using MySql.Data.MySqlClient;
+using zalviBex.Util;
+using zalviBex.Util.Helpers;
 
 namespace zalviBex.Tests.Dados
 {
@@ -12,6 +15,7 @@ namespace zalviBex.Tests.Dados
     {
         public string Pasta { get; } = Path.Combine(Path.GetTempPath(), "zalviBex-" + Guid.NewGuid().ToString("N"));
         private AppDomain dominio;
+        private string bancoServidor, conexaoServidor;
 
         public PastaPrograma()
         {
@@ -44,6 +48,34 @@ namespace zalviBex.Tests.Dados
             File.WriteAllLines(caminho, linhas);
         }
 
+        /// <summary>
+        /// Data-center mode over a database of the folder's own, created empty on the MariaDB
+        /// server that zalviBex.Config names (the user needs rights on zalvibex_*, as .ci/run
+        /// grants) and dropped with the folder: the test sees no rows of another test or an
+        /// earlier run, and leaves the server as it found it.
+        /// </summary>
+        public void CentroDeDados()
+        {
+            var ini = new ArquivoINI(Path.Combine(Pasta, "zalviBex.Config"));
+            const string secao = "DATABASE-CONEXAO-CENTRODADOS";
+            conexaoServidor = ConnectionStringHelper.GetConnectionString(BancoDadosEnum.MySQL, ini.Ler(secao, "HOST"),
+                ini.Ler(secao, "USUARIO"), ini.Ler(secao, "SENHA"), "", ini.Ler(secao, "PORTA"));
+            bancoServidor = "zalvibex_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            ExecutarNoServidor("CREATE DATABASE `" + bancoServidor + "`");
+            Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
+            Alterar("zalviBex.Config", "DATABASE", bancoServidor);
+        }
+
+        private void ExecutarNoServidor(string sql)
+        {
+            using (var banco = new MySqlConnection(conexaoServidor))
+            using (var comando = new MySqlCommand(sql, banco))
+            {
+                banco.Open();
+                comando.ExecuteNonQuery();
+            }
+        }
+
         public Programa Iniciar()
         {
             return Iniciar<Programa>();
@@ -61,6 +93,8 @@ namespace zalviBex.Tests.Dados
             if (dominio != null)
                 AppDomain.Unload(dominio);
             try { Directory.Delete(Pasta, true); } catch (IOException) { }
+            if (bancoServidor != null)
+                ExecutarNoServidor("DROP DATABASE IF EXISTS `" + bancoServidor + "`");
         }
     }
 }

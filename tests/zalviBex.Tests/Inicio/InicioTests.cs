@@ -86,7 +86,7 @@ namespace zalviBex.Tests.Inicio
         {
             using (var pasta = new PastaPrograma())
             {
-                pasta.Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
+                pasta.CentroDeDados();
                 Assert.Equal("True True", pasta.Iniciar<Abertura>().AbrirBancoCentroDados());
             }
         }

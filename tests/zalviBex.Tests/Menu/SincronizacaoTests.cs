@@ -5,8 +5,8 @@ namespace zalviBex.Tests.Menu
 {
     /// <summary>
     /// Sync with the server (F10 on the menu) in data-center mode. Needs the MariaDB server that
-    /// .ci/run starts with the database and user zalviBex.Config names; each test puts its own
-    /// rows there (ids given by the server), so it depends on no other rows.
+    /// .ci/run starts with the user zalviBex.Config names; each test puts its own rows on a
+    /// database of its own (PastaPrograma.CentroDeDados), dropped afterwards.
     /// </summary>
     public class SincronizacaoTests
     {
@@ -15,7 +15,7 @@ namespace zalviBex.Tests.Menu
         {
             using (var pasta = new PastaPrograma())
             {
-                pasta.Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
+                pasta.CentroDeDados();
                 var caixa = pasta.Iniciar<Caixa>();
                 caixa.Abrir(caixa.PrepararServidor()[0], "0");
                 int[] ids = caixa.CadastrarNoServidor(12.5m);
@@ -32,7 +32,7 @@ namespace zalviBex.Tests.Menu
         {
             using (var pasta = new PastaPrograma())
             {
-                pasta.Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
+                pasta.CentroDeDados();
                 var caixa = pasta.Iniciar<Caixa>();
                 string[] servidor = caixa.PrepararServidor();
                 int[] ids = caixa.CadastrarNoServidor(12.5m);

@@ -28,7 +28,6 @@ namespace zalviBex.Tests.Vendas
         private Dialogos dialogos;
         private frmCaixa caixa;
         private Correntista cliente;
-        private int idServidor;
 
         private static ISession Sessao => AppInfo.ConexaoLocal.Sessao;
 
@@ -251,7 +250,6 @@ namespace zalviBex.Tests.Vendas
                 }
                 finally
                 {
-                    if (servidor) LimparServidor();
                     dialogos?.Dispose();
                 }
             });
@@ -303,8 +301,9 @@ namespace zalviBex.Tests.Vendas
         }
 
         /// <summary>
-        /// Data-center mode: the server controls credit limits and holds the customer, under the
-        /// local customer's id, with a balance of 50.00. Both rows are removed afterwards.
+        /// Data-center mode (on the test's own, empty server database): the server controls
+        /// credit limits and holds the customer, under the local customer's id (as the sync
+        /// keeps it), with a balance of 50.00.
         /// </summary>
         private void PrepararServidor()
         {
@@ -313,23 +312,9 @@ namespace zalviBex.Tests.Vendas
             ISession servidor = AppInfo.ConexaoServidor.Sessao;
             using (ITransaction transacao = servidor.BeginTransaction())
             {
-                var noServidor = new Correntista { RazaoSocial = cliente.RazaoSocial, Cliente = true, LimiteCredito = 500m, LimiteCreditoSaldo = 50m, DataCadastro = DateTime.Today };
-                servidor.Save(noServidor);
+                servidor.Save(new Correntista { RazaoSocial = cliente.RazaoSocial, Cliente = true, LimiteCredito = 500m, LimiteCreditoSaldo = 50m, DataCadastro = DateTime.Today }, cliente.Id);
                 servidor.Save(new ConfiguracaoServidor { ControlarLimiteCredito = true });
                 transacao.Commit();
-                idServidor = noServidor.Id;
-            }
-            Sessao.CreateSQLQuery("update Correntista set Id = :id where Id = :local").SetInt32("id", idServidor).SetInt32("local", cliente.Id).ExecuteUpdate();
-            Sessao.Evict(cliente);
-            cliente = Sessao.Get<Correntista>(idServidor);
-        }
-
-        private void LimparServidor()
-        {
-            using (ISession servidor = AppInfo.ConexaoServidor.Factory.OpenSession(true))
-            {
-                servidor.CreateSQLQuery("delete from Configuracao_Servidor where ControlarLimiteCredito = 1").ExecuteUpdate();
-                servidor.CreateSQLQuery("delete from Correntista where Id = :id").SetInt32("id", idServidor).ExecuteUpdate();
             }
         }
 

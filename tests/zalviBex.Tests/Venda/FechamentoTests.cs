@@ -75,7 +75,7 @@ namespace zalviBex.Tests.Vendas
         {
             using (var pasta = new PastaPrograma())
             {
-                pasta.Alterar("zalviBex.Config", "MODO-TRABALHO", "1");
+                pasta.CentroDeDados();
                 Assert.Equal(esperado, pasta.Iniciar<Caixa>().VenderAPrazo(true, liberar, null));
             }
         }
