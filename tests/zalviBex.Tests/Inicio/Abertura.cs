@@ -119,8 +119,7 @@ namespace zalviBex.Tests.Inicio
 
         /// <summary>
         /// In data-center mode: puts a product on the server only, opens the databases as the start
-        /// does, and tells whether the product reached the local database (then removes it from the
-        /// server again).
+        /// does, and tells whether the product reached the local database.
         /// </summary>
         public string AbrirBancoCentroDados()
         {
@@ -130,16 +129,9 @@ namespace zalviBex.Tests.Inicio
             servidor.Factory.Update();
             var produto = new Produto { Id = new Random().Next(700000, 800000), Descricao = "INICIO " + Guid.NewGuid().ToString("N").Substring(0, 8), ValorVenda = 3m };
             Gravar(servidor, s => s.Save(produto, produto.Id));
-            try
-            {
-                bool aberto = Program.AbrirBanco();
-                using (ISession local = AppInfo.ConexaoLocal.Factory.OpenSession(true))
-                    return aberto + " " + (local.Get<Produto>(produto.Id)?.Descricao == produto.Descricao);
-            }
-            finally
-            {
-                Gravar(servidor, s => s.Delete(s.Get<Produto>(produto.Id)));
-            }
+            bool aberto = Program.AbrirBanco();
+            using (ISession local = AppInfo.ConexaoLocal.Factory.OpenSession(true))
+                return aberto + " " + (local.Get<Produto>(produto.Id)?.Descricao == produto.Descricao);
         }
 
         private static void Gravar(DadosConexao dados, Action<ISession> acao)
