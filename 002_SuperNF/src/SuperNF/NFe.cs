@@ -334,13 +334,16 @@ namespace SuperNF
         #region METODOS
 
         /// <summary>
-        /// Items, payments, totals and return data are cleared. The lists exposed as ListaProdutos
-        /// and ListaPagamentos, the generated flag and the other sections are kept.
+        /// Items, payments (with ListaProdutos and ListaPagamentos), totals and return data are
+        /// cleared, and the invoice is marked as not built. The other sections are kept.
         /// </summary>
         public bool LimparDados()
         {
             listaDet.Clear();
             listaPag.Clear();
+            ListaProdutos.Clear();
+            ListaPagamentos.Clear();
+            gerouNFe = false;
 
             Total = new NFeTotal();
             Retorno = new NFeRetorno();
@@ -457,6 +460,7 @@ namespace SuperNF
         {
             bool sucesso;
 
+            gerouNFe = false;
             sucesso = Inicializar();
             if (!sucesso)
             {
@@ -493,9 +497,9 @@ namespace SuperNF
             if (!ConsumidorFinal)
             {
                 int cep = 0;
-                // If CEP is not a valid integer, for example "12345-678" with its hyphen, TryParse
-                // leaves the value at 0 and the recipient is sent with postal code 0.
-                int.TryParse(Dest.End.CEP, out cep);
+                // The hyphen of "12345-678" is dropped; a CEP that is still not an integer is sent
+                // as 0.
+                int.TryParse(Dest.End.CEP?.Replace("-", ""), out cep);
 
                 sucesso = DLLDestinatario(Dest.CNPJCPF, Dest.idEstrangeiro, Dest.xNome, Dest.End.xLgr, Dest.End.nro, Dest.End.xCpl, Dest.End.xBairro,
                     Dest.End.xMun, Dest.End.UF, Dest.End.xPais, Dest.End.fone, Dest.indIEDest, Dest.IE, Dest.ISUF, Dest.IM, Dest.Email, 
@@ -748,8 +752,8 @@ namespace SuperNF
             }
 
 
-            // This flag is set only after every step has succeeded. ImprimirDANFE() relies on it
-            // to skip rebuilding, and LimparDados does not reset it.
+            // This flag is cleared when a build starts and set only after every step has succeeded.
+            // ImprimirDANFE() relies on it to skip rebuilding, and LimparDados resets it.
             gerouNFe = true;
             return true;
         }

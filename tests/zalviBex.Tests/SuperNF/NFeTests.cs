@@ -119,6 +119,53 @@ namespace zalviBex.Tests.NotasFiscais
         }
 
         [Fact]
+        public void Gerar_leva_a_fatura_de_AddFat_e_o_cep_com_hifen()
+        {
+            var n = Nota(10, "12345678909");
+            n.Ide.modelo = 55;
+            n.Dest.End.xLgr = "RUA B"; n.Dest.End.CEP = "01310-100";
+            n.Cobr.AddFat(new NFeFat { nFat = "F1", vOrig = 10, vLiq = 10 });
+            n.Cobr.AddDup(new NFeDup { nDup = "001", dVenc = new DateTime(2024, 6, 10), vDup = 10 });
+
+            Assert.True(n.Gerar());
+            Assert.Contains("<nFat>F1</nFat>", n.XmlNfe);
+            Assert.Contains("<CEP>01310100</CEP>", n.XmlNfe);
+        }
+
+        [Fact]
+        public void LimparDados_e_novos_itens_imprimem_a_nota_nova()
+        {
+            var n = Nota();
+            Assert.True(n.Gerar());
+            string danfe = Path.Combine(Path.GetTempPath(), "DANFE-" + n.Retorno.ChaveAcesso + ".txt");
+            var det = new NFeDet();
+            det.Prod.cProd = "8"; det.Prod.CFOP = "5102"; det.Prod.qCom = 1; det.Prod.vUnCom = 25; det.Prod.vProd = 25; det.Imp.ICMS.CST = "102";
+
+            n.LimparDados();
+            n.AdcDet(det);
+            n.AdcPag(new NFePag { tPag = 1, vPag = 25 });
+            n.Total.ICMS.vProd = 25; n.Total.ICMS.vNF = 25;
+            try
+            {
+                Assert.True(n.ImprimirDANFE());
+                Assert.Contains("Valor total R$ 25.00", File.ReadAllText(danfe));
+                Assert.Single(n.ListaProdutos);
+            }
+            finally { File.Delete(danfe); }
+        }
+
+        [Fact]
+        public void ImprimirDANFE_depois_de_uma_montagem_que_falha_nao_imprime_a_anterior()
+        {
+            var n = Nota();
+            Assert.True(n.Gerar());
+            n.Ide.cUF = 0;
+
+            Assert.False(n.Gerar());
+            Assert.False(n.ImprimirDANFE());
+        }
+
+        [Fact]
         public void CancelarNFe_registra_o_evento()
         {
             var n = Autorizada();

@@ -44,13 +44,15 @@ namespace SuperNF.Classes
         }
 
         /// <summary>
-        /// listaFat has no setter; it starts empty in the constructor and only grows here.
+        /// listaFat has no setter; it starts empty in the constructor and only grows here. The NF-e
+        /// carries one invoice, so the one added last becomes Fat, the one that is sent.
         /// </summary>
         public void AddFat(INFeFat fat)
         {
             Array.Resize(ref listaFat, listaFat.Length + 1);
 
             listaFat[listaFat.Length - 1] = fat;        
+            Fat = fat;
         }
 
         public NFeCobr()

@@ -18,7 +18,7 @@ namespace SuperNF.Interfaces
         [DispId(3)]
         INFePISST PISST { get; set; }
 
-        [DispId(3)]
+        [DispId(7)]
         INFeCOFINS COFINS { get; set; }
 
         [DispId(4)]
