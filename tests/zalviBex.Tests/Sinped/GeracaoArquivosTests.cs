@@ -146,6 +146,25 @@ namespace zalviBex.Tests.Sinped
             Assert.Equal('1', linhas.Last()[125]);
         }
 
+        [Theory]
+        [InlineData("SPED.txt")]
+        [InlineData("SINTEGRA.txt")]
+        public void Gerar_ArquivoQueNaoPodeSerGravado_LancaOErroDoComponente(string nome)
+        {
+            // A folder in the file's place: the writer can't open the file and answers with an error.
+            File.Delete(Caminho(nome));
+            Directory.CreateDirectory(Caminho(nome));
+            try
+            {
+                Action gerar = nome == "SPED.txt" ? () => new SpedFiscal().Gerar() : (Action)new Sintegra().GerarArquivo;
+                Assert.StartsWith("Erro ao gravar", Assert.Throws<Exception>(gerar).Message);
+            }
+            finally
+            {
+                Directory.Delete(Caminho(nome));
+            }
+        }
+
         [Fact]
         public void Util_CodVerToString_DaOCodigoDaVersao()
         {

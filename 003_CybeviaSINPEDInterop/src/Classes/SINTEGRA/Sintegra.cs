@@ -140,8 +140,8 @@ namespace Cybevia.SINPED.Interop.Classes.SINTEGRA
 
             //SIN_Registro60R
             foreach (Registro60R registro60R in Registros60R)
-                SINPED.SIN_Registro60R(registro60R.Aliquota, registro60R.Codigo, registro60R.MesAno, registro60R.BaseDeCalculo,
-                    registro60R.Qtd, registro60R.Valor);
+                retorno = GetRetorno(SINPED.SIN_Registro60R(registro60R.Aliquota, registro60R.Codigo, registro60R.MesAno, registro60R.BaseDeCalculo,
+                    registro60R.Qtd, registro60R.Valor));
 
             //SIN_Registro75
             foreach (Registro75 registro75 in Registros75)
@@ -154,14 +154,18 @@ namespace Cybevia.SINPED.Interop.Classes.SINTEGRA
         }
 
         /// <summary>
-        /// Converts the pointer that the native calls return into text. The caller keeps only the
-        /// last value, so each call overwrites the previous result.
+        /// Converts the pointer that the native calls return into text. Any reply other than "OK"
+        /// is the component's error message and is thrown, so a rejected record or an unwritten
+        /// file stops the generation.
         /// </summary>
         private string GetRetorno(IntPtr strPtr)
         {
             // Reads the pointer as a null-terminated ANSI string and copies it into a managed
-            // string. An IntPtr.Zero pointer gives null, not an exception.
-            return Marshal.PtrToStringAnsi(strPtr);
+            // string. An IntPtr.Zero pointer gives null, which is thrown as an error too.
+            string retorno = Marshal.PtrToStringAnsi(strPtr);
+            if (retorno != "OK")
+                throw new Exception(retorno);
+            return retorno;
         }
     }
 }

@@ -95,10 +95,11 @@ namespace Cybevia.SINPED.Interop.Classes.SPED
             GerarBlocoH();
             GerarBloco1();
 
-            // Writes SPED.txt next to this assembly. The component's reply is read but not
-            // returned.
+            // Writes SPED.txt next to this assembly. Any reply other than "OK" is the component's
+            // error message and is thrown.
             string result = GetRetorno(P.SINPED.FIS_Gerar(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "SPED.txt")));
-            // Always returns an empty string, whatever the component reported.
+            if (result != "OK")
+                throw new Exception(result);
             return "";
         }
 
