@@ -224,9 +224,11 @@ namespace Stimulsoft.Database
             if (!IsConnected)
                 Connect();
 
-            SQLiteCommand cmd = Connection.CreateCommand();
-            cmd.CommandText = sql;
-            cmd.ExecuteNonQuery();
+            using (SQLiteCommand cmd = Connection.CreateCommand())
+            {
+                cmd.CommandText = sql;
+                cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>

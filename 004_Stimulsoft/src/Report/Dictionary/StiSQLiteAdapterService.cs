@@ -46,25 +46,30 @@ namespace Stimulsoft.Report.Dictionary
                 {
                     SQLiteConnection connection = data.Data as SQLiteConnection;
                     OpenConnection(connection, data, dataSource.Dictionary);
-                    using (SQLiteDataAdapter da = new SQLiteDataAdapter(source.SqlCommand, connection))
+                    try
                     {
-                        DataTable table = new DataTable();
-                        table.TableName = source.Name;
-                        da.SelectCommand.Prepare();
-                        // The whole query is executed and its rows are loaded just to learn the
-                        // column names and types, so a large result costs a full read.
-                        da.Fill(table);
-                        foreach (DataColumn column in table.Columns)
+                        using (SQLiteDataAdapter da = new SQLiteDataAdapter(source.SqlCommand, connection))
                         {
-                            columns.Add(new StiDataColumn(column.ColumnName, column.Caption, column.DataType));
+                            DataTable table = new DataTable();
+                            table.TableName = source.Name;
+                            da.SelectCommand.Prepare();
+                            // The whole query is executed and its rows are loaded just to learn the
+                            // column names and types, so a large result costs a full read.
+                            da.Fill(table);
+                            foreach (DataColumn column in table.Columns)
+                            {
+                                columns.Add(new StiDataColumn(column.ColumnName, column.Caption, column.DataType));
+                            }
+
+                            table.Dispose();
                         }
-
-                        table.Dispose();
                     }
-
-                    // The connection opened above is closed after the columns are read; if Fill
-                    // throws, this line is skipped and the connection stays open.
-                    connection.Close();
+                    finally
+                    {
+                        // The connection opened above is closed after the columns are read, also
+                        // when the query fails.
+                        connection.Close();
+                    }
                 }
             }
             catch (Exception e)
