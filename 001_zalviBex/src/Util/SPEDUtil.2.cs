@@ -36,9 +36,9 @@ namespace zalviBex.Util
             foreach (var n in notas)
             {
                 var c100 = spedFiscal.BlocoC.NovoRegistroC100();
-                // Electronic invoices are reported as regular sales. Every other emission type
-                // uses the other-document code.
-                c100.COD_SIT = n.TipoEmissao == TipoEmissaoNotaFiscalEnum.Eletronica.ToString() ? CodSitEnum.sdRegular : CodSitEnum.sdRegimeEspecNEsp;
+                // Electronic invoices are reported as regular sales, or as cancelled when cancelled.
+                // Every other emission type uses the other-document code.
+                c100.COD_SIT = n.TipoEmissao == TipoEmissaoNotaFiscalEnum.Eletronica.ToString() ? (n.Status == StatusNotaFiscalEnum.Cancelada ? CodSitEnum.sdCancelado : CodSitEnum.sdRegular) : CodSitEnum.sdRegimeEspecNEsp;
                 c100.IND_OPER = n.Tipo == OperacaoNotaFiscalEnum.Saida.ToString() ? IndOperEnum.tpSaidaPrestacao : IndOperEnum.tpEntradaAquisicao;
                 c100.NUM_DOC = n.Numero;
                 c100.DT_DOC = n.DataEmissao;
@@ -49,6 +49,9 @@ namespace zalviBex.Util
                 {
                     // A missing access key is written as an empty string.
                     c100.CHV_NFE = n.ChaveAcesso != null ? n.ChaveAcesso : "";
+                    // A cancelled invoice keeps only its key: no values and no C190.
+                    if (n.Status == StatusNotaFiscalEnum.Cancelada)
+                        continue;
                     c100.VL_DOC = n.ValorNota;
                     c100.VL_DESC = n.Desconto;
                     c100.VL_MERC = n.ValorProdutos;
@@ -183,7 +186,7 @@ namespace zalviBex.Util
                             registroC470.QTD = item.Quantidade;
                             // Cancelled items are left out, so the cancelled quantity is zero.
                             registroC470.QTD_CANC = decimal.Zero;
-                            registroC470.UNID = item.Produto.Unidade.Sigla;
+                            registroC470.UNID = item.Produto.Unidade == null ? "" : item.Produto.Unidade.Sigla;
                             registroC470.VL_ITEM = item.ValorTotal;
                             registroC470.CST_ICMS = item.CST_CSOSN;
                             registroC470.CFOP = item.CFOP;

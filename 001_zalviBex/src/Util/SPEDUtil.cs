@@ -26,7 +26,7 @@ namespace zalviBex.Util {
 
             string str = spedFiscal.Gerar();
 
-            return "";
+            return str;
         }
 
         

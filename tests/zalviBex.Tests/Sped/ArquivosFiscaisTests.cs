@@ -35,8 +35,11 @@ namespace zalviBex.Tests.Sped
                 Assert.Contains("|0190|UN|Unidade|", linhas);
                 Assert.Equal(new[] { "|0200|1|Pao|7890000000017||UN|00|19059020", "|0200|2|Cafe|7890000000024||UN|00|09012100" },
                     linhas.Where(l => l.StartsWith("|0200|")).Select(l => string.Join("|", l.Split('|').Take(9))));
-                var c100 = linhas.Single(l => l.StartsWith("|C100|")).Split('|');
+                var c100 = linhas.Single(l => l.StartsWith("|C100|") && l.Contains("|123|")).Split('|');
                 Assert.Equal(new[] { "1", "0", "1", "00", "123", "10032024", "40,00" }, new[] { c100[2], c100[3], c100[4], c100[6], c100[8], c100[10], c100[12] });
+                // The cancelled invoice: situation 02 with its key, and no values.
+                var c100c = linhas.Single(l => l.StartsWith("|C100|") && l.Contains("|124|")).Split('|');
+                Assert.Equal(new[] { "02", "26240312345678000195550010000001241000001240", "0,00", "" }, new[] { c100c[6], c100c[9], c100c[12], c100c[4] });
                 // The invoice's two items share CST, CFOP and rate: one C190 sums them.
                 Assert.Equal(new[] { "|C190|000|5102|17,00|40,00|40,00|6,80|0,00|0,00|0,00|0,00||" }, linhas.Where(l => l.StartsWith("|C190|")));
 
@@ -170,6 +173,9 @@ namespace zalviBex.Tests.Sped
                 foreach (var item in nota.Items)
                     s.Save(item);
                 s.Save(nota);
+                s.Save(new NotaFiscal { Numero = "124", Modelo = "55", Status = StatusNotaFiscalEnum.Cancelada, Tipo = "Saida", TipoEmissao = "Eletronica",
+                    DataEmissao = new DateTime(2024, 3, 12), Cliente = cliente, ChaveAcesso = "26240312345678000195550010000001241000001240",
+                    ValorNota = 30m, ValorProdutos = 30m, FormaPagamento = "0", Items = new List<NotaFiscalItem>() });
                 t.Commit();
             }
         }
