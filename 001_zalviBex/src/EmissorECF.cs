@@ -373,8 +373,9 @@ namespace zalviBex
             }
 
             // _Venda is set only after AbreCupom succeeds. FinalizarVenda and ImprimirVendaPrazo
-            // read it.
-            _ECF.AbreCupom(_ClienteDocumento, _ClienteNome, _ClienteEndereco, false);
+            // read it. With no printer configured the sale goes on without a coupon.
+            if (_ECF != null)
+                _ECF.AbreCupom(_ClienteDocumento, _ClienteNome, _ClienteEndereco, false);
             _Venda = venda;
 
             return true;
@@ -452,6 +453,9 @@ namespace zalviBex
         /// <returns></returns>
         public bool FinalizarVenda(string numeroDAV = "", string numeroPV = "")
         {
+            if (_ECF == null)
+                return true;
+
             // The footer fields must be set before FechaCupom prints them. DAV and PV are set only
             // when given, so values from an earlier coupon are not cleared here.
             _ECF.InfoRodapeCupom.MD5 = _GuidPAF;
@@ -541,6 +545,9 @@ namespace zalviBex
         /// <returns></returns>
         public bool CancelarItem(Modelos.VendaItem item)
         {
+            if (_ECF == null)
+                return true;
+
             // The item is identified to the printer by its order number on the coupon.
             _ECF.CancelaItemVendido(item.Sequencia);
             return true;
@@ -552,7 +559,8 @@ namespace zalviBex
         /// <returns></returns>
         public bool CancelarVenda()
         {
-            _ECF.CancelaCupom();
+            if (_ECF != null)
+                _ECF.CancelaCupom();
             return true;
         }
 
@@ -997,42 +1005,38 @@ namespace zalviBex
                 if (_Impressoras == null || _Impressoras.Count == 0)
                     throw new Exception("Nenhuma configuração encontrada para o Paf.");
 
-                // Each registered printer adds the same emitter, product, stock, budget, reduction
-                // and document records again, plus its own R01.
+                // identificação do emitente
+                Empresa_PAFECF();
+
+                // PAF_A2
+                PAF_A2(dataInicial, dataFinal);
+
+                // PAF_P2
+                if (listaProdutos == null || listaProdutos.Count == 0)
+                    listaProdutos = _ConexaoLocal.QueryOver<Modelos.Produto>().List<Modelos.Produto>().ToList<Modelos.Produto>();
+                PAF_P2(listaProdutos);
+
+                // PAF_E2
+                PAF_E2(listaProdutos);
+
+                // PAF_ESTOQUE
+                PAF_ESTOQUE();
+
+                // PAF_D2 e PAF_D3
+                PAF_D2(dataInicial, dataFinal);
+
+                // PAF_R01, one per registered printer; the records below are written once.
                 foreach (Modelos.PAF_Impressora _Impressora in _Impressoras)
-                {
-                    // identificação do emitente
-                    Empresa_PAFECF();
-
-                    // PAF_A2
-                    PAF_A2(dataInicial, dataFinal);
-
-                    // PAF_P2
-                    if (listaProdutos == null || listaProdutos.Count == 0)
-                        listaProdutos = _ConexaoLocal.QueryOver<Modelos.Produto>().List<Modelos.Produto>().ToList<Modelos.Produto>();
-                    PAF_P2(listaProdutos);
-
-                    // PAF_E2
-                    PAF_E2(listaProdutos);
-
-                    // PAF_ESTOQUE
-                    PAF_ESTOQUE();
-
-                    // PAF_D2 e PAF_D3
-                    PAF_D2(dataInicial, dataFinal);
-
-                    // PAF_R01
                     PAF_R01(_Impressora);
 
-                    // PAF_R02 e PAF_R03
-                    PAF_R02(dataInicial, dataFinal);
+                // PAF_R02 e PAF_R03
+                PAF_R02(dataInicial, dataFinal);
 
-                    // PAF_R04, PAF_R05 e PAF_R07
-                    PAF_R04(dataInicial, dataFinal);
+                // PAF_R04, PAF_R05 e PAF_R07
+                PAF_R04(dataInicial, dataFinal);
 
-                    // PAF_R06
-                    PAF_R06(dataInicial, dataFinal);
-                }
+                // PAF_R06
+                PAF_R06(dataInicial, dataFinal);
 
                 // All printers are written to one file, which is overwritten on each call.
                 string _Destino = Path.Combine(Pastas.Local.ObterPastaPAF(), "PAF_ECF.txt");
@@ -1225,7 +1229,7 @@ namespace zalviBex
                     string _ItemCancelado = _Item.Cancelado ? "S" : "N";
                     int _Codigo = _Item.Produto.Id;
 
-                    _PAF.RegisterSaleItem(_Codigo.ToString(), "", _Item.Descricao, "A", _ItemCancelado, "T", _Item.Produto.Unidade.Sigla, 0,
+                    _PAF.RegisterSaleItem(_Codigo.ToString(), "", _Item.Descricao, "A", _ItemCancelado, "T", (_Item.Produto.Unidade != null ? _Item.Produto.Unidade.Sigla : "UN"), 0,
                         _Item.Sequencia, 3, 2, decimal.Zero, _Item.ValorDesconto, decimal.Zero, _Item.Quantidade,
                         decimal.Zero, decimal.Zero, _Item.ValorTotal, _Item.ValorUnitario, false);
                 }
@@ -1293,7 +1297,7 @@ namespace zalviBex
                     int _Codigo = _Item.Produto.Id;
 
                     _PAF.RegisterSalesItem(_Orcamento.DataEmissao.ToShortDateString(), _Ordem.ToString(), _Codigo.ToString(), _Item.Descricao,
-                        _Item.Produto.Unidade.Sigla, "T", "N", _Item.Quantidade, _Item.ValorUnitario, _Item.ValorDesconto,
+                        (_Item.Produto.Unidade != null ? _Item.Produto.Unidade.Sigla : "UN"), "T", "N", _Item.Quantidade, _Item.ValorUnitario, _Item.ValorDesconto,
                         _Item.ValorAcrescimo, _Item.ValorLiquido, decimal.Zero, false);
                 }
             }

@@ -38,7 +38,7 @@ namespace zalviBex.Tests.Ecf
             EmPtBR(() => { acao(); return 0; });
         }
 
-        public void Iniciar()
+        public void Iniciar(bool semImpressora = false)
         {
             EmPtBR(() =>
             {
@@ -49,7 +49,7 @@ namespace zalviBex.Tests.Ecf
 
                 Configuracao c = AppInfo.Configuracao;
                 c.ModoTrabalhoFiscal = ModoTrabalhoFiscalEnum.PAFECF;
-                c.ModeloImpressora = ModeloImpressoraEnum.ECFVirtual;
+                c.ModeloImpressora = semImpressora ? ModeloImpressoraEnum.Nenhum : ModeloImpressoraEnum.ECFVirtual;
                 c.PortaImpressora = "COM1";
                 c.CNPJ_CPF = "12.345.678/0001-95";
                 c.IE_RG = "111222333";
@@ -156,6 +156,17 @@ namespace zalviBex.Tests.Ecf
             });
         }
 
+        /// <summary>The open sale subtotalled, paid in cash and closed.</summary>
+        public void FecharVenda()
+        {
+            EmPtBR(() => { emissor.Subtotalizar(); emissor.EfetuarPagamento(20m, "Dinheiro"); emissor.FinalizarVenda(); });
+        }
+
+        public void CancelarVenda()
+        {
+            EmPtBR(() => emissor.CancelarVenda());
+        }
+
         public void EfetuarPagamento(string forma)
         {
             EmPtBR(() => emissor.EfetuarPagamento(20m, forma));
@@ -223,6 +234,23 @@ namespace zalviBex.Tests.Ecf
             sessao.Save(dav);
             sessao.Save(new OrcamentoItem { Orcamento = dav, Produto = feijao, Descricao = feijao.Descricao, Sequencia = 1, Quantidade = 2m,
                 ValorUnitario = 7.5m, ValorBruto = 15m, ValorLiquido = 15m });
+            sessao.Flush();
+        }
+
+        /// <summary>A second printer registered on the server.</summary>
+        public void GravarImpressora()
+        {
+            sessao.Save(new PAF_Impressora { Serie = "BE0123", Marca = "Bematech", Modelo = "MP-4000" });
+            sessao.Flush();
+        }
+
+        /// <summary>A finished sale of today (COO 77) of a product that has no unit.</summary>
+        public void GravarVendaSemUnidade()
+        {
+            var sal = (Produto)sessao.Merge(new Produto { Id = 3, Descricao = "Sal 1kg", ValorVenda = 2m });
+            var venda = new Venda { Data = DateTime.Today, Hora = "10:00:00", Status = StatusVendaEnum.Finalizada, COO = "77", ValorBruto = 2m, ValorLiquido = 2m };
+            sessao.Save(venda);
+            sessao.Save(new VendaItem { Venda = venda, Sequencia = 1, Produto = sal, Descricao = sal.Descricao, Quantidade = 1m, ValorUnitario = 2m, ValorTotal = 2m });
             sessao.Flush();
         }
 

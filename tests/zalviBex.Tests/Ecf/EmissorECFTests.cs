@@ -207,6 +207,30 @@ namespace zalviBex.Tests.Ecf
                 // R01: the program's period, day first as the pt-BR short date gives it
                 string r01 = linhas.Single(l => l.StartsWith("R01"));
                 Assert.Equal("2020010520300105", r01.Substring(r01.Length - 20, 16));
+
+                // A second printer on the server adds its R01 only; a product sold without a unit goes as UN.
+                caixa.GravarImpressora();
+                caixa.GravarVendaSemUnidade();
+                linhas = File.ReadAllLines(caixa.Gerar("PAF"), Latin1);
+                Assert.Equal(new[] { 1, 2, 1, 2 }, new[] { "U1", "R01", "R02", "R04" }.Select(r => linhas.Count(l => l.StartsWith(r))));
+                Assert.Contains(linhas, l => l.StartsWith("R05") && Campo(l, 67, 14) == "3" && Campo(l, 188, 3) == "UN");
+            }
+        }
+
+        [Fact]
+        public void SemImpressoraConfiguradaAVendaSegueSemCupom()
+        {
+            using (var pasta = new PastaPrograma())
+            {
+                CaixaECF caixa = pasta.Iniciar<CaixaECF>();
+                caixa.Iniciar(semImpressora: true);
+
+                caixa.AbrirVenda();
+                caixa.CancelarVenda();
+                caixa.AbrirVenda();
+                caixa.FecharVenda();
+
+                Assert.False(File.Exists(Path.Combine(pasta.Pasta, "ECF_COM1.txt")));
             }
         }
 
