@@ -273,7 +273,7 @@ namespace zalviBex
         /// <param name="nomeTabela"></param>
         public IList CarregarRegistros(string nomeTabela, string filtro)
         {
-            var x = OpenSession().CreateCriteria(nomeTabela);
+            var x = OpenSession(true).CreateCriteria(nomeTabela);
 
             if (!string.IsNullOrEmpty(filtro))
                 x.Add(Expression.Sql(filtro));

@@ -50,12 +50,12 @@ namespace zalviBex.Modelos
 
         public virtual string DescricaoCompleta()
         {
-            return string.Format("Movimento Nº {0} do dia {1:dd/MM/yyyy} às {2} encerrado às {3}h com um saldo de R$ {4}.", Id, DataAbertura.ToShortDateString(), HoraAbertura, DataFechamento, Saldo);
+            return string.Format("Movimento Nº {0} do dia {1:dd/MM/yyyy} às {2} encerrado às {3}h com um saldo de R$ {4}.", Id, DataAbertura.ToShortDateString(), HoraAbertura, HoraFechamento, Saldo);
         }
 
         public override string ToString()
         {
-            return string.Format("Movimento Nº {0} do dia {1:dd/MM/yyyy} às {2} encerrado às {3}h com um saldo de R$ {4}.", Id, DataAbertura.ToShortDateString(), HoraAbertura, DataFechamento.HasValue ? DataFechamento.Value.ToShortDateString() : "", Saldo);
+            return string.Format("Movimento Nº {0} do dia {1:dd/MM/yyyy} às {2} encerrado às {3}h com um saldo de R$ {4}.", Id, DataAbertura.ToShortDateString(), HoraAbertura, HoraFechamento, Saldo);
         }
 
         /// <summary>
@@ -77,14 +77,15 @@ namespace zalviBex.Modelos
 
         /// <summary>
         /// The thread gets this same instance, not a copy, and returns at once; it is a foreground
-        /// thread, so the process waits for it on exit.
+        /// thread, so the process waits for it on exit. A failure on that thread is only logged.
         /// </summary>
         public virtual void Sincronizar(bool novaThread = true)
         {
             if (novaThread)
             {
                 Thread t = new Thread(() => {
-                    Repositorio.MovimentoRepositorio.Sincronizar(this);
+                    try { Repositorio.MovimentoRepositorio.Sincronizar(this); }
+                    catch (Exception ex) { AppInfo.Log.Error("Erro ao sincronizar o movimento: " + ex); }
                 });
                 t.Start();
             }

@@ -39,18 +39,20 @@ namespace zalviBex.Modelos
         /// </summary>
         public virtual decimal RetornarValorVenda()
         {
-            var sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
-            // Only items with TotalMinimo above zero count. UniqueResult throws if more than one
-            // item matches, so overlapping promotions for one product fail here.
-            var promocao = sessao.CreateCriteria<PromocaoItem>().Add(Restrictions.Eq("Produto", this))
-                .Add(Restrictions.Gt("TotalMinimo", (decimal) 0))
-                .Add(Restrictions.Le(Projections.SqlProjection("BINTOHEX(DataInicio) AS dataInicio",
-                    new[] {"dataInicio"}, new[] {NHibernateUtil.String}), DateTime.Now.ToString("yyyyMMddHHmmss")))
-                .Add(Restrictions.Ge(Projections.SqlProjection("BINTOHEX(DataFim) AS dataFim",
-                    new[] {"dataFim"}, new[] {NHibernateUtil.String}), DateTime.Now.ToString("yyyyMMddHHmmss"))).UniqueResult
-                    <PromocaoItem>();
+            using (var sessao = AppInfo.ConexaoLocal.Factory.OpenSession())
+            {
+                // Only items with TotalMinimo above zero count. UniqueResult throws if more than one
+                // item matches, so overlapping promotions for one product fail here.
+                var promocao = sessao.CreateCriteria<PromocaoItem>().Add(Restrictions.Eq("Produto", this))
+                    .Add(Restrictions.Gt("TotalMinimo", (decimal) 0))
+                    .Add(Restrictions.Le(Projections.SqlProjection("BINTOHEX(DataInicio) AS dataInicio",
+                        new[] {"dataInicio"}, new[] {NHibernateUtil.String}), DateTime.Now.ToString("yyyyMMddHHmmss")))
+                    .Add(Restrictions.Ge(Projections.SqlProjection("BINTOHEX(DataFim) AS dataFim",
+                        new[] {"dataFim"}, new[] {NHibernateUtil.String}), DateTime.Now.ToString("yyyyMMddHHmmss"))).UniqueResult
+                        <PromocaoItem>();
 
-            return promocao != null ? promocao.ValorVenda : ValorVenda;
+                return promocao != null ? promocao.ValorVenda : ValorVenda;
+            }
         }
     }
 }

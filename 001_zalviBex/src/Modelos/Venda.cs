@@ -86,10 +86,14 @@ namespace zalviBex.Modelos
 		public virtual void Sincronizar(Boolean novaThread = true)
 		{
 			// With the default argument the caller returns at once and the save runs on its own
-			// thread, so its outcome is not reported back to the caller.
+			// thread, so its outcome is not reported back to the caller; a failure there is logged.
 			if (novaThread)
 			{
-                var t = new Thread(() => Sincronizar(false));
+                var t = new Thread(() =>
+                {
+                    try { Sincronizar(false); }
+                    catch (Exception ex) { AppInfo.Log.Error("Erro ao sincronizar a venda: " + ex); }
+                });
 				t.Start();
 			}
 			else

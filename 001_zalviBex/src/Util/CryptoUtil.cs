@@ -7,9 +7,8 @@ namespace zalviBex.Util
 {
 	public static class CryptoUtil
 	{
-		private static string passPhrase = "!`e^p&s+";
-		private static string vectorKey = "20!f9+&5";
-		private static readonly string strVector = "agen01+k";
+		//A chave vem da opção ChaveCriptografia de OpcoesCaixa.Config; o sal e o vetor são sorteados a cada texto
+		private static string passPhrase { get { return Modulo.BuscarSoft("ChaveCriptografia") as string; } }
 
 		public static string CalcularMD5Arquivo(string arquivo)
 		{
@@ -41,8 +40,14 @@ namespace zalviBex.Util
 			//Transforma o texto em um array de bytes
 			byte[] bytes = UTF8Encoding.UTF8.GetBytes(texto);
 
+			//Sorteia o sal e o vetor, gravados à frente dos bytes criptografados
+			byte[] sal = new byte[8], vetor = new byte[16];
+			RandomNumberGenerator rng = RandomNumberGenerator.Create();
+			rng.GetBytes(sal);
+			rng.GetBytes(vetor);
+
 			//Obtem a chave de criptografia
-			byte[] key = (new PasswordDeriveBytes(passPhrase, ASCIIEncoding.ASCII.GetBytes(vectorKey))).GetBytes(32);
+			byte[] key = (new PasswordDeriveBytes(passPhrase, sal)).GetBytes(32);
 
 			//Inicia um Provider para criptografar
 			RijndaelManaged rm = new RijndaelManaged();
@@ -50,13 +55,15 @@ namespace zalviBex.Util
 			rm.Padding = PaddingMode.PKCS7;
 
 			//Obtem o CryptoTransform
-			ICryptoTransform encriptador = rm.CreateEncryptor(key, ASCIIEncoding.ASCII.GetBytes(strVector));
+			ICryptoTransform encriptador = rm.CreateEncryptor(key, vetor);
 
 			//Grava e retorna os bytes criptografados
 			byte[] toReturn;
 
 			using (MemoryStream ms = new MemoryStream())
 			{
+				ms.Write(sal, 0, sal.Length);
+				ms.Write(vetor, 0, vetor.Length);
 				using (CryptoStream cs = new CryptoStream(ms, encriptador, CryptoStreamMode.Write))
 				{
 					cs.Write(bytes, 0, bytes.Length);
@@ -78,8 +85,13 @@ namespace zalviBex.Util
 			//Transforma o texto criptografado em um array de bytes
 			byte[] bytes = Convert.FromBase64String(texto);
 
+			//Lê o sal e o vetor gravados à frente dos bytes criptografados
+			byte[] sal = new byte[8], vetor = new byte[16];
+			Array.Copy(bytes, 0, sal, 0, sal.Length);
+			Array.Copy(bytes, sal.Length, vetor, 0, vetor.Length);
+
 			//Obtem a chave de criptografia
-			byte[] key = (new PasswordDeriveBytes(passPhrase, ASCIIEncoding.ASCII.GetBytes(vectorKey))).GetBytes(32);
+			byte[] key = (new PasswordDeriveBytes(passPhrase, sal)).GetBytes(32);
 
 			//Inicia um Provider para descriptografar
 			RijndaelManaged RM = new RijndaelManaged();
@@ -87,10 +99,10 @@ namespace zalviBex.Util
 			RM.Padding = PaddingMode.PKCS7;
 
 			//Obtem o CryptoTransform
-			ICryptoTransform desencriptador = RM.CreateDecryptor(key, ASCIIEncoding.ASCII.GetBytes(strVector));
+			ICryptoTransform desencriptador = RM.CreateDecryptor(key, vetor);
 
 			//Grava e retorna o array de bytes que representa o texto descriptografado
-			MemoryStream ms = new MemoryStream(bytes);
+			MemoryStream ms = new MemoryStream(bytes, sal.Length + vetor.Length, bytes.Length - sal.Length - vetor.Length);
 			CryptoStream cs = new CryptoStream(ms, desencriptador, CryptoStreamMode.Read);
 
 			byte[] toReturn = new byte[bytes.Length];
