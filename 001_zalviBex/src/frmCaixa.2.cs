@@ -51,7 +51,7 @@ namespace zalviBex
 			try
 			{
 				var list = new List<MovimentoTitulo>();
-				ISession uow = AppInfo.ConexaoLocal.Factory.OpenSession();
+				using ISession uow = AppInfo.ConexaoLocal.Factory.OpenSession();
 				var projectionList = ((IQueryOver<Titulo, Titulo>)uow.QueryOver<Titulo>()).List<Titulo>();
 				
 				foreach (Titulo titulo in projectionList)
@@ -112,15 +112,19 @@ namespace zalviBex
 			// Refresh reloads the shift so the top-up and withdrawal collections include rows
 			// saved since it was loaded, before they are summed below.
 			session.Refresh((object)AppInfo.Movimento);
+			// A failed query leaves the shift open: it is counted before anything is changed.
+			IList<MovimentoTitulo> titulos = RetornarMovimentacaoTitulo();
+			if (titulos == null)
+				throw new Exception("Não foi possível apurar a movimentação do caixa.");
 			AppInfo.Movimento.Status = StatusMovimentoEnum.Fechado;
 			AppInfo.Movimento.DataFechamento = DateTime.Now;
 			AppInfo.Movimento.HoraFechamento = DateTime.Now.ToString("HH:mm:ss");
 			// Example: top-ups of 50.00 and 20.00 give an opening change of 70.00.
 			AppInfo.Movimento.TotalSuprimento = AppInfo.Movimento.Suprimentos.Sum(s => s.Valor);
 			AppInfo.Movimento.TotalSangria = AppInfo.Movimento.Sangrias.Sum(s => s.Valor);
-			ISession val = AppInfo.ConexaoLocal.Factory.OpenSession();
+			using ISession val = AppInfo.ConexaoLocal.Factory.OpenSession();
 			AppInfo.Movimento.TotalEntrada = AppInfo.Movimento.TotalSaida = 0;
-			foreach (MovimentoTitulo item in RetornarMovimentacaoTitulo())
+			foreach (MovimentoTitulo item in titulos)
 			{
 				item.Movimento = AppInfo.Movimento;
 				// The collection has no cascade, so each new row is saved before the merge.
@@ -136,7 +140,7 @@ namespace zalviBex
 			val.Flush();
 		}
 
-		private void AddPayment(VendaPag Pag)
+		private bool AddPayment(VendaPag Pag)
 		{
 			try
 			{
@@ -145,9 +149,12 @@ namespace zalviBex
 				Pag.Sequencia = Venda.Pagamentos.Count + 1;
 				Venda.Pagamentos.Add(Pag);
 				session.Save(Pag);
+				return true;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show("Não foi possível registrar o pagamento.\r\n" + ex.Message, AppInfo.MsgPDV, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
 			}
 		}
 	}

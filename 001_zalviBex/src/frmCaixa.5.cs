@@ -422,9 +422,10 @@ namespace zalviBex
                 return false;
             }
 
-            // The receipt and totals are updated whatever the emitter returns. The result only
-            // reports the emitter's outcome.
+            // The receipt, totals and flag change only when the emitter cancels the item.
             bool sucesso = emissor.CancelarItem(itemCancelado);
+            if (!sucesso)
+                return false;
 
             bobina.CancelarItem(itemCancelado);
             receiptRollControl.CancelarItem(itemCancelado);

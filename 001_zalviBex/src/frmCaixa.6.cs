@@ -22,7 +22,8 @@ namespace zalviBex
             if (string.IsNullOrWhiteSpace(labelControl.Text))
                 itemsGrid.DataSource = null;
             else
-                itemsGrid.DataSource = AppInfo.ConexaoLocal.Factory.OpenSession()
+                using (ISession sessao = AppInfo.ConexaoLocal.Factory.OpenSession())
+                    itemsGrid.DataSource = sessao
                                                 .CreateCriteria<Produto>()
                                                 .Add(Restrictions.Like(StringTable.LookupName(6786),
                                                     labelControl.Text.Replace(StringTable.LookupName(36817), StringTable.LookupName(1552)),

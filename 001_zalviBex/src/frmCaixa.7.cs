@@ -31,14 +31,16 @@ namespace zalviBex
         /// emissor; depois status Finalizada e a venda salva (flush grava na hora), com o troco,
         /// e os pagamentos na bobina da tela. Imprime os
         /// comprovantes do TEF quando pedido e o comprovante da venda a prazo. False, com a venda
-        /// aberta e os pagamentos nela, quando o emissor recusa um passo.
+        /// aberta e os pagamentos nela, quando um pagamento não se registra ou o emissor recusa
+        /// um passo.
         /// </summary>
         public bool FinalizarVenda(List<VendaPag> pagamentos, bool imprimirComprovanteTEF, bool flush)
         {
             AssignSaleDetails();
 
             foreach (VendaPag pagamento in GroupPaymentsByType(pagamentos))
-                AddPayment(pagamento);
+                if (!AddPayment(pagamento))
+                    return false;
 
             Venda.ValorPago = SumPaymentsByType(pagamentos);
 

@@ -209,10 +209,12 @@ namespace zalviBex
             // The issuer is created once for the life of the form.
             if (emissor != null) return;
 
-            // Dev mode takes precedence over the configured environment.
+            // Dev mode takes precedence over the configured environment; with no fiscal mode
+            // chosen, the test emitter is used as well.
             if(AppInfo.DevMode) emissor = new EmissorTestes();
             else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF) emissor = new EmissorECF();
             else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.NFCE) emissor = new EmissorNFCe();
+            else emissor = new EmissorTestes();
 
             bool b = emissor.InicializarEquipamento();
         }

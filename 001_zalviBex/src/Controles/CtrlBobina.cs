@@ -62,6 +62,8 @@ namespace zalviBex.Controles
                 L.RightToLeft = RightToLeft.No;
             else
                 L.RightToLeft = RightToLeft.Yes;
+            if (Alinhamento != "")
+                L.TextAlign = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), Alinhamento);
             L.Font = FlowPanel.Font;
             // Every label of an item row is named from its sequence, because CancelarItem finds
             // the row's labels by this name. Payment labels pass 0, so they share the name of an
@@ -96,6 +98,9 @@ namespace zalviBex.Controles
         /// </summary>
         public void Limpar()
         {
+            // Disposing the rows frees their handles; Clear alone would only detach them.
+            foreach (Control linha in FlowPanel.Controls.Cast<Control>().ToList())
+                linha.Dispose();
             FlowPanel.Controls.Clear();
 
         }

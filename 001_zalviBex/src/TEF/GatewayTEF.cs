@@ -21,9 +21,9 @@ namespace zalviBex.TEF
         private static ACBrTEFD pinpad;
         private static decimal ValorMaximoTroco;
         /// <summary>
-        /// Starts true and is only set to false in this class, so once a payment is confirmed or a
-        /// receipt printed, later state queries in non-ECF mode report the printer as in a
-        /// non-fiscal document.
+        /// True at each new card payment; set to false once a payment is confirmed or a receipt
+        /// printed, so state queries in non-ECF mode then report the printer as in a non-fiscal
+        /// document.
         /// </summary>
         private static bool mensagemEmViasCNF = true;
         private ACBrECF cksatECF = null;
@@ -340,6 +340,7 @@ namespace zalviBex.TEF
         public bool EfetuarPagamento(Modelos.Titulo titulo, decimal valorPagamento)
         {
             pinpad.GPAtual = titulo.GerenciadorTEF;
+            mensagemEmViasCNF = true;
             bool pagamentoOK = true;
             pagamentoOK = pinpad.CRT(valorPagamento, titulo.DescricaoECF, "", 0);
             // Without a new response, TransacaoTef keeps the one from an earlier payment.

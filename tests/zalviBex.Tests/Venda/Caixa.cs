@@ -231,6 +231,34 @@ namespace zalviBex.Tests.Vendas
             });
         }
 
+        #region Bobina da tela
+
+        /// <summary>
+        /// Sells 1 x 25.00 and pays it in cash through F5 (finished as Pagar does); the payment's
+        /// row shown on the screen's receipt roll, and whether it was disposed when the screen
+        /// cleared the roll for the next sale.
+        /// </summary>
+        public string LinhasDaBobinaAposPagar()
+        {
+            return NaTela(false, () =>
+            {
+                Vender("1*1");
+                var linhas = new List<Control>();
+                dialogos.Resposta = DialogResult.OK;
+                Conduzir(f =>
+                {
+                    Pagamento(f, "1=25");
+                    if (caixa.FinalizarVenda((List<VendaPag>)Campo(f, "parcelas"), true, true))
+                        f.DialogResult = DialogResult.OK;
+                    linhas.AddRange(((Control)Campo(Campo(caixa, "receiptRollControl"), "FlowPanel")).Controls.Cast<Control>());
+                }, typeof(frmFechamentoVenda));
+                Tecla(caixa, Keys.F5);
+                return linhas.Count + " " + linhas.Count(l => l.IsDisposed);
+            });
+        }
+
+        #endregion
+
         #region Preparação
 
         private string NaTela(bool servidor, Func<string> trabalho)

@@ -40,6 +40,17 @@ namespace zalviBex.Tests.Vendas
                 Executar(c => c.PesquisarProduto("feij")));
         }
 
+        /// <summary>Release mode with no fiscal mode chosen: the register still opens, with the test emitter.</summary>
+        [Fact]
+        public void SemModoFiscalForaDoDesenvolvimentoOCaixaAbreEVende()
+        {
+            using (var pasta = new PastaPrograma())
+            {
+                pasta.Alterar("OpcoesCaixa.Config", "DEV-MODE", "R");
+                Assert.Equal("Aberto op - 0.00 pago 0.00 troco 0.00 | FEIJAO 1KG 1 x 8.50 = 8.50 | ", pasta.Iniciar<Caixa>().VenderCodigo("2"));
+            }
+        }
+
         [Fact]
         public void CancelarItemGravaOItemCanceladoETiraDoTotal()
         {
@@ -63,6 +74,13 @@ namespace zalviBex.Tests.Vendas
         public void DescontoOuAcrescimoAteOMaximoDoOperadorOuLiberado(string percentual, bool liberar, bool acrescimo, string esperado)
         {
             Assert.Equal(esperado, Executar(c => c.Desconto(percentual, liberar, acrescimo)));
+        }
+
+        /// <summary>The roll's rows are disposed, not only detached, when the paid sale leaves the screen.</summary>
+        [Fact]
+        public void BobinaLimpaAposOPagamentoLiberaSuasLinhas()
+        {
+            Assert.Equal("1 1", Executar(c => c.LinhasDaBobinaAposPagar()));
         }
 
         [Fact]
