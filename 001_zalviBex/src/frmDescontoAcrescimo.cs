@@ -35,10 +35,12 @@ namespace zalviBex
         }
 
         /// <summary>
-        /// This handler runs on Shown and shows the base total before anything is typed.
+        /// This handler runs on Shown and shows the starting type and the base total before
+        /// anything is typed.
         /// </summary>
         private void cmdAcrescimo_Click(object sender, EventArgs e)
         {
+            this.ValorPorPorcentagem();
             Label label = this.label12;
             decimal num = this.TotalSemAcrescimoDesconto();
             label.Text = num.ToString("C2");

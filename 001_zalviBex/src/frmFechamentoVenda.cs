@@ -83,10 +83,12 @@ namespace zalviBex
             CarregarLayout();
 
             // Builds the legend of payment titles allowed at this till, ordered by CodigoPDV.
-            var listaTitulo = AppInfo.ConexaoLocal.Factory.OpenSession().QueryOver<Titulo>()
+            var sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
+            var listaTitulo = sessao.QueryOver<Titulo>()
                 .Where(m => m.PermitirPDV)
                 .OrderBy(m => m.CodigoPDV).Asc
                 .List();
+            sessao.Dispose();
 
             lblTitulos.Text = "";
 
@@ -230,9 +232,11 @@ namespace zalviBex
             if (String.IsNullOrEmpty(label1.Text))
                 return null;
 
-            var titulo = AppInfo.ConexaoLocal.Factory.OpenSession().QueryOver<Titulo>()
+            var sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
+            var titulo = sessao.QueryOver<Titulo>()
                 .Where(m => m.CodigoPDV == (label1.Text))
                 .SingleOrDefault();
+            sessao.Dispose();
 
             if (titulo == null)
                 MessageBox.Show(StringTable.LookupName(9014));
@@ -255,29 +259,29 @@ namespace zalviBex
                 // Store credit needs a customer, and the picker opens only when the sale has none.
                 if (venda.Cliente == null)
                 {
-                    var frmCliente = new frmClientes();
-                    if (frmCliente.ShowDialog() == DialogResult.OK && frmCliente.ClienteSelecionado != null)
-                        venda.Cliente = frmCliente.ClienteSelecionado;
-                    else
-                    {
-                        MessageBox.Show(StringTable.LookupName(9083), StringTable.LookupName(1329), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        return false;
-                    }
+                    using (var frmCliente = new frmClientes())
+                        if (frmCliente.ShowDialog() == DialogResult.OK && frmCliente.ClienteSelecionado != null)
+                            venda.Cliente = frmCliente.ClienteSelecionado;
+                        else
+                        {
+                            MessageBox.Show(StringTable.LookupName(9083), StringTable.LookupName(1329), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return false;
+                        }
                 }
 
-                var frmParcelas = new frmPrazo(parcelas);
-                if (frmParcelas.ShowDialog() == DialogResult.OK)
-                {
-                    // Only instalments due after today are recorded.
-                    foreach (var parcela in frmParcelas.ListaParcelas.Where(m => m.DataVencimento > DateTime.Today))
+                using (var frmParcelas = new frmPrazo(parcelas))
+                    if (frmParcelas.ShowDialog() == DialogResult.OK)
                     {
-                        parcela.Titulo = titulo;
-                        parcelas.Add(parcela);
-                        ctrlBobina.EfetuarPag(parcela);
+                        // Only instalments due after today are recorded.
+                        foreach (var parcela in frmParcelas.ListaParcelas.Where(m => m.DataVencimento > DateTime.Today))
+                        {
+                            parcela.Titulo = titulo;
+                            parcelas.Add(parcela);
+                            ctrlBobina.EfetuarPag(parcela);
+                        }
                     }
-                }
-                else
-                    return false;
+                    else
+                        return false;
             }
 
             return true;
@@ -290,6 +294,7 @@ namespace zalviBex
             {
                 var frmDescAcresBandChange = new frmDescontoAcrescimo();
                 var resultado = frmDescAcresBandChange.ShowDialog();
+                frmDescAcresBandChange.Dispose();
                 AtualizarValores();
                 AtualizarBobina();
             }

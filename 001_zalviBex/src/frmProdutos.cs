@@ -30,6 +30,7 @@ namespace zalviBex
         private System.Windows.Forms.Label txtFiltrar;
 
         public zalviBex.Modelos.Produto Produto = null;
+        private ISession sessao;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -90,7 +91,10 @@ namespace zalviBex
 
         public void BuscarProdutos()
         {
-            ISession sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
+            // The last search's session stays open while its rows are shown (a row's unit loads
+            // on focus) and closes with the next search or the form.
+            if (sessao != null) sessao.Dispose();
+            sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
             ICriteria criterio = sessao.CreateCriteria<Modelos.Produto>();
             int ID;
 
@@ -233,6 +237,7 @@ namespace zalviBex
             {
                 components.Dispose();
             }
+            if (disposing && (sessao != null)) sessao.Dispose();
             base.Dispose(disposing);
         }
 

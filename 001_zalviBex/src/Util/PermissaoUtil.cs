@@ -32,6 +32,7 @@ namespace zalviBex.Util
             }
             frmPermissaoAcesso f = new frmPermissaoAcesso(rotina, mensagem, infoAdicional);
             DialogResult r = f.ShowDialog();
+            f.Dispose();
             if (r == DialogResult.OK)
             {
                 RetornoPermissao retorno = new RetornoPermissao();
