@@ -59,18 +59,19 @@ namespace zalviBex
 
 				AppInfo.ConexaoLocal.Sessao.Save(Movimento);
 
-				AppInfo.Movimento = Movimento;
-
-				// An ID of zero or less is read as a shift already being open, and the application
-				// exits.
+				// An ID of zero or less is read as a shift already being open; the shift is rolled
+				// back and the application exits.
 				if (!(Movimento.Id > 0))
 				{
+					Transacao.Rollback();
 					XtraMessageBox.Show("Não é possível iniciar um novo movimento, pois há um movimento aberto!");
 
 					Application.Exit();
 
 					return;
 				}
+
+				AppInfo.Movimento = Movimento;
 
 				// The printer call runs before Commit, so a printer exception reaches the catch
 				// and rolls back the shift record.

@@ -66,7 +66,7 @@ namespace zalviBex
         this.btnNFe.LookAndFeel.UseDefaultLookAndFeel = false;
         this.btnNFe.LookAndFeel.UseWindowsXPTheme = true;
         this.btnNFe.Name = "btnNFe";
-        this.btnNFe.Size = new System.Drawing.Size(103, 104);
+        this.btnNFe.Size = new System.Drawing.Size(103, 44);
         this.btnNFe.TabIndex = 3;
         this.btnNFe.Text = "F7 Nfe";
         this.btnNFe.TextLocation = DevExpress.XtraEditors.Locations.Top;
@@ -213,7 +213,7 @@ namespace zalviBex
         this.btnSuprimento.LookAndFeel.UseDefaultLookAndFeel = false;
         this.btnSuprimento.LookAndFeel.UseWindowsXPTheme = true;
         this.btnSuprimento.Name = "btnSuprimento";
-        this.btnSuprimento.Size = new System.Drawing.Size(93, 54);
+        this.btnSuprimento.Size = new System.Drawing.Size(93, 44);
         this.btnSuprimento.TabIndex = 1;
         this.btnSuprimento.Text = "F6 Suprimento";
         this.btnSuprimento.TextLocation = DevExpress.XtraEditors.Locations.Top;

@@ -42,20 +42,22 @@ namespace zalviBex
                 )
                 {
                     string numeroSerie;
+                    Decimal grandeTotal;
                     Cursor.Current = Cursors.WaitCursor;
-                    ACBrECF ecf = new ACBrECF();
-
-                    // If the combo text is not a ModeloECF name, Enum.Parse throws and the catch
-                    // shows the message.
-                    ecf.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), ModelCombo.Text);
-                    ecf.Device.Porta = ParameterCombo.Text;
-                    ecf.Device.TimeOut = 3;
-                    // Non-numeric speed text throws here, before the port is opened.
-                    ecf.Device.Baud = Convert.ToInt32(SerialCombo.Text);
-                    ecf.Ativar();
-                    numeroSerie = ecf.NumSerie;
-                    Decimal grandeTotal = ecf.GrandeTotal;
-                    ecf.Desativar();
+                    using (ACBrECF ecf = new ACBrECF())
+                    {
+                        // If the combo text is not a ModeloECF name, Enum.Parse throws and the catch
+                        // shows the message.
+                        ecf.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), ModelCombo.Text);
+                        ecf.Device.Porta = ParameterCombo.Text;
+                        ecf.Device.TimeOut = 3;
+                        // Non-numeric speed text throws here, before the port is opened.
+                        ecf.Device.Baud = Convert.ToInt32(SerialCombo.Text);
+                        ecf.Ativar();
+                        numeroSerie = ecf.NumSerie;
+                        grandeTotal = ecf.GrandeTotal;
+                        ecf.Desativar();
+                    }
                     Cursor.Current = Cursors.Default;
                     AACECF acbecf = null;
                     List<AACECF> lstacf = acbrAac.IdentPAF.ECFsAutorizados.ToList();

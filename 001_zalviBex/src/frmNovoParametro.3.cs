@@ -55,9 +55,15 @@ namespace zalviBex
         {
             ISession conexao = AppInfo.ConexaoLocal.Factory.OpenSession();
             // AppInfo.Configuracao is replaced only after Salvar returns. An exception there
-            // leaves the previous record in place and skips Close.
-            pAFParametrosDAO.Salvar(conexao, ((Configuracao) ConfigBindingSource.Current));
-            conexao.Close();
+            // leaves the previous record in place; the session is closed either way.
+            try
+            {
+                pAFParametrosDAO.Salvar(conexao, ((Configuracao) ConfigBindingSource.Current));
+            }
+            finally
+            {
+                conexao.Close();
+            }
             AppInfo.Configuracao = (Configuracao) ConfigBindingSource.Current;
         }
 

@@ -36,6 +36,7 @@ namespace zalviBex
                 "da quantidade de informações pendentes de sincronização, aguarde...", "zalviBex"
                 , MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
+                bool sincronizado = true;
                 foreach (CheckedListBoxItem Item in clbOpcoes.CheckedItems)
                 {
                     Text = "Sincronizando " + Item;
@@ -47,13 +48,16 @@ namespace zalviBex
                     {
                         case "DadosBasicosController":
                             DadosBasicosController dados = new DadosBasicosController(null, null);
-                            dados.ExportarDadosBasicos();
+                            sincronizado &= dados.ExportarDadosBasicos();
                             break;
 
                         default:
                             break;
                     }
                 }
+                // A failed export has already shown its own message.
+                if (!sincronizado)
+                    return;
                 DialogResult Resultado = MessageBox.Show("Sincronização encerrada com sucesso..." + Environment.NewLine +
                     "Deseja conferir o log de registro da sincronizaçao(s)?", "zalviBex", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             }
@@ -113,6 +117,7 @@ namespace zalviBex
                 }
                 finally
                 {
+                    Db.Dispose();
                     Close();
                 }
             }

@@ -26,7 +26,7 @@ namespace zalviBex.Controllers
             this.servidor = servidor ?? AppInfo.ConexaoServidor;
         }
 
-        public void ExportarDadosBasicos()
+        public bool ExportarDadosBasicos()
         {
             try
             {
@@ -36,14 +36,21 @@ namespace zalviBex.Controllers
             {
                 AppInfo.Log.Error("Erro ao enviar os movimentos: " + ex);
                 MessageBox.Show("Não foi possível enviar os movimentos ao servidor.\r\n" + (ex.InnerException ?? ex).Message, "zalviBex");
-                return;
+                return false;
             }
 
+            bool sincronizado = true;
             foreach (Venda venda in Venda.CarregarVendasPendentes())
-                SincronizacaoUtil.SincronizarVenda(venda);
+                sincronizado &= SincronizacaoUtil.SincronizarVenda(venda);
+            if (!sincronizado)
+                MessageBox.Show("Não foi possível enviar todas as vendas ao servidor. Veja o log do caixa.", "zalviBex");
 
             if (!SincronizacaoUtil.SincronizarDados())
+            {
                 MessageBox.Show("Não foi possível receber os dados do servidor. Veja o log do caixa.", "zalviBex");
+                sincronizado = false;
+            }
+            return sincronizado;
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace zalviBex.Util
             }
         }
 
-        public static void SincronizarVenda(Venda venda)
+        public static bool SincronizarVenda(Venda venda)
         {
             try
             {
@@ -192,6 +192,7 @@ namespace zalviBex.Util
 
                     AppInfo.Log.Debug("Commitar Transacao Local");
                     conexaoLocal.Flush();
+                    return true;
                 }
                 catch(Exception ex)
                 {
@@ -200,8 +201,7 @@ namespace zalviBex.Util
                     if (transacao.IsActive)
                         transacao.Rollback();
 
-                    // Errors are only logged. The caller gets no sign that the sale failed to
-                    // sync.
+                    // Errors are only logged; the caller gets false.
                     AppInfo.Log.Error("Erro Mysql: " + (ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString()));
                 }
             }
@@ -209,6 +209,7 @@ namespace zalviBex.Util
             {
                 AppInfo.Log.Error("Erro: " + (ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString()));
             }
+            return false;
         }
 
         public static void SincronizarConfiguracao(NHibernate.ISession conexaoServidor = null)
@@ -316,7 +317,7 @@ namespace zalviBex.Util
 
                 // When the error text contains this marker, the local connection is reopened and
                 // the whole method runs again with the same server session. Any other error is
-                // shown to the operator and is not rethrown.
+                // shown to the operator and rethrown, so the calling sync fails.
                 if (message.IndexOf("00004097F39009F6AF3766EF43B167E45D78") > -1)
                 {
                     AppInfo.AbrirConexaoLocal();
@@ -326,6 +327,7 @@ namespace zalviBex.Util
                 {
                     // Exibir mensagem de erro
                     MessageBox.Show(Mensagens.ErroSincronizarConfiguracao + " " + Mensagens.ConverterParaDbProduçao + ((ex.InnerException != null) ? ex.InnerException.Message : ex.Message));
+                    throw;
                 }
             }
         }

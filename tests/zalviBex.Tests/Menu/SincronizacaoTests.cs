@@ -48,5 +48,22 @@ namespace zalviBex.Tests.Menu
                 Assert.Equal(esperado, caixa.NoServidorMovimento());
             }
         }
+
+        [Fact]
+        public void MovimentoQueNaoSobeNaoEAnunciadoComoSucesso()
+        {
+            using (var pasta = new PastaPrograma())
+            {
+                pasta.CentroDeDados();
+                var caixa = pasta.Iniciar<Caixa>();
+                // The first operator seeded locally: the server has no such user for the shift.
+                caixa.Abrir("caixa", "0");
+
+                caixa.Sincronizar();
+
+                Assert.Contains(caixa.Vistos, v => v.Contains("Não foi possível enviar os movimentos ao servidor."));
+                Assert.DoesNotContain(caixa.Vistos, v => v.Contains("Sincronização encerrada com sucesso"));
+            }
+        }
     }
 }
