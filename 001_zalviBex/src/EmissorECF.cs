@@ -609,6 +609,9 @@ namespace zalviBex
         /// </summary>
         public bool ImprimirVendaPrazo()
         {
+            if (_ECF == null)
+                return true;
+
             // Opening the report fires the Suprimento R06 record. The slip prints the header, then
             // one block per payment, each starting with the separator line.
             _ECF.AbreRelatorioGerencial(0);

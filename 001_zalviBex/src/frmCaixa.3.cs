@@ -151,8 +151,8 @@ namespace zalviBex
 			venda.Cliente = cliente;
 			Venda = venda;
 			// With an ECF, the printer's clock replaces the local date and time so the sale
-			// matches the fiscal printer.
-			if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF)
+			// matches the fiscal printer. With no printer the local clock stays.
+			if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF && (Emissor as EmissorECF)?.ECF != null)
 			{
 				DateTime value = (Emissor as EmissorECF).ECF.DataHora;
 				Venda.Data = value.Date;

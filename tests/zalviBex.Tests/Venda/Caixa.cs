@@ -28,8 +28,12 @@ namespace zalviBex.Tests.Vendas
         private Dialogos dialogos;
         private frmCaixa caixa;
         private Correntista cliente;
+        private Exception erroNoDialogo;
 
         private static ISession Sessao => AppInfo.ConexaoLocal.Sessao;
+
+        /// <summary>The terminal is PAF-ECF with no printer chosen when the register screen is created.</summary>
+        public bool EcfSemImpressora { get; set; }
 
         /// <summary>Sells what is typed on the register ("3*2") and presses Enter.</summary>
         public string VenderPorTeclas(string teclas)
@@ -271,6 +275,8 @@ namespace zalviBex.Tests.Vendas
                 {
                     Preparar(servidor);
                     resultado = trabalho();
+                    if (erroNoDialogo != null)
+                        throw erroNoDialogo;
                 }
                 catch (Exception ex)
                 {
@@ -324,6 +330,11 @@ namespace zalviBex.Tests.Vendas
             if (servidor)
                 PrepararServidor();
 
+            if (EcfSemImpressora)
+            {
+                AppInfo.Configuracao.ModoTrabalhoFiscal = ModoTrabalhoFiscalEnum.PAFECF;
+                AppInfo.Configuracao.ModeloImpressora = ModeloImpressoraEnum.Nenhum;
+            }
             dialogos = new Dialogos();
             caixa = new frmCaixa();
         }
@@ -373,7 +384,8 @@ namespace zalviBex.Tests.Vendas
         /// <summary>
         /// Drives the modal forms of the given types with trabalho from the form's own message
         /// loop, outside the answering timer's tick (so the dialogs it opens in turn are answered
-        /// too), then answers the form if it is still open.
+        /// too), then answers the form if it is still open. An exception there closes the form and
+        /// fails the call.
         /// </summary>
         private void Conduzir(Action<Form> trabalho, params Type[] tipos)
         {
@@ -385,7 +397,8 @@ namespace zalviBex.Tests.Vendas
                 f.BeginInvoke(new Action(() =>
                 {
                     dialogos.Resposta = resposta;
-                    trabalho(f);
+                    try { trabalho(f); }
+                    catch (Exception ex) { erroNoDialogo = ex; f.DialogResult = DialogResult.Abort; }
                     if (f.Visible && f.DialogResult == DialogResult.None)
                         f.DialogResult = resposta;
                 }));

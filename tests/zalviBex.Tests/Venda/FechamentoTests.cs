@@ -64,6 +64,20 @@ namespace zalviBex.Tests.Vendas
                 Assert.Equal(esperado, pasta.Iniciar<Caixa>().VenderAPrazo(false, false, entrada));
         }
 
+        /// <summary>Release mode, PAF-ECF with no printer chosen: the register opens and finishes the credit sale without a coupon.</summary>
+        [Fact]
+        public void EcfSemImpressoraVendeAPrazoSemCupom()
+        {
+            using (var pasta = new PastaPrograma())
+            {
+                pasta.Alterar("OpcoesCaixa.Config", "DEV-MODE", "R");
+                Caixa caixa = pasta.Iniciar<Caixa>();
+                caixa.EcfSemImpressora = true;
+                Assert.Equal("CREDIARIO 33.33 pago 33.33 troco 0.00 dia 30; CREDIARIO 33.33 pago 33.33 troco 0.00 dia 60; CREDIARIO 33.34 pago 33.34 troco 0.00 dia 90 / OK",
+                    caixa.VenderAPrazo(false, false, null));
+            }
+        }
+
         /// <summary>
         /// Needs the MariaDB server (data-center mode): the customer's balance there is 50.00,
         /// below the 100.00 asked, so the sale goes on only when a releaser logs in.
