@@ -1,4 +1,4 @@
-/* Stand-in for Cybevia.NFe.dll, the native NF-e engine behind SuperNF.NFe (002_SuperNF/src/SuperNF/NFe.cs),
+/* Stand-in for Cybevia.NFe.dll, the native NF-e engine behind SuperNF.NFe (SuperNF/src/SuperNF/NFe.cs),
    and for the tax authority's NF-e web services it talks to.
    Engine: keeps the sections it is given, builds the NF-e XML with its 44-digit access key and mod-11 check
    digit, signs it without a certificate (a digest of infNFe, no signature value), and answers each call in

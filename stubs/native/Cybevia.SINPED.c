@@ -1,5 +1,5 @@
 /* Stand-in for Cybevia.SINPED.dll, the native SPED Fiscal (EFD ICMS/IPI) and SINTEGRA writer that
-   003_CybeviaSINPEDInterop (class Cybevia.SINPED.Interop.SINPED) calls.
+   Cybevia.SINPED.Interop (class Cybevia.SINPED.Interop.SINPED) calls.
    - SINPED_Inicializar clears everything buffered.
    - Each FIS_* call buffers one record in the pipe-delimited EFD layout (|REG|field|...|, CR LF);
      FIS_Gerar adds the block closers (x990) and block 9 (9001, 9900 per record type, 9990, 9999)

@@ -1,5 +1,5 @@
 /* Stand-in for SSNFSe, the native NFS-e library behind SuperNF.Classes.NFSe.Enviar
-   (002_SuperNF/src/SuperNF/Classes/NFSe.cs), and for the city's NFS-e web service.
+   (SuperNF/src/SuperNF/Classes/NFSe.cs), and for the city's NFS-e web service.
    The library keeps the steps it is given and builds the RPS XML from them. The service is a plain stand-in:
    it refuses an RPS with a message (GetUltimoErro) for a mistake it can see, or accepts it, numbers the
    NFS-e and writes the RPS with its answer to $TMPDIR/NFSe-<CNPJ>-<RPS number>.xml. */
