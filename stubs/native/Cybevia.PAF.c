@@ -1,4 +1,4 @@
-/* Stand-in for the native PAF-ECF record writer Cybevia.PAF.dll (called from 001 PAF.cs).
+/* Stand-in for the native PAF-ECF record writer Cybevia.PAF.dll (called from zalviBex/src/PAF.cs).
  *
  * Each record call formats one fixed-width PAF-ECF register and buffers it; ExportarTXT(path)
  * writes the buffered U1, A2, P2, E2, E3, D2, D3, R01..R07 registers to path grouped in that
