@@ -49,7 +49,7 @@
 #include <ctype.h>
 
 typedef const char *S;
-typedef struct { unsigned short reservado; unsigned char escala, sinal; unsigned int hi32; unsigned long long lo64; } CY;
+typedef struct { unsigned short reservado; unsigned char escala, sinal; unsigned int hi32; unsigned long long lo64; } DECIMAL;
 
 static const char *ORDEM[] = { "U1", "A2", "P2", "E2", "E3", "D2", "D3", "R01", "R02", "R03", "R04", "R05", "R06", "R07", "N3" };
 typedef struct { int tipo, seq; char *linha; } Registro;
@@ -98,7 +98,7 @@ static void N(S s, int w)
 static void I(long long v, int w) { char t[32]; snprintf(t, sizeof t, "%lld", v < 0 ? -v : v); N(t, w); }
 
 /* Valor absoluto com dec casas implícitas, arredondado. */
-static void V(CY v, int w, int dec)
+static void V(DECIMAL v, int w, int dec)
 {
     unsigned __int128 m = ((unsigned __int128)v.hi32 << 64) | v.lo64, div = 1;
     char t[48];
@@ -192,19 +192,19 @@ S U1(S CNPJ, S IE, S IM, S RazaoSocial, S UF)
     return guarda();
 }
 
-S A2(S tipoDocumento, S meioPagamento, S data, unsigned char registroValido, CY valor)
+S A2(S tipoDocumento, S meioPagamento, S data, unsigned char registroValido, DECIMAL valor)
 {
     inicio("A2"); D(data); A(meioPagamento, 25); A(tipoDocumento, 1); V(valor, 12, 2);
     return guarda();
 }
 
-S P2(S codigo, S descricao, S IAT, S IPPT, S sitTrib, S unidade, CY valorUnit, CY aliquota, unsigned char registroValido)
+S P2(S codigo, S descricao, S IAT, S IPPT, S sitTrib, S unidade, DECIMAL valorUnit, DECIMAL aliquota, unsigned char registroValido)
 {
     inicio("P2"); N(cnpj, 14); A(codigo, 14); A(descricao, 50); A(unidade, 6); A(IAT, 1); A(IPPT, 1); A(sitTrib, 1); V(aliquota, 4, 2); V(valorUnit, 12, 2);
     return guarda();
 }
 
-S E2(S codigo, S descricao, S unidade, CY quantidade, unsigned char registroValido)
+S E2(S codigo, S descricao, S unidade, DECIMAL quantidade, unsigned char registroValido)
 {
     inicio("E2"); N(cnpj, 14); A(codigo, 14); A(descricao, 50); A(unidade, 6); A(quantidade.sinal ? "-" : "+", 1); V(quantidade, 9, 3);
     return guarda();
@@ -217,7 +217,7 @@ S E3(S MARCA_ECF, S MODELO_ECF, S NUM_FAB, S MF_ADICIONAL, S DT_EST, S HR_EST, S
 }
 
 S D2(S numFab, S mfAdicional, S tipoEcf, S marcaEcf, S modeloEcf, S cooDav, S numDav, S dtDav, S titDav, S cooDfv, S numeroEcf,
-     S nomeCliente, S cpfCnpj, unsigned char registroValido, CY vltDav)
+     S nomeCliente, S cpfCnpj, unsigned char registroValido, DECIMAL vltDav)
 {
     copia(dav, numDav, sizeof dav);
     inicio("D2"); N(cnpj, 14); A(numFab, 20); A(mfAdicional, 1); A(tipoEcf, 7); A(marcaEcf, 20); A(modeloEcf, 20); N(cooDav, 9); A(numDav, 13);
@@ -225,8 +225,8 @@ S D2(S numFab, S mfAdicional, S tipoEcf, S marcaEcf, S modeloEcf, S cooDav, S nu
     return guarda();
 }
 
-S D3(S dtInclusao, S numItem, S codItem, S descItem, S uniItem, S sitTrib, S indCanc, CY qtdeItem, CY vlUnit, CY vlDescto, CY vlAcres,
-     CY vlTotal, CY aliq, unsigned char registroValido)
+S D3(S dtInclusao, S numItem, S codItem, S descItem, S uniItem, S sitTrib, S indCanc, DECIMAL qtdeItem, DECIMAL vlUnit, DECIMAL vlDescto, DECIMAL vlAcres,
+     DECIMAL vlTotal, DECIMAL aliq, unsigned char registroValido)
 {
     inicio("D3"); A(dav, 13); D(dtInclusao); N(numItem, 3); A(codItem, 14); A(descItem, 100); V(qtdeItem, 7, 2); A(uniItem, 3); V(vlUnit, 8, 2);
     V(vlDescto, 8, 2); V(vlAcres, 8, 2); V(vlTotal, 14, 2); A(sitTrib, 1); V(aliq, 4, 2); A(indCanc, 1); I(2, 1); I(2, 1);
@@ -244,21 +244,21 @@ S R01(S numFab, S mfAdicional, S tipoEcf, S marcaEcf, S modeloEcf, S versaoSb, S
     return guarda();
 }
 
-S R02(S COO, S CRO, S CRZ, S DT_EMI, S DT_MOV, S HR_EMI, S NUM_USU, S PAR_ECF, CY VL_VBD, unsigned char RegistroValido)
+S R02(S COO, S CRO, S CRZ, S DT_EMI, S DT_MOV, S HR_EMI, S NUM_USU, S PAR_ECF, DECIMAL VL_VBD, unsigned char RegistroValido)
 {
     copia(crz, CRZ, sizeof crz); copia(usu, NUM_USU, sizeof usu);
     inicio("R02"); ecf(); N(NUM_USU, 2); N(CRZ, 6); N(COO, 9); N(CRO, 6); D(DT_MOV); D(DT_EMI); H(HR_EMI); V(VL_VBD, 14, 2); A(PAR_ECF, 1);
     return guarda();
 }
 
-S R03(S TOT_PARCIAL, CY VL_ACUM, unsigned char RegistroValido)
+S R03(S TOT_PARCIAL, DECIMAL VL_ACUM, unsigned char RegistroValido)
 {
     inicio("R03"); ecf(); N(usu, 2); N(crz, 6); A(TOT_PARCIAL, 7); V(VL_ACUM, 13, 2);
     return guarda();
 }
 
-S R04(S CANC, S CNPJ_CPF, S DT_INI, S NOME_CLI, S ORDEM_DA, S TP_ACRES, S TP_DESCTO, int COO, int NUM_CONT, int NUM_USU, CY SUB_ACRES,
-      CY SUB_DESCTO, CY SUB_DOCTO, CY VL_CA, CY VL_TOT, unsigned char RegistroValido)
+S R04(S CANC, S CNPJ_CPF, S DT_INI, S NOME_CLI, S ORDEM_DA, S TP_ACRES, S TP_DESCTO, int COO, int NUM_CONT, int NUM_USU, DECIMAL SUB_ACRES,
+      DECIMAL SUB_DESCTO, DECIMAL SUB_DOCTO, DECIMAL VL_CA, DECIMAL VL_TOT, unsigned char RegistroValido)
 {
     snprintf(coo, sizeof coo, "%d", COO); snprintf(ccf, sizeof ccf, "%d", NUM_CONT); snprintf(usu, sizeof usu, "%d", NUM_USU);
     inicio("R04"); ecf(); I(NUM_USU, 2); I(NUM_CONT, 9); I(COO, 9); D(DT_INI); V(SUB_DOCTO, 14, 2); V(SUB_DESCTO, 13, 2); A(TP_DESCTO, 1);
@@ -267,7 +267,7 @@ S R04(S CANC, S CNPJ_CPF, S DT_INI, S NOME_CLI, S ORDEM_DA, S TP_ACRES, S TP_DES
 }
 
 S R05(S COD_ITEM, S COD_TOT_PARC, S DESC_ITEM, S IAT, S IND_CANC, S IPPT, S UN_MED, int NUM_CONT, int NUM_ITEM, int QTDE_DECIMAL, int VL_DECIMAL,
-      CY ACRES_ITEM, CY DESCTO_ITEM, CY QTDE_CANC, CY QTDE_ITEM, CY VL_CANC, CY VL_CANC_ACRES, CY VL_TOT_ITEM, CY VL_UNIT, unsigned char REGISTRO_VALIDO)
+      DECIMAL ACRES_ITEM, DECIMAL DESCTO_ITEM, DECIMAL QTDE_CANC, DECIMAL QTDE_ITEM, DECIMAL VL_CANC, DECIMAL VL_CANC_ACRES, DECIMAL VL_TOT_ITEM, DECIMAL VL_UNIT, unsigned char REGISTRO_VALIDO)
 {
     inicio("R05"); ecf(); N(usu, 2); N(coo, 9);
     if (NUM_CONT) I(NUM_CONT, 9); else N(ccf, 9);
@@ -283,7 +283,7 @@ S R06(S DENOM, S DT_FIN, int CDC, int COO, int GNF, int GRG, int NUM_USU, unsign
     return guarda();
 }
 
-S R07(S IND_EST, S MP, int CCF, int GNF, CY VL_EST, CY VL_PAGTO, unsigned char REGISTRO_VALIDO)
+S R07(S IND_EST, S MP, int CCF, int GNF, DECIMAL VL_EST, DECIMAL VL_PAGTO, unsigned char REGISTRO_VALIDO)
 {
     inicio("R07"); ecf(); N(usu, 2); N(coo, 9);
     if (CCF) I(CCF, 9); else N(ccf, 9);
