@@ -11,7 +11,7 @@ namespace SuperNF.Classes
     public class NFeICMS : Interfaces.INFeICMS 
     {
 
-        #region INeICMS Members
+        #region INFeICMS Members
 
         /// <summary>
         /// A string, so any leading zeros in the code are kept.
