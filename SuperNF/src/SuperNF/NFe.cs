@@ -1400,11 +1400,11 @@ namespace SuperNF
                 var result = new DadosManifestacao();
                 if (spRetornoBiblioteca.Length > 8)
                 {
-                    DateTime dhRecebimento = DateTime.MinValue;
+                    DateTime dhEmi = DateTime.MinValue;
                     decimal vNF = 0;
-                    // Field 6 is parsed as a receipt date into dhEmi, and field 7 as the invoice
+                    // Field 6 is parsed as the issue date into dhEmi, and field 7 as the invoice
                     // value. Values that fail to parse are left at DateTime.MinValue and 0.
-                    DateTime.TryParse(spRetornoBiblioteca[6],out dhRecebimento);
+                    DateTime.TryParse(spRetornoBiblioteca[6],out dhEmi);
                     decimal.TryParse(spRetornoBiblioteca[7],out vNF);
 
                     result.chNFe = spRetornoBiblioteca[0];
@@ -1413,7 +1413,7 @@ namespace SuperNF
                     result.IE = spRetornoBiblioteca[3];
                     result.tpNF = spRetornoBiblioteca[4];
                     result.NSU = spRetornoBiblioteca[5];
-                    result.dhEmi = dhRecebimento;
+                    result.dhEmi = dhEmi;
                     result.vNF = vNF;
                     result.cSitNFe = spRetornoBiblioteca[8].ToString();
                     return result;
