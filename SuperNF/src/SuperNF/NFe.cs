@@ -1415,7 +1415,7 @@ namespace SuperNF
                     result.NSU = spRetornoBiblioteca[5];
                     result.dhEmi = dhEmi;
                     result.vNF = vNF;
-                    result.cSitNFe = spRetornoBiblioteca[8].ToString();
+                    result.cSitNFe = spRetornoBiblioteca[8];
                     return result;
                 }
                 return null;
