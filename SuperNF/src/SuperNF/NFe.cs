@@ -1190,8 +1190,7 @@ namespace SuperNF
 
                 IntPtr ptrRetorno = DLLAssinarXML(xmlNFe);
 
-                string xRetorno = Marshal.PtrToStringAuto(ptrRetorno);
-                return xRetorno;
+                return Marshal.PtrToStringAuto(ptrRetorno);
             }
             catch (Exception ex)
             {
@@ -1513,13 +1512,11 @@ namespace SuperNF
 
                 if (spRetornoBiblioteca.Length > 3)
                 { 
-                    var result = new NFeRetornoEvento() { 
+                    return new NFeRetornoEvento() { 
                         cStat = int.Parse(spRetornoBiblioteca[0]),
                         xMotivo = spRetornoBiblioteca[1],
                         UltimoNSU = spRetornoBiblioteca[2],
                         QuantidadeRegistros = int.Parse(spRetornoBiblioteca[3])};
-
-                    return result;
                 }
                 // This fallback and the catch use cStat 0, not the -1 used elsewhere for failure.
                 return new NFeRetornoEvento() {
