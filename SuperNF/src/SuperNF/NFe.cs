@@ -403,7 +403,7 @@ namespace SuperNF
 
         #endregion
 
-        #region METODOS PRIVADOS
+        #region CAMPOS PRIVADOS
 
         private bool gerouNFe = false;
         private List<INFeDet> listaDet = new List<INFeDet>();
