@@ -3,7 +3,7 @@ using SuperNF.Interfaces.NFSe;
 namespace SuperNF.Classes
 {
     /// <summary>
-    /// Enviar sets Status to -1 on failure. The receipt fields are never filled by the code shown.
+    /// Enviar sets Status to -1 on failure. The receipt fields are never filled by this library.
     /// </summary>
     public class NFSeRetorno : INFSeRetorno
     {
