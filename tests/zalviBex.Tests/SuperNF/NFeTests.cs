@@ -9,7 +9,7 @@ namespace zalviBex.Tests.NotasFiscais
     using Cybevia.NFe.Interop.Enums;
 
     /// <summary>
-    /// NF-e jobs of 002 over the native NF-e stand-in. The native engine holds one state per process, so every
+    /// NF-e jobs of SuperNF over the native NF-e stand-in. The native engine holds one state per process, so every
     /// test that reaches it belongs to the "NFe" collection and runs alone.
     /// </summary>
     [Collection("NFe")]
