@@ -246,7 +246,7 @@ int ICMSUFDest(double vBCUFDest, double pFCPUFDest, double pICMSUFDest, double p
 	}
 	return 1;
 }
-static int pc(const char *nm, int nItem, const char *CST, double vBC, double p, double v, double q, double vAliq)
+static int pisCofins(const char *nm, int nItem, const char *CST, double vBC, double p, double v, double q, double vAliq)
 {
 	item *t = achaItem(nItem); if (!t) return 0;
 	const char *c = z(CST), *g = in(" 01 02 ", c) ? "Aliq" : in(" 03 ", c) ? "Qtde" : in(" 04 05 06 07 08 09 ", c) ? "NT" : "Outr";
@@ -259,9 +259,9 @@ static int pc(const char *nm, int nItem, const char *CST, double vBC, double p, 
 	return 1;
 }
 int PIS(int nItem, const char *CST, double vBC, double pPIS, double vPIS, double qBCProd, double vAliqProd)
-{ return pc("PIS", nItem, CST, vBC, pPIS, vPIS, qBCProd, vAliqProd); }
+{ return pisCofins("PIS", nItem, CST, vBC, pPIS, vPIS, qBCProd, vAliqProd); }
 int COFINS(int nItem, const char *CST, double vBC, double pCOFINS, double vCOFINS, double qBCProd, double vAliqProd, double vBCProd)
-{ return pc("COFINS", nItem, CST, vBC, pCOFINS, vCOFINS, qBCProd, vAliqProd); }
+{ return pisCofins("COFINS", nItem, CST, vBC, pCOFINS, vCOFINS, qBCProd, vAliqProd); }
 
 int Fatura(const char *nFat, double vOrig, double vDesc, double vLiq)
 {
@@ -322,7 +322,7 @@ int Exporta(const char *ufEmbarque, const char *localEmbarque, const char *local
 }
 
 /* access key: cUF, AAMM, CNPJ, mod, serie, nNF, tpEmis, cNF and the mod-11 check digit */
-static void chv(void)
+static void gerarChave(void)
 {
 	char aamm[5], doc[16]; const char *d = ide.dh; time_t t = time(0);
 	if (isdigit((unsigned char)d[0]) && d[4] == '-') snprintf(aamm, 5, "%.2s%.2s", d + 2, d + 5);
@@ -350,7 +350,7 @@ static int montar(void)
 {
 	if (!ide.ok || !emOk) return erro("NF-e sem identificação ou sem emitente");
 	if (!nit) return erro("NF-e sem itens");
-	chv(); clr(&xml);
+	gerarChave(); clr(&xml);
 	sbf(&xml, "<NFe xmlns=\"http://www.portalfiscal.inf.br/nfe\"><infNFe versao=\"4.00\" Id=\"NFe%s\"><ide>%s%s%s<cDV>%c</cDV>%s</ide><emit>%s</emit>",
 		chave, T(ideA), T(ref), T(ideB), chave[43], T(ideC), T(emit));
 	if (deOk) sbf(&xml, "<dest>%s</dest>", T(dest));
@@ -413,7 +413,7 @@ const char *GetURL(const char *token)
 {
 	clr(&resp);
 	if (!ide.ok || ide.mod != 65) return T(resp);
-	if (!*chave) chv();
+	if (!*chave) gerarChave();
 	unsigned char h[20]; char l[8]; int i;
 	clr(&tmp); sbf(&tmp, "%s|2|%d|%d%s", chave, ide.tpAmb, atoi(idTok), *csc ? csc : z(token)); sha1((unsigned char *)T(tmp), tmp.n, h);
 	for (i = 0; uf[i] && i < 7; i++) l[i] = (char)tolower(uf[i]);
