@@ -403,7 +403,7 @@ namespace SuperNF
 
         #endregion
 
-        #region METODOS PRIVADOS
+        #region CAMPOS PRIVADOS
 
         private bool gerouNFe = false;
         private List<INFeDet> listaDet = new List<INFeDet>();
@@ -1190,8 +1190,7 @@ namespace SuperNF
 
                 IntPtr ptrRetorno = DLLAssinarXML(xmlNFe);
 
-                string xRetorno = Marshal.PtrToStringAuto(ptrRetorno);
-                return xRetorno;
+                return Marshal.PtrToStringAuto(ptrRetorno);
             }
             catch (Exception ex)
             {
@@ -1400,11 +1399,11 @@ namespace SuperNF
                 var result = new DadosManifestacao();
                 if (spRetornoBiblioteca.Length > 8)
                 {
-                    DateTime dhRecebimento = DateTime.MinValue;
+                    DateTime dhEmi = DateTime.MinValue;
                     decimal vNF = 0;
-                    // Field 6 is parsed as a receipt date into dhEmi, and field 7 as the invoice
+                    // Field 6 is parsed as the issue date into dhEmi, and field 7 as the invoice
                     // value. Values that fail to parse are left at DateTime.MinValue and 0.
-                    DateTime.TryParse(spRetornoBiblioteca[6],out dhRecebimento);
+                    DateTime.TryParse(spRetornoBiblioteca[6],out dhEmi);
                     decimal.TryParse(spRetornoBiblioteca[7],out vNF);
 
                     result.chNFe = spRetornoBiblioteca[0];
@@ -1413,9 +1412,9 @@ namespace SuperNF
                     result.IE = spRetornoBiblioteca[3];
                     result.tpNF = spRetornoBiblioteca[4];
                     result.NSU = spRetornoBiblioteca[5];
-                    result.dhEmi = dhRecebimento;
+                    result.dhEmi = dhEmi;
                     result.vNF = vNF;
-                    result.cSitNFe = spRetornoBiblioteca[8].ToString();
+                    result.cSitNFe = spRetornoBiblioteca[8];
                     return result;
                 }
                 return null;
@@ -1513,13 +1512,11 @@ namespace SuperNF
 
                 if (spRetornoBiblioteca.Length > 3)
                 { 
-                    var result = new NFeRetornoEvento() { 
+                    return new NFeRetornoEvento() { 
                         cStat = int.Parse(spRetornoBiblioteca[0]),
                         xMotivo = spRetornoBiblioteca[1],
                         UltimoNSU = spRetornoBiblioteca[2],
                         QuantidadeRegistros = int.Parse(spRetornoBiblioteca[3])};
-
-                    return result;
                 }
                 // This fallback and the catch use cStat 0, not the -1 used elsewhere for failure.
                 return new NFeRetornoEvento() {
