@@ -226,14 +226,14 @@ namespace Cybevia.SINPED.Interop.Classes.SPED
             // COD_VER goes through Util.CodVerToString; the other enums use their plain names.
             P.SINPED.Registro0000(Util.CodVerToString(reg.COD_VER), reg.COD_FIN.ToString(), reg.NOME, reg.CNPJ, reg.CPF, reg.UF, reg.IE, reg.COD_MUN, reg.IM, reg.SUFRAMA, reg.IND_PERFIL.ToString(), reg.IND_ATIV.ToString(), reg.DT_INI.ToShortDateString(), reg.DT_FIN.ToShortDateString());
 
-            IRegistro0001 raiz = Bloco0.Registro0001;
-            P.SINPED.Registro0001(raiz.IND_MOV.ToString());
+            IRegistro0001 reg0001 = Bloco0.Registro0001;
+            P.SINPED.Registro0001(reg0001.IND_MOV.ToString());
 
-            IRegistro0005 raiz2 = Bloco0.Registro0005;
-            P.SINPED.Registro0005(raiz2.FANTASIA, raiz2.CEP, raiz2.ENDERECO, raiz2.NUM, raiz2.COMPL, raiz2.BAIRRO, raiz2.FONE, raiz2.FAX, raiz2.EMAIL);
+            IRegistro0005 reg0005 = Bloco0.Registro0005;
+            P.SINPED.Registro0005(reg0005.FANTASIA, reg0005.CEP, reg0005.ENDERECO, reg0005.NUM, reg0005.COMPL, reg0005.BAIRRO, reg0005.FONE, reg0005.FAX, reg0005.EMAIL);
 
-            IRegistro0100 raiz3 = Bloco0.Registro0100;
-            P.SINPED.Registro0100(raiz3.NOME, raiz3.CPF, raiz3.CRC, raiz3.CNPJ, raiz3.CEP, raiz3.ENDERECO, raiz3.NUM, raiz3.COMPL, raiz3.BAIRRO, raiz3.FONE, raiz3.FAX, raiz3.EMAIL, raiz3.COD_MUN);
+            IRegistro0100 reg0100 = Bloco0.Registro0100;
+            P.SINPED.Registro0100(reg0100.NOME, reg0100.CPF, reg0100.CRC, reg0100.CNPJ, reg0100.CEP, reg0100.ENDERECO, reg0100.NUM, reg0100.COMPL, reg0100.BAIRRO, reg0100.FONE, reg0100.FAX, reg0100.EMAIL, reg0100.COD_MUN);
 
             // Participants, units and items are listed in block 0 before the C and H records that
             // use their codes.
