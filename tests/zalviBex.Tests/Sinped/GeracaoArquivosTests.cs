@@ -11,8 +11,9 @@ using Xunit;
 namespace zalviBex.Tests.Sinped
 {
     /// <summary>
-    /// The jobs of 003. They share the native writer's buffer, so they stay in one class (run one
-    /// after another). The files go where 003 puts them: beside Cybevia.SINPED.Interop.dll.
+    /// SPED Fiscal and SINTEGRA generation. The tests share the native writer's buffer, so they stay
+    /// in one class (run one after another). The files go where the library puts them: beside
+    /// Cybevia.SINPED.Interop.dll.
     /// </summary>
     [Collection("SINPED")]
     public class GeracaoArquivosTests
