@@ -1,5 +1,5 @@
 // Stand-in for the report engine (Stimulsoft namespaces): localization, log, error display and the
-// service attributes that the SQLite adapter plug-in (004) uses.
+// service attributes that the SQLite adapter plug-in uses.
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in for the report engine (Stimulsoft namespaces): the query-builder types in
-// Stimulsoft.Database that a metadata provider (004's SQLite one) extends and fills.
+// Stimulsoft.Database that a metadata provider (the SQLite one) extends and fills.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -39,7 +39,7 @@ namespace Stimulsoft.Report
 
         public StiDictionary Dictionary { get; private set; } = new StiDictionary();
 
-        /// <summary>Registra o adaptador que conecta os bancos cujo tipo o indica (por exemplo o SQLite do 004).</summary>
+        /// <summary>Registra o adaptador que conecta os bancos cujo tipo o indica (por exemplo o do SQLite).</summary>
         public static void RegisterAdapter(StiSqlAdapterService adapter) => StiSqlAdapterService.Registered.Add(adapter);
 
         /// <summary>Valor de uma variável do relatório; a atribuição cria a variável, se faltar.</summary>

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace zalviBex.Tests.Relatorios
 {
-    /// <summary>O adaptador SQLite (004) sobre um banco temporário: conexão, colunas, parâmetros, metadados e relatório.</summary>
+    /// <summary>O adaptador SQLite sobre um banco temporário: conexão, colunas, parâmetros, metadados e relatório.</summary>
     public class SQLiteAdapterTests : IDisposable
     {
         private readonly string pasta = Path.Combine(Path.GetTempPath(), "sqlite-adapter-" + Guid.NewGuid().ToString("N"));
