@@ -224,9 +224,9 @@ namespace Stimulsoft.Report.Dictionary
                 }
 
                 SQLiteConnection connection = new SQLiteConnection(database.ConnectionString);
-                StiData data1 = new StiData(database.Name, connection);
-                data1.IsReportData = true;
-                dictionary.DataStore.Add(data1);
+                StiData newData = new StiData(database.Name, connection);
+                newData.IsReportData = true;
+                dictionary.DataStore.Add(newData);
             }
             catch (Exception exc)
             {
