@@ -76,7 +76,7 @@ namespace Stimulsoft.Report.Dictionary
             {
                 // Errors are only logged, so the designer sees an empty column list instead of an
                 // error.
-                StiLogService.Write(base.GetType(), e);
+                StiLogService.Write(this.GetType(), e);
             }
 
             return columns;
