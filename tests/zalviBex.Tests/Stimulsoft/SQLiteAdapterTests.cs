@@ -9,7 +9,7 @@ using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
 using Xunit;
 
-namespace zalviBex.Tests.Relatorios
+namespace zalviBex.Tests.Stimulsoft
 {
     /// <summary>O adaptador SQLite sobre um banco temporário: conexão, colunas, parâmetros, metadados e relatório.</summary>
     public class SQLiteAdapterTests : IDisposable
