@@ -1,193 +1,232 @@
 using System;
-using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
-using ACBrFramework.AAC;
-using Singletons;
+using ACBrFramework.ECF;
+using Cybevia.PDV.Controller;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using zalviBex.DAO;
+using zalviBex.Enums;
+using zalviBex.Modelos;
 
 namespace zalviBex
 {
-    public partial class frmNovoParametro : JanelaPDV
+    /// <summary>
+    /// Designer part of frmNovoParametro: the controls its code reads and binds, one tab per
+    /// section (general, terminal, PAF-ECF parameters, authorised ECFs, fiscal printer), the
+    /// configuration bindings and the event wiring; plus the members the other parts call.
+    /// </summary>
+    public partial class frmNovoParametro
     {
-        private void WriteParameterXml()
+        private NHibernateDAO<Configuracao> pAFParametrosDAO = NHibernateDAOManager.GetInstancia().DAO<Configuracao>(AppInfo.ConexaoLocal);
+
+        private void InitializeComponent()
         {
-            string filePath = InstanceHolder026.Call(InternalHolder104.Call(), StringTable.LookupName(15627));
-            SelfHolder133.Call(filePath);
-            if (FaderBank.Invoke(XmlEnabledCheck))
+            this.components = new System.ComponentModel.Container();
+            this.ConfigBindingSource = new BindingSource(this.components);
+            this.ConfigBindingSource.DataSource = typeof(Configuracao);
+            this.mainTabControl = new XtraTabControl();
+            this.generalTabPage = NovaAba("Geral");
+            this.choiceTabPage = NovaAba("Terminal");
+            this.optionsTabPage = NovaAba("Parâmetros PAF-ECF");
+            this.gridTabPage = NovaAba("ECFs autorizados");
+            this.serviceTabPage = NovaAba("Impressora fiscal");
+            this.SuspendLayout();
+
+            // Geral: the parameter type, its value and the section to configure.
+            this.comboTipoParametro = Combo(generalTabPage, this.parameterTypeLabel = new Label(), "Tipo:", 16, "NF-e 3.0", "NF-e 3.0 com serviço de abertura do caixa", "NF-e 3.0 com exportação");
+            this.comboTipoParametro.SelectedIndexChanged += new EventHandler(this.CheckServiceStatus);
+            this.valueGroup = new GroupControl { Text = "Mostrar" };
+            this.valueGroup.SetBounds(8, 46, 520, 60);
+            this.editValor = Texto(valueGroup, this.valueLabel = new Label(), "Valor:", 24, null);
+            this.generalTabPage.Controls.Add(this.valueGroup);
+            this.firstChoiceCombo = Combo(generalTabPage, this.detailsLabelOne = new Label(), "Seção:", 120, "Geral", "Terminal", "ECFs autorizados", "Parâmetros PAF-ECF");
+            this.firstChoiceCombo.SelectedIndexChanged += new EventHandler(this.OnParameterTypeChanged);
+
+            // Terminal: name of the register and NFC-e data of the configuration.
+            this.typeOptionsGroup = new GroupControl { Text = "Terminal" };
+            this.typeOptionsGroup.SetBounds(8, 8, 520, 150);
+            this.defaultTextEdit = Texto(typeOptionsGroup, this.defaultLabel = new Label(), "Terminal:", 24, "Terminal");
+            this.codeEdit = Texto(typeOptionsGroup, this.maximumLabel = new Label(), "Série NFC-e:", 52, "SerieNFCe");
+            this.rangeCombo = Combo(typeOptionsGroup, this.rangeLabel = new Label(), "Ambiente NFC-e:", 80, Enum.GetValues(typeof(AmbienteNFCeEnum)).Cast<object>().ToArray());
+            this.rangeCombo.DataBindings.Add("Text", this.ConfigBindingSource, "AmbienteNFCe", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.lookupButtonEdit = new ButtonEdit();
+            Posicionar(typeOptionsGroup, this.searchLabel = new Label(), "Certificado:", this.lookupButtonEdit, 108);
+            this.lookupButtonEdit.DataBindings.Add("Text", this.ConfigBindingSource, "NFE_CertificadoDigital", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.choiceTabPage.Controls.Add(this.typeOptionsGroup);
+
+            // Parâmetros PAF-ECF: identification and the 17 flags of the AAC file.
+            this.optionsNameTextEdit = Texto(optionsTabPage, this.optionsNameLabel = new Label(), "Nome do PAF:", 8, null);
+            this.optionsCodeTextEdit = Texto(optionsTabPage, this.optionsCodeLabel = new Label(), "Nº do laudo:", 34, null);
+            this.optionsDescriptionTextEdit = Texto(optionsTabPage, this.optionsDescriptionLabel = new Label(), "Versão ER:", 60, null);
+            string[] flags = { "DAV não fiscal", "DAV impresso no ECF", "Pré-venda", "Cadastro de placa e bomba", "Bar/similar com ECF comum",
+                "Acumula volume diário", "Impede venda de valor zero", "Armazena encerrantes", "DAV-OS", "Usa impressora não fiscal",
+                "DAV discrimina fórmula", "DAV conforme anexo II", "Bar/similar com ECF restaurante", "Índice técnico de produção",
+                "Integrado com bombas", "Bar/similar com balança", "Lançamento de mesa" };
+            CheckEdit[] caixas = new CheckEdit[flags.Length];
+            for (int i = 0; i < flags.Length; i++)
             {
-                XmlDocument xmlDocument = InstanceHolder1013.Call();
-                XmlNode topNode = CounterBank.Invoke(xmlDocument, (XmlNodeType)ArrayIndexHelper.GetArrayIndex(6236), StringTable.LookupName(15656), "");
-                XmlNode settingsNode = CounterBank.Invoke(xmlDocument, (XmlNodeType)ArrayIndexHelper.GetArrayIndex(6240), StringTable.LookupName(16169), "");
-                XmlAttribute settingsFirstAttribute = AddXmlAttribute(xmlDocument, StringTable.LookupName(16186), StringTable.LookupName(16195));
-                XmlAttribute settingsSecondAttribute = AddXmlAttribute(xmlDocument, StringTable.LookupName(16218), StringTable.LookupName(16227));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(settingsNode), settingsFirstAttribute);
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(settingsNode), settingsSecondAttribute);
-
-                XmlElement firstEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16316));
-                XmlAttribute firstEntryKey = AddXmlAttribute(xmlDocument, StringTable.LookupName(16186), StringTable.LookupName(16327));
-                XmlAttribute firstEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), StringTable.LookupName(16352));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(firstEntry), firstEntryKey);
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(firstEntry), firstEntryValue);
-
-                XmlElement secondEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16316));
-                XmlAttribute secondEntryKey = AddXmlAttribute(xmlDocument, StringTable.LookupName(16186), StringTable.LookupName(16361));
-                XmlAttribute secondEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), StringTable.LookupName(16384));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(secondEntry), secondEntryKey);
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(secondEntry), secondEntryValue);
-
-                XmlElement thirdEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16429));
-                XmlAttribute thirdEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), StringTable.LookupName(16438));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(thirdEntry), thirdEntryValue);
-
-                XmlElement fourthEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16449));
-                XmlAttribute fourthEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), StringTable.LookupName(16474));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(fourthEntry), fourthEntryValue);
-
-                XmlElement fifthEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16483));
-                XmlAttribute fifthEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), StringTable.LookupName(16518));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(fifthEntry), fifthEntryValue);
-
-                NodeHolder.Invoke(settingsNode, firstEntry);
-                NodeHolder.Invoke(settingsNode, secondEntry);
-                NodeHolder.Invoke(settingsNode, thirdEntry);
-                NodeHolder.Invoke(settingsNode, fourthEntry);
-                NodeHolder.Invoke(settingsNode, fifthEntry);
-
-                XmlNode nestedNode = CounterBank.Invoke(xmlDocument, (XmlNodeType)ArrayIndexHelper.GetArrayIndex(6244), StringTable.LookupName(16529), "");
-                XmlAttribute nestedAttribute = AddXmlAttribute(xmlDocument, StringTable.LookupName(16218), StringTable.LookupName(16542));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(nestedNode), nestedAttribute);
-                XmlElement nestedEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16615));
-                XmlAttribute nestedEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), StringTable.LookupName(16650));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(nestedEntry), nestedEntryValue);
-                NodeHolder.Invoke(nestedNode, nestedEntry);
-
-                XmlNode optionsNode = CounterBank.Invoke(xmlDocument, (XmlNodeType)ArrayIndexHelper.GetArrayIndex(6248), StringTable.LookupName(15671), "");
-                XmlAttribute optionsKey = AddXmlAttribute(xmlDocument, StringTable.LookupName(16186), StringTable.LookupName(1329));
-                XmlAttribute optionsValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(16671), StringTable.LookupName(16518));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(optionsNode), optionsKey);
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(optionsNode), optionsValue);
-
-                XmlElement textEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(15684));
-                XmlAttribute textEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), NormalizeValue(StateHolder106.Invoke(XmlTextCombo)));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(textEntry), textEntryValue);
-
-                XmlElement lastEntry = Holder118.Invoke(xmlDocument, StringTable.LookupName(16690));
-                XmlAttribute lastEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(16715), StringTable.LookupName(16195));
-                InstanceHolder0922.Invoke(InstanceHolder037.Invoke(lastEntry), lastEntryValue);
-
-                NodeHolder.Invoke(optionsNode, textEntry);
-                NodeHolder.Invoke(optionsNode, lastEntry);
-                NodeHolder.Invoke(settingsNode, nestedNode);
-                NodeHolder.Invoke(topNode, optionsNode);
-                NodeHolder.Invoke(topNode, settingsNode);
-                NodeHolder.Invoke(xmlDocument, topNode);
-                QuartzLantern.Invoke(xmlDocument, filePath);
+                caixas[i] = new CheckEdit { Text = flags[i] };
+                caixas[i].SetBounds(12 + (i % 2) * 260, 92 + (i / 2) * 24, 250, 20);
+                this.optionsTabPage.Controls.Add(caixas[i]);
             }
+            this.ParamCheck01 = caixas[0]; this.ParamCheck02 = caixas[1]; this.ParamCheck03 = caixas[2]; this.ParamCheck04 = caixas[3];
+            this.ParamCheck05 = caixas[4]; this.ParamCheck06 = caixas[5]; this.ParamCheck07 = caixas[6]; this.ParamCheck08 = caixas[7];
+            this.ParamCheck09 = caixas[8]; this.ParamCheck10 = caixas[9]; this.ParamCheck11 = caixas[10]; this.ParamCheck12 = caixas[11];
+            this.ParamCheck13 = caixas[12]; this.ParamCheck14 = caixas[13]; this.ParamCheck15 = caixas[14]; this.ParamCheck16 = caixas[15];
+            this.ParamCheck17 = caixas[16];
+
+            // ECFs autorizados: detect a printer (model, port, speed) and list the AAC's ECFs;
+            // Delete on the list removes the focused one.
+            this.ModelCombo = Combo(gridTabPage, this.gridLabelOne = new Label(), "Modelo:", 8, Enum.GetNames(typeof(ModeloECF)));
+            this.ParameterCombo = Combo(gridTabPage, this.gridLabelTwo = new Label(), "Porta:", 34, "COM1", "COM2", "COM3", "COM4");
+            this.SerialCombo = Combo(gridTabPage, this.footerLabelThree = new Label(), "Velocidade:", 60, "9600", "19200", "38400", "115200");
+            this.gridAddButton = new SimpleButton { Text = "Procurar ECF" };
+            this.gridAddButton.SetBounds(400, 58, 120, 24);
+            this.gridAddButton.Click += new EventHandler(this.SaveParameter);
+            this.gridTabPage.Controls.Add(this.gridAddButton);
+            this.ParametersGrid = new GridControl();
+            this.itemsGridView = new GridView();
+            this.valuesCodeColumn = new GridColumn { Caption = "Número de série", FieldName = "NumeroSerie", VisibleIndex = 0, Width = 250 };
+            this.valuesDescriptionColumn = new GridColumn { Caption = "Grande total", FieldName = "ValorGT", VisibleIndex = 1, Width = 200 };
+            ((System.ComponentModel.ISupportInitialize)(this.ParametersGrid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.itemsGridView)).BeginInit();
+            this.itemsGridView.Columns.AddRange(new[] { this.valuesCodeColumn, this.valuesDescriptionColumn });
+            this.itemsGridView.OptionsBehavior.Editable = false;
+            this.itemsGridView.GridControl = this.ParametersGrid;
+            this.itemsGridView.KeyDown += new KeyEventHandler(this.ImportEcfOnKeyDown);
+            this.ParametersGrid.SetBounds(8, 92, 520, 190);
+            this.gridTabPage.Controls.Add(this.ParametersGrid);
+            ((System.ComponentModel.ISupportInitialize)(this.itemsGridView)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ParametersGrid)).EndInit();
+
+            // Impressora fiscal: the printer of the configuration, tested by the button.
+            this.serviceGroup = new GroupControl { Text = "Impressora fiscal (ECF)" };
+            this.serviceGroup.SetBounds(8, 8, 520, 150);
+            this.cmbModelo = Combo(serviceGroup, this.serviceLabelOne = new Label(), "Modelo:", 24, Enum.GetValues(typeof(ModeloImpressoraEnum)).Cast<object>().ToArray());
+            this.cmbModelo.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbModelo.DataBindings.Add("Text", this.ConfigBindingSource, "ModeloImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.cmbPorta = Combo(serviceGroup, this.serviceLabelFour = new Label(), "Porta:", 52, "COM1", "COM2", "COM3", "COM4");
+            this.cmbPorta.DataBindings.Add("Text", this.ConfigBindingSource, "PortaImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.cmbVelocidade = Combo(serviceGroup, this.serviceLabelThree = new Label(), "Velocidade:", 80, "9600", "19200", "38400", "115200");
+            this.cmbVelocidade.DataBindings.Add("Text", this.ConfigBindingSource, "VelocidadeImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.serviceCheckButton = new SimpleButton { Text = "Testar impressora" };
+            this.serviceCheckButton.SetBounds(120, 110, 150, 26);
+            this.serviceCheckButton.Click += new EventHandler(this.ApplyEcfConfiguration);
+            this.serviceGroup.Controls.Add(this.serviceCheckButton);
+            this.serviceTabPage.Controls.Add(this.serviceGroup);
+
+            this.mainTabControl.TabPages.AddRange(new TabPage[] { generalTabPage, choiceTabPage, optionsTabPage, gridTabPage, serviceTabPage });
+            this.mainTabControl.SetBounds(8, 8, 548, 340);
+
+            // Footer: the XML settings file (state) and the save/cancel buttons.
+            this.footerGroup = new GroupControl { Text = "Arquivo XML de configuração" };
+            this.footerGroup.SetBounds(8, 352, 548, 52);
+            this.XmlEnabledCheck = new CheckEdit { Text = "Gravar" };
+            this.XmlEnabledCheck.SetBounds(12, 22, 100, 20);
+            this.footerGroup.Controls.Add(this.XmlEnabledCheck);
+            this.XmlTextCombo = Combo(footerGroup, this.footerLabelOne = new Label(), "UF:", 20, Cidade.ListaUF);
+            this.footerSaveButton = new SimpleButton { Text = "Salvar" };
+            this.footerSaveButton.SetBounds(376, 412, 88, 28);
+            this.footerSaveButton.Click += new EventHandler(this.ConfirmButtonClick);
+            this.footerCancelButton = new SimpleButton { Text = "Cancelar", DialogResult = DialogResult.Cancel };
+            this.footerCancelButton.SetBounds(468, 412, 88, 28);
+
+            this.CancelButton = this.footerCancelButton;
+            this.ClientSize = new System.Drawing.Size(564, 448);
+            this.Controls.Add(this.mainTabControl);
+            this.Controls.Add(this.footerGroup);
+            this.Controls.Add(this.footerSaveButton);
+            this.Controls.Add(this.footerCancelButton);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.Name = "frmNovoParametro";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "Parâmetros do caixa";
+            this.Load += new EventHandler(this.HandleFormLoad);
+            this.ResumeLayout(false);
         }
 
-        private void ConfirmButtonClick(object sender, EventArgs e)
+        private static XtraTabPage NovaAba(string texto)
         {
-            try
-            {
-                if (SingletonHolder37.Call(StateHolder106.Invoke(editValor)))
-                {
-                    SingletonHolder0082.Invoke(mainTabControl, generalTabPage);
-                    InstanceHolder032.Invoke(editValor);
-                    throw PriceFeed.Call(StringTable.LookupName(16722));
-                }
-
-                if (CedarCatalog.Invoke(firstChoiceCombo) == ArrayIndexHelper.GetArrayIndex(6252))
-                {
-                    if (SingletonHolder37.Call(StateHolder106.Invoke(lookupButtonEdit)))
-                    {
-                        SingletonHolder0082.Invoke(mainTabControl, choiceTabPage);
-                        InstanceHolder032.Invoke(lookupButtonEdit);
-                        throw PriceFeed.Call(StringTable.LookupName(16775));
-                    }
-
-                    if (SingletonHolder37.Call(StateHolder106.Invoke(rangeCombo)))
-                    {
-                        SingletonHolder0082.Invoke(mainTabControl, choiceTabPage);
-                        InstanceHolder032.Invoke(rangeCombo);
-                        throw PriceFeed.Call(StringTable.LookupName(16850));
-                    }
-
-                    if (SingletonHolder37.Call(StateHolder106.Invoke(codeEdit)))
-                    {
-                        SingletonHolder0082.Invoke(mainTabControl, choiceTabPage);
-                        InstanceHolder032.Invoke(codeEdit);
-                        throw PriceFeed.Call(StringTable.LookupName(16913));
-                    }
-                }
-
-                if (CedarCatalog.Invoke(firstChoiceCombo) == ArrayIndexHelper.GetArrayIndex(6256))
-                {
-                    if (SingletonHolder37.Call(StateHolder106.Invoke(cmbModelo)))
-                    {
-                        SingletonHolder0082.Invoke(mainTabControl, serviceTabPage);
-                        InstanceHolder032.Invoke(cmbModelo);
-                        throw PriceFeed.Call(StringTable.LookupName(16960));
-                    }
-
-                    if (SingletonHolder37.Call(StateHolder106.Invoke(cmbPorta)))
-                    {
-                        SingletonHolder0082.Invoke(mainTabControl, serviceTabPage);
-                        InstanceHolder032.Invoke(cmbPorta);
-                        throw PriceFeed.Call(StringTable.LookupName(17041));
-                    }
-
-                    if (SingletonHolder37.Call(StateHolder106.Invoke(cmbVelocidade)))
-                    {
-                        SingletonHolder0082.Invoke(mainTabControl, serviceTabPage);
-                        InstanceHolder032.Invoke(cmbVelocidade);
-                        throw PriceFeed.Call(StringTable.LookupName(17096));
-                    }
-                }
-
-                LoadIniSettings();
-                LoadConfiguration();
-                WriteParameterXml();
-                BindControlsToIni();
-                InstanceHolder0986.Call(this, (DialogResult)ArrayIndexHelper.GetArrayIndex(6260));
-            }
-            catch (Exception ex)
-            {
-                InstanceHolder0156.Call(StateHolder99.Invoke(ex), StringTable.LookupName(1922), (MessageBoxButtons)ArrayIndexHelper.GetArrayIndex(6264), (MessageBoxIcon)ArrayIndexHelper.GetArrayIndex(6268));
-            }
+            return new XtraTabPage { Text = texto };
         }
 
-        private void ImportEcfOnKeyDown(object sender, KeyEventArgs e)
+        private static void Posicionar(Control pai, Label rotulo, string texto, Control editor, int y)
         {
-            if ((int)DuneRegistry.Invoke(e) == ArrayIndexHelper.GetArrayIndex(6272))
-            {
-                EcfSelectionFilter filter = new EcfSelectionFilter();
-                filter.Item = Holder1302.Invoke(itemsGridView) as AACECF;
-                if (filter.Item != null)
-                {
-                    if ((int)InstanceHolder0156.Call(StringTable.LookupName(17161), StringTable.LookupName(1922), (MessageBoxButtons)ArrayIndexHelper.GetArrayIndex(6276), (MessageBoxIcon)ArrayIndexHelper.GetArrayIndex(6280)) == ArrayIndexHelper.GetArrayIndex(6284))
-                    {
-                        List<AACECF> lstEmissores = ((IEnumerable<AACECF>)FormRouter.Invoke(InstanceHolder083.Invoke(acbrAac))).ToList();
-                        ProtectedHolder133.Invoke(lstEmissores, lstEmissores.Where(filter.IsSameItem).FirstOrDefault());
-                        InstanceHolder0734.Invoke(FormRouter.Invoke(InstanceHolder083.Invoke(acbrAac)));
-                        List<AACECF>.Enumerator enumerator = EnumeratorHolder.Invoke(lstEmissores);
-                        try
-                        {
-                            while (ServiceHolder41.Call(ref enumerator))
-                            {
-                                AACECF emitente = InstanceHolder0266.Call(ref enumerator);
-                                InstanceHolder0506.Invoke(FormRouter.Invoke(InstanceHolder083.Invoke(acbrAac)), emitente);
-                            }
-                        }
-                        finally
-                        {
-                            enumerator.Dispose();
-                        }
+            rotulo.Text = texto;
+            rotulo.SetBounds(12, y + 3, 105, 20);
+            editor.SetBounds(120, y, 260, 21);
+            pai.Controls.Add(rotulo);
+            pai.Controls.Add(editor);
+        }
 
-                        InstanceHolder071.Invoke(ParametersGrid, FormRouter.Invoke(InstanceHolder083.Invoke(acbrAac)));
-                        InstanceHolder0156.Call(StringTable.LookupName(17220), StringTable.LookupName(1922), (MessageBoxButtons)ArrayIndexHelper.GetArrayIndex(6288), (MessageBoxIcon)ArrayIndexHelper.GetArrayIndex(6292));
-                    }
-                }
+        /// <summary>
+        /// A captioned text editor; with a property name it is bound to that configuration field.
+        /// </summary>
+        private TextEdit Texto(Control pai, Label rotulo, string texto, int y, string propriedade)
+        {
+            TextEdit editor = new TextEdit();
+            Posicionar(pai, rotulo, texto, editor, y);
+            if (propriedade != null)
+                editor.DataBindings.Add("Text", this.ConfigBindingSource, propriedade, true, DataSourceUpdateMode.OnPropertyChanged);
+            return editor;
+        }
+
+        private static ComboBoxEdit Combo(Control pai, Label rotulo, string texto, int y, params object[] itens)
+        {
+            ComboBoxEdit lista = new ComboBoxEdit();
+            lista.Items.AddRange(itens);
+            Posicionar(pai, rotulo, texto, lista, y);
+            return lista;
+        }
+
+        /// <summary>
+        /// The key of the AAC file: the same one EmissorECF gives, so both read the same data.
+        /// </summary>
+        private void HandleChaveEvent(object sender, ACBrFramework.ChaveEventArgs e)
+        {
+            e.Chave = "4xkwdtivegvofvoc";
+        }
+
+        /// <summary>
+        /// Installs the Windows service KServiceDAT from the program folder (sc create).
+        /// </summary>
+        private void InstalarServicos()
+        {
+            string programa = Path.Combine(Application.StartupPath, "KServiceDAT.exe");
+            using (Process sc = Process.Start(new ProcessStartInfo("sc", "create KServiceDAT binPath= \"" + programa + "\" start= auto") { UseShellExecute = false, CreateNoWindow = true }))
+            {
+                sc.WaitForExit();
+                if (sc.ExitCode != 0)
+                    throw new Exception("Não foi possível instalar o serviço KServiceDAT (sc: " + sc.ExitCode + ").");
+            }
+            LimparCache.MostrarMensagem("Serviço Verificar Abertura do Caixa instalado.");
+        }
+
+        /// <summary>
+        /// Textos da tela.
+        /// </summary>
+        private static class Resources
+        {
+            public static class frmNovoParametro
+            {
+                public const string lblSalvando = "Salvando os parâmetros...";
+                public const string ServidorPadrao = "localhost";
+                public const string UsuarioPadrao = "zalvibex";
+                public const string msg_ParametroSalvo = "Parâmetros salvos.";
+                public const string msg_ErroSalvarPArametro = "Erro ao salvar os parâmetros: ";
+                public const string msg_EditModelo = "Informe o modelo da impressora.";
+                public const string msg_EditPorta = "Informe a porta da impressora.";
+                public const string msg_EditEntidade = "Informe a velocidade da porta.";
+                public const string msg_ConfirmarSalvarImpressora = "Testar a impressora {0} na porta {1} a {2} bps?";
+                public const string msg_TitleMessageBox = "Impressora fiscal";
+                public const string msg_ConfigSalva = "Impressora encontrada. A configuração é gravada ao salvar os parâmetros.";
             }
         }
     }
