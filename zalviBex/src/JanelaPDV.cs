@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ACBrFramework.AAC;
 using DevExpress.XtraEditors;
 using kEscritorio.Util;
 
@@ -66,19 +65,6 @@ namespace zalviBex
                 Directory.CreateDirectory(pasta);
                 return pasta + Path.DirectorySeparatorChar;
             }
-        }
-    }
-
-    /// <summary>
-    /// Seleciona na lista de ECFs autorizados o mesmo equipamento (número de série) de Item.
-    /// </summary>
-    public class EcfSelectionFilter
-    {
-        public AACECF Item;
-
-        public bool IsSameItem(AACECF ecf)
-        {
-            return ecf.NumeroSerie == Item.NumeroSerie;
         }
     }
 }
