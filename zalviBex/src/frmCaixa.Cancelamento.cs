@@ -156,8 +156,8 @@ namespace zalviBex
 
         private void UpdateDateTime()
         {
-            changeLabel.Text = DateTime.Now.ToShortDateString();
-            discountLabel.Text = DateTime.Now.ToLongTimeString();
+            lblData.Text = DateTime.Now.ToShortDateString();
+            lblHora.Text = DateTime.Now.ToLongTimeString();
         }
 
         private void OnFormLoad(object sender, EventArgs e)
@@ -175,18 +175,18 @@ namespace zalviBex
 
         }
 
-        private void OnGridChanged(object sender, EventArgs e)
+        private void timerCursor_Tick(object sender, EventArgs e)
         {
             if (Visible)
             {
                 if (itemsGrid.Visible)
-                    emptyGridLabel.Visible = false;
+                    lblCursor.Visible = false;
                 else
-                    emptyGridLabel.Visible = !emptyGridLabel.Visible;
+                    lblCursor.Visible = !lblCursor.Visible;
             }
         }
 
-        private void OnItemsKeyDown(object sender, KeyEventArgs e)
+        private void frmCaixa_KeyUp(object sender, KeyEventArgs e)
         {
             // Enter moves focus into a visible product grid so a row can be chosen.
             if ((e.KeyCode == Keys.Enter) && (itemsGrid.Visible) && (!itemsGrid.Focused))

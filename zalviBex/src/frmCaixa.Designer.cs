@@ -20,22 +20,22 @@ namespace zalviBex
             this.labelControl = new DevExpress.XtraEditors.LabelControl();
             this.lblFuncionario = new System.Windows.Forms.Label();
             this.lblCaption = new System.Windows.Forms.Label();
-            this.changeLabel = new System.Windows.Forms.Label();
+            this.lblData = new System.Windows.Forms.Label();
             this.timerRelogio = new System.Windows.Forms.Timer(this.components);
-            this.discountLabel = new System.Windows.Forms.Label();
-            this.amountLabel = new System.Windows.Forms.Label();
+            this.lblHora = new System.Windows.Forms.Label();
+            this.lblEntrada = new System.Windows.Forms.Label();
             this.lblPeso = new System.Windows.Forms.Label();
             this.customerLabel = new System.Windows.Forms.Label();
             this.lblDesconto = new System.Windows.Forms.Label();
             this.lblTroco = new System.Windows.Forms.Label();
             this.lblCliente = new System.Windows.Forms.Label();
-            this.emptyGridLabel = new System.Windows.Forms.Label();
-            this.timerBalanca = new System.Windows.Forms.Timer(this.components);
+            this.lblCursor = new System.Windows.Forms.Label();
+            this.timerCursor = new System.Windows.Forms.Timer(this.components);
             this.totalLabel = new System.Windows.Forms.Label();
             this.picSeparador = new System.Windows.Forms.PictureBox();
             this.iconPictureBox = new System.Windows.Forms.PictureBox();
             this.logoPictureBox = new System.Windows.Forms.PictureBox();
-            this.picStatusNf = new System.Windows.Forms.PictureBox();
+            this.picFundo = new System.Windows.Forms.PictureBox();
             this.receiptRollControl = new zalviBex.Controles.CtrlBobina();
             this.itemsGrid = new DevExpress.XtraGrid.GridControl();
             this.itemsView = new DevExpress.XtraGrid.Views.Grid.GridView();
@@ -44,7 +44,7 @@ namespace zalviBex
             ((System.ComponentModel.ISupportInitialize) (this.picSeparador)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.iconPictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.logoPictureBox)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.picStatusNf)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.picFundo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.itemsGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.itemsView)).BeginInit();
             this.SuspendLayout();
@@ -94,16 +94,16 @@ namespace zalviBex
             this.lblCaption.Text = StringTable.LookupName(37422);
             this.lblCaption.Visible = ArrayIndexHelper.GetArrayIndex(17604) != 0;
             // 
-            // changeLabel
+            // lblData
             // 
-            this.changeLabel.Font = new System.Drawing.Font(StringTable.LookupName(7674), ArrayIndexHelper.GetArrayFloat(17608), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17612), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17616), (byte) ArrayIndexHelper.GetArrayIndex(17620));
-            this.changeLabel.ForeColor = SelfHolder056.GetValue();
-            this.changeLabel.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17624), ArrayIndexHelper.GetArrayIndex(17628));
-            this.changeLabel.Name = StringTable.LookupName(37447);
-            this.changeLabel.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17632), ArrayIndexHelper.GetArrayIndex(17636));
-            this.changeLabel.TabIndex = ArrayIndexHelper.GetArrayIndex(17640);
-            this.changeLabel.Text = StringTable.LookupName(9989);
-            this.changeLabel.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17644);
+            this.lblData.Font = new System.Drawing.Font(StringTable.LookupName(7674), ArrayIndexHelper.GetArrayFloat(17608), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17612), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17616), (byte) ArrayIndexHelper.GetArrayIndex(17620));
+            this.lblData.ForeColor = SelfHolder056.GetValue();
+            this.lblData.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17624), ArrayIndexHelper.GetArrayIndex(17628));
+            this.lblData.Name = StringTable.LookupName(37447);
+            this.lblData.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17632), ArrayIndexHelper.GetArrayIndex(17636));
+            this.lblData.TabIndex = ArrayIndexHelper.GetArrayIndex(17640);
+            this.lblData.Text = StringTable.LookupName(9989);
+            this.lblData.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17644);
             // 
             // timerRelogio
             // 
@@ -111,26 +111,26 @@ namespace zalviBex
             this.timerRelogio.Interval = ArrayIndexHelper.GetArrayIndex(17652);
             this.timerRelogio.Tick += new System.EventHandler(this.OnTimerTick);
             // 
-            // discountLabel
+            // lblHora
             // 
-            this.discountLabel.Font = new System.Drawing.Font(StringTable.LookupName(7674), ArrayIndexHelper.GetArrayFloat(17656), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17660), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17664), (byte) ArrayIndexHelper.GetArrayIndex(17668));
-            this.discountLabel.ForeColor = SelfHolder056.GetValue();
-            this.discountLabel.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17672), ArrayIndexHelper.GetArrayIndex(17676));
-            this.discountLabel.Name = StringTable.LookupName(37462);
-            this.discountLabel.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17680), ArrayIndexHelper.GetArrayIndex(17684));
-            this.discountLabel.TabIndex = ArrayIndexHelper.GetArrayIndex(17688);
-            this.discountLabel.Text = StringTable.LookupName(9989);
-            this.discountLabel.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17692);
+            this.lblHora.Font = new System.Drawing.Font(StringTable.LookupName(7674), ArrayIndexHelper.GetArrayFloat(17656), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17660), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17664), (byte) ArrayIndexHelper.GetArrayIndex(17668));
+            this.lblHora.ForeColor = SelfHolder056.GetValue();
+            this.lblHora.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17672), ArrayIndexHelper.GetArrayIndex(17676));
+            this.lblHora.Name = StringTable.LookupName(37462);
+            this.lblHora.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17680), ArrayIndexHelper.GetArrayIndex(17684));
+            this.lblHora.TabIndex = ArrayIndexHelper.GetArrayIndex(17688);
+            this.lblHora.Text = StringTable.LookupName(9989);
+            this.lblHora.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17692);
             // 
-            // amountLabel
+            // lblEntrada
             // 
-            this.amountLabel.Font = new System.Drawing.Font(StringTable.LookupName(37477), ArrayIndexHelper.GetArrayFloat(17696), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17700), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17704), (byte) ArrayIndexHelper.GetArrayIndex(17708));
-            this.amountLabel.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17712), ArrayIndexHelper.GetArrayIndex(17716));
-            this.amountLabel.Name = StringTable.LookupName(4368);
-            this.amountLabel.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17720), ArrayIndexHelper.GetArrayIndex(17724));
-            this.amountLabel.TabIndex = ArrayIndexHelper.GetArrayIndex(17728);
-            this.amountLabel.Text = StringTable.LookupName(9989);
-            this.amountLabel.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17732);
+            this.lblEntrada.Font = new System.Drawing.Font(StringTable.LookupName(37477), ArrayIndexHelper.GetArrayFloat(17696), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17700), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17704), (byte) ArrayIndexHelper.GetArrayIndex(17708));
+            this.lblEntrada.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17712), ArrayIndexHelper.GetArrayIndex(17716));
+            this.lblEntrada.Name = StringTable.LookupName(4368);
+            this.lblEntrada.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17720), ArrayIndexHelper.GetArrayIndex(17724));
+            this.lblEntrada.TabIndex = ArrayIndexHelper.GetArrayIndex(17728);
+            this.lblEntrada.Text = StringTable.LookupName(9989);
+            this.lblEntrada.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17732);
             // 
             // lblPeso
             // 
@@ -182,19 +182,19 @@ namespace zalviBex
             this.lblCliente.Text = StringTable.LookupName(34390);
             this.lblCliente.TextAlign = (System.Drawing.ContentAlignment) ArrayIndexHelper.GetArrayIndex(17932);
             // 
-            // emptyGridLabel
+            // lblCursor
             // 
-            this.emptyGridLabel.Font = new System.Drawing.Font(StringTable.LookupName(7674), ArrayIndexHelper.GetArrayFloat(17936), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17940), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17944), (byte) ArrayIndexHelper.GetArrayIndex(17948));
-            this.emptyGridLabel.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17952), ArrayIndexHelper.GetArrayIndex(17956));
-            this.emptyGridLabel.Name = StringTable.LookupName(37635);
-            this.emptyGridLabel.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17960), ArrayIndexHelper.GetArrayIndex(17964));
-            this.emptyGridLabel.TabIndex = ArrayIndexHelper.GetArrayIndex(17968);
-            this.emptyGridLabel.Text = StringTable.LookupName(10121);
+            this.lblCursor.Font = new System.Drawing.Font(StringTable.LookupName(7674), ArrayIndexHelper.GetArrayFloat(17936), (System.Drawing.FontStyle) ArrayIndexHelper.GetArrayIndex(17940), (System.Drawing.GraphicsUnit) ArrayIndexHelper.GetArrayIndex(17944), (byte) ArrayIndexHelper.GetArrayIndex(17948));
+            this.lblCursor.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(17952), ArrayIndexHelper.GetArrayIndex(17956));
+            this.lblCursor.Name = StringTable.LookupName(37635);
+            this.lblCursor.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(17960), ArrayIndexHelper.GetArrayIndex(17964));
+            this.lblCursor.TabIndex = ArrayIndexHelper.GetArrayIndex(17968);
+            this.lblCursor.Text = StringTable.LookupName(10121);
             // 
-            // timerBalanca
+            // timerCursor
             // 
-            this.timerBalanca.Interval = ArrayIndexHelper.GetArrayIndex(17972);
-            this.timerBalanca.Tick += new System.EventHandler(this.OnGridChanged);
+            this.timerCursor.Interval = ArrayIndexHelper.GetArrayIndex(17972);
+            this.timerCursor.Tick += new System.EventHandler(this.timerCursor_Tick);
             // 
             // totalLabel
             // 
@@ -235,15 +235,15 @@ namespace zalviBex
             this.logoPictureBox.TabIndex = ArrayIndexHelper.GetArrayIndex(18088);
             this.logoPictureBox.TabStop = ArrayIndexHelper.GetArrayIndex(18092) != 0;
             // 
-            // picStatusNf
+            // picFundo
             // 
-            this.picStatusNf.Dock = (System.Windows.Forms.DockStyle) ArrayIndexHelper.GetArrayIndex(18096);
-            this.picStatusNf.Image = StateHolder57.GetValue();
-            this.picStatusNf.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(18100), ArrayIndexHelper.GetArrayIndex(18104));
-            this.picStatusNf.Name = StringTable.LookupName(4332);
-            this.picStatusNf.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(18108), ArrayIndexHelper.GetArrayIndex(18112));
-            this.picStatusNf.TabIndex = ArrayIndexHelper.GetArrayIndex(18116);
-            this.picStatusNf.TabStop = ArrayIndexHelper.GetArrayIndex(18120) != 0;
+            this.picFundo.Dock = (System.Windows.Forms.DockStyle) ArrayIndexHelper.GetArrayIndex(18096);
+            this.picFundo.Image = StateHolder57.GetValue();
+            this.picFundo.Location = new System.Drawing.Point(ArrayIndexHelper.GetArrayIndex(18100), ArrayIndexHelper.GetArrayIndex(18104));
+            this.picFundo.Name = StringTable.LookupName(4332);
+            this.picFundo.Size = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(18108), ArrayIndexHelper.GetArrayIndex(18112));
+            this.picFundo.TabIndex = ArrayIndexHelper.GetArrayIndex(18116);
+            this.picFundo.TabStop = ArrayIndexHelper.GetArrayIndex(18120) != 0;
             // 
             // receiptRollControl
             // 
@@ -307,23 +307,23 @@ namespace zalviBex
             this.ClientSize = new System.Drawing.Size(ArrayIndexHelper.GetArrayIndex(18280), ArrayIndexHelper.GetArrayIndex(18284));
             this.Controls.Add(this.itemsGrid);
             this.Controls.Add(this.totalLabel);
-            this.Controls.Add(this.emptyGridLabel);
+            this.Controls.Add(this.lblCursor);
             this.Controls.Add(this.lblCliente);
             this.Controls.Add(this.receiptRollControl);
             this.Controls.Add(this.lblTroco);
             this.Controls.Add(this.lblDesconto);
             this.Controls.Add(this.customerLabel);
             this.Controls.Add(this.lblPeso);
-            this.Controls.Add(this.amountLabel);
+            this.Controls.Add(this.lblEntrada);
             this.Controls.Add(this.picSeparador);
             this.Controls.Add(this.iconPictureBox);
-            this.Controls.Add(this.discountLabel);
-            this.Controls.Add(this.changeLabel);
+            this.Controls.Add(this.lblHora);
+            this.Controls.Add(this.lblData);
             this.Controls.Add(this.lblCaption);
             this.Controls.Add(this.lblFuncionario);
             this.Controls.Add(this.labelControl);
             this.Controls.Add(this.logoPictureBox);
-            this.Controls.Add(this.picStatusNf);
+            this.Controls.Add(this.picFundo);
             this.FormBorderStyle = (System.Windows.Forms.FormBorderStyle) ArrayIndexHelper.GetArrayIndex(18288);
             this.Icon = ((System.Drawing.Icon) (resources.GetObject(StringTable.LookupName(3990))));
             this.KeyPreview = ArrayIndexHelper.GetArrayIndex(18292) != 0;
@@ -333,11 +333,11 @@ namespace zalviBex
             this.Load += new System.EventHandler(this.OnFormLoad);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmCaixa_KeyDown);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.frmCaixa_KeyPress);
-            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnItemsKeyDown);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.frmCaixa_KeyUp);
             ((System.ComponentModel.ISupportInitialize) (this.picSeparador)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.iconPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.logoPictureBox)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.picStatusNf)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.picFundo)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.itemsGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.itemsView)).EndInit();
             this.ResumeLayout(ArrayIndexHelper.GetArrayIndex(18300) != 0);

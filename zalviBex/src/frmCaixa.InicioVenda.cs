@@ -61,14 +61,14 @@ namespace zalviBex
 
 		public void LimparCampos()
 		{
-			amountLabel.ResetText();
+			lblEntrada.ResetText();
 			lblPeso.ResetText();
 			lblDesconto.ResetText();
 			lblTroco.ResetText();
 			lblPeso.Text = StringTable.LookupName(2933);
 		}
 
-		private void OnFormStartup(object sender, EventArgs e, string[] args)
+		private void bobina_OnAtualizarBobina(object sender, EventArgs e, string[] args)
 		{
 		}
 
@@ -76,7 +76,7 @@ namespace zalviBex
 		{
 			// Placing the control on the background picture lets its transparent back color show
 			// the image.
-			ctrl.Parent = picStatusNf;
+			ctrl.Parent = picFundo;
 			ctrl.BackColor = Color.Transparent;
 			ctrl.BringToFront();
 		}
@@ -85,16 +85,16 @@ namespace zalviBex
 		{
 			try
 			{
-				picStatusNf.Image = Image.FromFile(Info.Layout.ImagemFundoVenda);
+				picFundo.Image = Image.FromFile(Info.Layout.ImagemFundoVenda);
 				logoPictureBox.Image = Image.FromFile(Info.Layout.ImagemLogoPrincipal);
 				Size = new Size(Info.Layout.ResolucaoW, Info.Layout.ResolucaoH);
 
 				Control[] controlesLayout = new Control[]
 				{
-					receiptRollControl, labelControl, logoPictureBox, changeLabel, discountLabel,
-					lblCaption, lblFuncionario, iconPictureBox, picSeparador, amountLabel,
+					receiptRollControl, labelControl, logoPictureBox, lblData, lblHora,
+					lblCaption, lblFuncionario, iconPictureBox, picSeparador, lblEntrada,
 					lblPeso, customerLabel, lblDesconto, lblTroco, totalLabel,
-					lblCliente, emptyGridLabel, itemsGrid
+					lblCliente, lblCursor, itemsGrid
 				};
 				foreach (Control ctrl in controlesLayout)
 				{
@@ -103,17 +103,17 @@ namespace zalviBex
 
 				Control[] controlesRemovidos = new Control[]
 				{
-					labelControl, totalLabel, changeLabel, discountLabel, lblCaption,
-					lblFuncionario, iconPictureBox, picSeparador, amountLabel, lblPeso,
+					labelControl, totalLabel, lblData, lblHora, lblCaption,
+					lblFuncionario, iconPictureBox, picSeparador, lblEntrada, lblPeso,
 					customerLabel, lblDesconto, lblTroco, receiptRollControl, lblCliente,
-					emptyGridLabel, itemsGrid
+					lblCursor, itemsGrid
 				};
 				foreach (Control ctrl in controlesRemovidos)
 				{
 					Controls.Remove(ctrl);
 				}
 
-				emptyGridLabel.BringToFront();
+				lblCursor.BringToFront();
 			}
 			catch (Exception ex)
 			{

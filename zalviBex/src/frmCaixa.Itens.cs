@@ -281,7 +281,7 @@ namespace zalviBex
                 if (!string.IsNullOrEmpty(txtEntrada.Text) || itemsGrid.Visible)
                 {
                     txtEntrada.ResetText();
-                    amountLabel.ResetText();
+                    lblEntrada.ResetText();
                     itemsGrid.Visible = false;
                 }
                 else if (Venda == null && MessageBox.Show("Sair do caixa?", AppInfo.MsgPDV, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -368,7 +368,7 @@ namespace zalviBex
             else
                 return;
 
-            amountLabel.Text = txtEntrada.Text;
+            lblEntrada.Text = txtEntrada.Text;
             e.Handled = true;
         }
 

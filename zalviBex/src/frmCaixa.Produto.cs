@@ -23,7 +23,7 @@ namespace zalviBex
                 codigoBarra = codigoBarraAnalisado.Codigo;
 
                 // Alternative barcodes return here and skip the direct, reference and id lookups.
-                if (ProdutoBalanca(codigoBarra)) return FindProductByAlternativeBarcode(codigoBarra);
+                if (ProdutoBalanca(codigoBarra)) return FindProductByScaleLabel(codigoBarra);
 
 				produto = session.QueryOver<Modelos.Produto>().Where(p => p.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).SingleOrDefault();
                 if (produto != null) return produto;
@@ -66,7 +66,7 @@ namespace zalviBex
         /// inicial, com o tamanho configurado, e o peso ou o valor da etiqueta vai para a
         /// quantidade (AtribuirDadosBalanca). Null quando nenhum produto tem esse código.
         /// </summary>
-        private Modelos.Produto FindProductByAlternativeBarcode(string codigoBarra)
+        private Modelos.Produto FindProductByScaleLabel(string codigoBarra)
         {
             int id;
             if (!int.TryParse(codigoBarra.Substring(1, AppInfo.Configuracao.TamanhoCodigoProdutoBalanca), out id)) return null;

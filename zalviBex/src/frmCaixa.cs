@@ -62,24 +62,24 @@ namespace zalviBex
         private System.ComponentModel.IContainer components = null;
         private TextBox txtEntrada;
         private PictureBox logoPictureBox;
-        private PictureBox picStatusNf;
+        private PictureBox picFundo;
         private LabelControl labelControl;
         private Label lblFuncionario;
         private Label lblCaption;
-        private Label changeLabel;
+        private Label lblData;
         private System.Windows.Forms.Timer timerRelogio;
-        private Label discountLabel;
+        private Label lblHora;
         private PictureBox iconPictureBox;
         private PictureBox picSeparador;
-        private Label amountLabel;
+        private Label lblEntrada;
         private Label lblPeso;
         private Label customerLabel;
         private Label lblDesconto;
         private Label lblTroco;
         private CtrlBobina receiptRollControl;
         private Label lblCliente;
-        private Label emptyGridLabel;
-        private System.Windows.Forms.Timer timerBalanca;
+        private Label lblCursor;
+        private System.Windows.Forms.Timer timerCursor;
         private Label totalLabel;
         private GridControl itemsGrid;
         private GridView itemsView;
@@ -99,7 +99,7 @@ namespace zalviBex
             // The static reference always points at the most recently created form.
             frmCaixa.Instancia = this;
 
-            this.bobina.OnAtualizarBobina += new Bobina.AtualizarBobinaHandler(OnFormStartup);
+            this.bobina.OnAtualizarBobina += new Bobina.AtualizarBobinaHandler(bobina_OnAtualizarBobina);
 
             // The session must be open before CarregarEquipamentos, which queries it for TEF
             // titles.
@@ -110,7 +110,7 @@ namespace zalviBex
             this.lblFuncionario.Text = "PDV: " + AppInfo.Funcionario.RazaoSocial;
             this.lblCaption.Text = AppInfo.CaixaAberto;
 
-            this.timerBalanca.Enabled = false;
+            this.timerCursor.Enabled = false;
 
             if (AppInfo.DevMode)
             {
