@@ -138,39 +138,39 @@ namespace zalviBex
             }
 
             ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
-            ParamCheck03.Checked = acbrAac.IdentPAF.Paf.RealizaPreVenda;
+            chkRealizaPreVenda.Checked = acbrAac.IdentPAF.Paf.RealizaPreVenda;
 
-            ParamCheck02.Checked = acbrAac.IdentPAF.Paf.RealizaDAVECF;
+            chkRealizaDAVECF.Checked = acbrAac.IdentPAF.Paf.RealizaDAVECF;
 
-            ParamCheck01.Checked = acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal;
+            chkRealizaDAVNaoFiscal.Checked = acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal;
 
-            ParamCheck09.Checked = acbrAac.IdentPAF.Paf.RealizaDAVOS;
+            chkRealizaDAVOS.Checked = acbrAac.IdentPAF.Paf.RealizaDAVOS;
 
-            ParamCheck12.Checked = acbrAac.IdentPAF.Paf.DAVConfAnexoII;
+            chkDAVConfAnexoII.Checked = acbrAac.IdentPAF.Paf.DAVConfAnexoII;
 
-            ParamCheck17.Checked = acbrAac.IdentPAF.Paf.RealizaLancamentoMesa;
+            chkRealizaLancamentoMesa.Checked = acbrAac.IdentPAF.Paf.RealizaLancamentoMesa;
 
-            ParamCheck14.Checked = acbrAac.IdentPAF.Paf.IndiceTecnicoProd;
+            chkIndiceTecnicoProd.Checked = acbrAac.IdentPAF.Paf.IndiceTecnicoProd;
 
-            ParamCheck13.Checked = acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante;
+            chkBarSimiliarECFRestaurante.Checked = acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante;
 
-            ParamCheck05.Checked = acbrAac.IdentPAF.Paf.BarSimiliarECFComum;
+            chkBarSimiliarECFComum.Checked = acbrAac.IdentPAF.Paf.BarSimiliarECFComum;
 
-            ParamCheck16.Checked = acbrAac.IdentPAF.Paf.BarSimiliarBalanca;
+            chkBarSimiliarBalanca.Checked = acbrAac.IdentPAF.Paf.BarSimiliarBalanca;
 
-            ParamCheck10.Checked = acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal;
+            chkUsaImpressoraNaoFiscal.Checked = acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal;
 
-            ParamCheck11.Checked = acbrAac.IdentPAF.Paf.DAVDiscrFormula;
+            chkDAVDiscrFormula.Checked = acbrAac.IdentPAF.Paf.DAVDiscrFormula;
 
-            ParamCheck07.Checked = acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero;
+            chkImpedeVendaVlrZero.Checked = acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero;
 
-            ParamCheck06.Checked = acbrAac.IdentPAF.Paf.AcumulaVolumeDiario;
+            chkAcumulaVolumeDiario.Checked = acbrAac.IdentPAF.Paf.AcumulaVolumeDiario;
 
-            ParamCheck08.Checked = acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal;
+            chkArmazenaEncerranteIniFinal.Checked = acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal;
 
-            ParamCheck04.Checked = acbrAac.IdentPAF.Paf.CadastroPlacaBomba;
+            chkCadastroPlacaBomba.Checked = acbrAac.IdentPAF.Paf.CadastroPlacaBomba;
 
-            ParamCheck15.Checked = acbrAac.IdentPAF.Paf.IntegradoComBombas;
+            chkIntegradoComBombas.Checked = acbrAac.IdentPAF.Paf.IntegradoComBombas;
 
             optionsCodeTextEdit.Text = acbrAac.IdentPAF.NumeroLaudo;
             optionsNameTextEdit.Text = acbrAac.IdentPAF.Paf.Nome;

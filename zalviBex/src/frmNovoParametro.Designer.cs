@@ -75,11 +75,23 @@ namespace zalviBex
                 caixas[i].SetBounds(12 + (i % 2) * 260, 92 + (i / 2) * 24, 250, 20);
                 this.optionsTabPage.Controls.Add(caixas[i]);
             }
-            this.ParamCheck01 = caixas[0]; this.ParamCheck02 = caixas[1]; this.ParamCheck03 = caixas[2]; this.ParamCheck04 = caixas[3];
-            this.ParamCheck05 = caixas[4]; this.ParamCheck06 = caixas[5]; this.ParamCheck07 = caixas[6]; this.ParamCheck08 = caixas[7];
-            this.ParamCheck09 = caixas[8]; this.ParamCheck10 = caixas[9]; this.ParamCheck11 = caixas[10]; this.ParamCheck12 = caixas[11];
-            this.ParamCheck13 = caixas[12]; this.ParamCheck14 = caixas[13]; this.ParamCheck15 = caixas[14]; this.ParamCheck16 = caixas[15];
-            this.ParamCheck17 = caixas[16];
+            this.chkRealizaDAVNaoFiscal = caixas[0];
+            this.chkRealizaDAVECF = caixas[1];
+            this.chkRealizaPreVenda = caixas[2];
+            this.chkCadastroPlacaBomba = caixas[3];
+            this.chkBarSimiliarECFComum = caixas[4];
+            this.chkAcumulaVolumeDiario = caixas[5];
+            this.chkImpedeVendaVlrZero = caixas[6];
+            this.chkArmazenaEncerranteIniFinal = caixas[7];
+            this.chkRealizaDAVOS = caixas[8];
+            this.chkUsaImpressoraNaoFiscal = caixas[9];
+            this.chkDAVDiscrFormula = caixas[10];
+            this.chkDAVConfAnexoII = caixas[11];
+            this.chkBarSimiliarECFRestaurante = caixas[12];
+            this.chkIndiceTecnicoProd = caixas[13];
+            this.chkIntegradoComBombas = caixas[14];
+            this.chkBarSimiliarBalanca = caixas[15];
+            this.chkRealizaLancamentoMesa = caixas[16];
 
             // ECFs autorizados: detect a printer (model, port, speed) and list the AAC's ECFs;
             // Delete on the list removes the focused one.

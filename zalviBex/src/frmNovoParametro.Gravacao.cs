@@ -69,25 +69,24 @@ namespace zalviBex
 
         private void BindControlsToIni()
         {
-            // Check box numbers don't follow property order. Each check box is saved to the flag
-            // HandleFormLoad reads it from.
-            acbrAac.IdentPAF.Paf.RealizaPreVenda = ParamCheck03.Checked;
-            acbrAac.IdentPAF.Paf.RealizaDAVECF = ParamCheck02.Checked;
-            acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal = ParamCheck01.Checked;
-            acbrAac.IdentPAF.Paf.RealizaDAVOS = ParamCheck09.Checked;
-            acbrAac.IdentPAF.Paf.DAVConfAnexoII = ParamCheck12.Checked;
-            acbrAac.IdentPAF.Paf.RealizaLancamentoMesa = ParamCheck17.Checked;
-            acbrAac.IdentPAF.Paf.IndiceTecnicoProd = ParamCheck14.Checked;
-            acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante = ParamCheck13.Checked;
-            acbrAac.IdentPAF.Paf.BarSimiliarECFComum = ParamCheck05.Checked;
-            acbrAac.IdentPAF.Paf.BarSimiliarBalanca = ParamCheck16.Checked;
-            acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal = ParamCheck10.Checked;
-            acbrAac.IdentPAF.Paf.DAVDiscrFormula = ParamCheck11.Checked;
-            acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero = ParamCheck07.Checked;
-            acbrAac.IdentPAF.Paf.AcumulaVolumeDiario = ParamCheck06.Checked;
-            acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal = ParamCheck08.Checked;
-            acbrAac.IdentPAF.Paf.CadastroPlacaBomba = ParamCheck04.Checked;
-            acbrAac.IdentPAF.Paf.IntegradoComBombas = ParamCheck15.Checked;
+            // Each check box is saved to the flag HandleFormLoad reads it from.
+            acbrAac.IdentPAF.Paf.RealizaPreVenda = chkRealizaPreVenda.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVECF = chkRealizaDAVECF.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal = chkRealizaDAVNaoFiscal.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVOS = chkRealizaDAVOS.Checked;
+            acbrAac.IdentPAF.Paf.DAVConfAnexoII = chkDAVConfAnexoII.Checked;
+            acbrAac.IdentPAF.Paf.RealizaLancamentoMesa = chkRealizaLancamentoMesa.Checked;
+            acbrAac.IdentPAF.Paf.IndiceTecnicoProd = chkIndiceTecnicoProd.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante = chkBarSimiliarECFRestaurante.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarECFComum = chkBarSimiliarECFComum.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarBalanca = chkBarSimiliarBalanca.Checked;
+            acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal = chkUsaImpressoraNaoFiscal.Checked;
+            acbrAac.IdentPAF.Paf.DAVDiscrFormula = chkDAVDiscrFormula.Checked;
+            acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero = chkImpedeVendaVlrZero.Checked;
+            acbrAac.IdentPAF.Paf.AcumulaVolumeDiario = chkAcumulaVolumeDiario.Checked;
+            acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal = chkArmazenaEncerranteIniFinal.Checked;
+            acbrAac.IdentPAF.Paf.CadastroPlacaBomba = chkCadastroPlacaBomba.Checked;
+            acbrAac.IdentPAF.Paf.IntegradoComBombas = chkIntegradoComBombas.Checked;
 
             acbrAac.IdentPAF.NumeroLaudo = optionsCodeTextEdit.Text;
             acbrAac.IdentPAF.Paf.Nome = optionsNameTextEdit.Text;

@@ -272,9 +272,19 @@ namespace zalviBex.Tests.Menu
             return string.Join("|", c.PortaBalanca, c.VelocidadeBalanca, c.VisualizarAntesImpressao, c.Terminal);
         }
 
+        /// <summary>The form's 17 PAF-ECF flag check boxes, in the order they are shown.</summary>
+        private static readonly string[] FlagsPAF =
+        {
+            "chkRealizaDAVNaoFiscal", "chkRealizaDAVECF", "chkRealizaPreVenda", "chkCadastroPlacaBomba", "chkBarSimiliarECFComum",
+            "chkAcumulaVolumeDiario", "chkImpedeVendaVlrZero", "chkArmazenaEncerranteIniFinal", "chkRealizaDAVOS", "chkUsaImpressoraNaoFiscal",
+            "chkDAVDiscrFormula", "chkDAVConfAnexoII", "chkBarSimiliarECFRestaurante", "chkIndiceTecnicoProd", "chkIntegradoComBombas",
+            "chkBarSimiliarBalanca", "chkRealizaLancamentoMesa"
+        };
+
         /// <summary>
         /// frmNovoParametro saved with the given AAC identification and the 17 PAF-ECF flags
-        /// (ParamCheck01..17); then opened again. Returns what the new form shows.
+        /// (FlagsPAF, in the order of the form's check boxes); then opened again. Returns what the
+        /// new form shows.
         /// </summary>
         public string Aac(string laudo, string nome, string versaoER, bool[] marcas)
         {
@@ -285,7 +295,7 @@ namespace zalviBex.Tests.Menu
                 Preencher(f, "optionsNameTextEdit", nome);
                 Preencher(f, "optionsDescriptionTextEdit", versaoER);
                 for (int i = 0; i < marcas.Length; i++)
-                    Campo<CheckBox>(f, "ParamCheck" + (i + 1).ToString("00")).Checked = marcas[i];
+                    Campo<CheckBox>(f, FlagsPAF[i]).Checked = marcas[i];
                 Clicar(f, "footerSaveButton");
             };
             using (var novo = new frmNovoParametro())
@@ -293,7 +303,7 @@ namespace zalviBex.Tests.Menu
 
             string lido = null;
             dialogos.AoAbrir = f => lido = string.Join("|", Campo<Control>(f, "optionsCodeTextEdit").Text, Campo<Control>(f, "optionsNameTextEdit").Text,
-                Campo<Control>(f, "optionsDescriptionTextEdit").Text, string.Concat(Enumerable.Range(1, 17).Select(i => Campo<CheckBox>(f, "ParamCheck" + i.ToString("00")).Checked ? "1" : "0")));
+                Campo<Control>(f, "optionsDescriptionTextEdit").Text, string.Concat(FlagsPAF.Select(n => Campo<CheckBox>(f, n).Checked ? "1" : "0")));
             using (var novo = new frmNovoParametro())
                 novo.ShowDialog();
             return lido;
