@@ -50,11 +50,11 @@ namespace zalviBex
 		{
 			try
 			{
-				var list = new List<MovimentoTitulo>();
+				var movimentacao = new List<MovimentoTitulo>();
 				using ISession uow = AppInfo.ConexaoLocal.Factory.OpenSession();
-				var projectionList = ((IQueryOver<Titulo, Titulo>)uow.QueryOver<Titulo>()).List<Titulo>();
+				var titulos = uow.QueryOver<Titulo>().List<Titulo>();
 				
-				foreach (Titulo titulo in projectionList)
+				foreach (Titulo titulo in titulos)
 				{
 					// Only finalized sales of the current shift count, joined through their
 					// payments so the sum covers only payments of this type.
@@ -62,8 +62,8 @@ namespace zalviBex
 						.CreateCriteria<Venda>()
 						.CreateAlias("Pagamentos", "pagamento")
 						.Add(Restrictions.Eq("pagamento.Titulo", titulo))
-						.Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
-						.Add(Restrictions.Eq((string)"Status", StatusVendaEnum.Finalizada));
+						.Add(Restrictions.Eq("Movimento", AppInfo.Movimento))
+						.Add(Restrictions.Eq("Status", StatusVendaEnum.Finalizada));
 					// Coalesce turns the sum into 0 when no finalized sale of this shift used this
 					// payment type; the result is rounded to 2 decimals.
 					decimal valor = Math.Round(vendas
@@ -76,30 +76,30 @@ namespace zalviBex
 					movimentoTitulo.Titulo = titulo;
 					movimentoTitulo.ValorEntrada = valor;
 					movimentoTitulo.ValorSaida = 0;
-					list.Add(movimentoTitulo);
+					movimentacao.Add(movimentoTitulo);
 				}
 				
-				decimal value = Math.Round(uow.CreateCriteria<Suprimento>().Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
+				decimal total = Math.Round(uow.CreateCriteria<Suprimento>().Add(Restrictions.Eq("Movimento", AppInfo.Movimento))
 					.SetProjection(Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernateUtil.Decimal,
 						Projections.Sum<Suprimento>(s => s.Valor), Projections.Constant(decimal.Zero)))).FutureValue<decimal>().Value, 2);
 				
-				MovimentoTitulo val = new MovimentoTitulo();
-				val.DescTitulo = "SUPRIMENTOS";
-				val.ValorEntrada = value;
-				val.ValorSaida = new decimal(0, 0, 0, false, 0);
-				list.Add(val);
+				MovimentoTitulo suprimentos = new MovimentoTitulo();
+				suprimentos.DescTitulo = "SUPRIMENTOS";
+				suprimentos.ValorEntrada = total;
+				suprimentos.ValorSaida = 0;
+				movimentacao.Add(suprimentos);
 				
-				value = Math.Round(uow.CreateCriteria<Sangria>().Add(Restrictions.Eq((string)"Movimento", AppInfo.Movimento))
+				total = Math.Round(uow.CreateCriteria<Sangria>().Add(Restrictions.Eq("Movimento", AppInfo.Movimento))
 					.SetProjection(Projections.ProjectionList().Add(Projections.SqlFunction("coalesce", NHibernateUtil.Decimal,
 						Projections.Sum<Sangria>(s => s.Valor), Projections.Constant(0)))).FutureValue<decimal>().Value, 2);
 				
-				MovimentoTitulo val2 = new MovimentoTitulo();
-				val2.DescTitulo = "SANGRIAS";
-				val2.ValorEntrada = 0;
-				val2.ValorSaida = value;
-				list.Add(val2);
+				MovimentoTitulo sangrias = new MovimentoTitulo();
+				sangrias.DescTitulo = "SANGRIAS";
+				sangrias.ValorEntrada = 0;
+				sangrias.ValorSaida = total;
+				movimentacao.Add(sangrias);
 				
-				return list;
+				return movimentacao;
 			}
 			catch (Exception)
 			{
@@ -111,7 +111,7 @@ namespace zalviBex
 		{
 			// Refresh reloads the shift so the top-up and withdrawal collections include rows
 			// saved since it was loaded, before they are summed below.
-			session.Refresh((object)AppInfo.Movimento);
+			session.Refresh(AppInfo.Movimento);
 			// A failed query leaves the shift open: it is counted before anything is changed.
 			IList<MovimentoTitulo> titulos = RetornarMovimentacaoTitulo();
 			if (titulos == null)
@@ -122,13 +122,13 @@ namespace zalviBex
 			// Example: top-ups of 50.00 and 20.00 give an opening change of 70.00.
 			AppInfo.Movimento.TotalSuprimento = AppInfo.Movimento.Suprimentos.Sum(s => s.Valor);
 			AppInfo.Movimento.TotalSangria = AppInfo.Movimento.Sangrias.Sum(s => s.Valor);
-			using ISession val = AppInfo.ConexaoLocal.Factory.OpenSession();
+			using ISession sessao = AppInfo.ConexaoLocal.Factory.OpenSession();
 			AppInfo.Movimento.TotalEntrada = AppInfo.Movimento.TotalSaida = 0;
 			foreach (MovimentoTitulo item in titulos)
 			{
 				item.Movimento = AppInfo.Movimento;
 				// The collection has no cascade, so each new row is saved before the merge.
-				val.Save(item);
+				sessao.Save(item);
 				AppInfo.Movimento.Titulos.Add(item);
 				AppInfo.Movimento.TotalEntrada += item.ValorEntrada;
 				AppInfo.Movimento.TotalSaida += item.ValorSaida;
@@ -136,8 +136,8 @@ namespace zalviBex
 			AppInfo.Movimento.Saldo = AppInfo.Movimento.TotalEntrada - AppInfo.Movimento.TotalSaida;
 			
 			// Merge copies the shift's state into this session; Flush writes it.
-			object movimento = val.Merge((object)AppInfo.Movimento);
-			val.Flush();
+			sessao.Merge(AppInfo.Movimento);
+			sessao.Flush();
 		}
 
 		private bool AddPayment(VendaPag Pag)
