@@ -33,7 +33,7 @@ namespace zalviBex
 
         public void CancelarVenda()
         {
-            bool obsOpenVendaEmAndamento = emissor.CancelarVenda();
+            emissor.CancelarVenda();
             Venda.Status = StatusVendaEnum.Cancelada;
             session.Flush();
             AtualizarPDVBobina(false);
@@ -103,7 +103,7 @@ namespace zalviBex
                     MessageBox.Show(string.Format(StringTable.LookupName(36967), vendaAtual), StringTable.LookupName(1329), MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    bool obsOpenVendaEmAndamento = emissor.CancelarUltimaVenda(venda);
+                    emissor.CancelarUltimaVenda(venda);
                     // The cancellation is its own transaction. If it fails, it is rolled back only
                     // if still active, the error is shown, and execution continues to the refresh
                     // below.
@@ -125,14 +125,14 @@ namespace zalviBex
                         // wrapper's.
                         if (ex.InnerException != null) observacao = ex.InnerException.ToString();
                         else observacao = ex.ToString();
-                        DialogResult resultado = MessageBox.Show(observacao, StringTable.LookupName(1329), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(observacao, StringTable.LookupName(1329), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
                     // This refresh runs whether the commit succeeded or failed.
                     AtualizarUltimaVendaPDV();
                     if (exibirMensagens)
                     {
-                        DialogResult resultado = MessageBox.Show(StringTable.LookupName(37079));
+                        MessageBox.Show(StringTable.LookupName(37079));
                     }
                 }
 
@@ -142,7 +142,7 @@ namespace zalviBex
                 // This also catches the "no sale" and "already cancelled" cases thrown above, so
                 // the last-sale display is refreshed on every path.
                 AtualizarUltimaVendaPDV();
-                DialogResult mostrarErro = MessageBox.Show(ex.ToString(), StringTable.LookupName(1329), MessageBoxButtons.OK,
+                MessageBox.Show(ex.ToString(), StringTable.LookupName(1329), MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
             }
         }
@@ -217,7 +217,7 @@ namespace zalviBex
                 if (produto != null)
                 {
                     itemsGrid.Visible = false;
-                    VendaItem vendaItem = VenderItem(produto.Id.ToString(), decimal.Zero, decimal.Zero);
+                    VenderItem(produto.Id.ToString(), decimal.Zero, decimal.Zero);
                 }
             }
         }

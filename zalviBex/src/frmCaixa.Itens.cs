@@ -85,7 +85,7 @@ namespace zalviBex
 
                     if (quantidade.Equals(0))
                     {
-                        DialogResult rs = MessageBox.Show(LanguageHelpers.GetString("QUANTIDADE INVÁLIDA."));
+                        MessageBox.Show(LanguageHelpers.GetString("QUANTIDADE INVÁLIDA."));
 
                         return null;
                     }
@@ -183,7 +183,7 @@ namespace zalviBex
                     ? string.Concat(ex.InnerException.Message)
                     : ex.Message;
 
-                DialogResult rs = MessageBox.Show(string.Concat(LanguageHelpers.GetString("Ocorreu um erro ao incluir o item na venda! Erro:"), mensagem));
+                MessageBox.Show(string.Concat(LanguageHelpers.GetString("Ocorreu um erro ao incluir o item na venda! Erro:"), mensagem));
 
                 return null;
             }

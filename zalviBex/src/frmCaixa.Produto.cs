@@ -56,7 +56,7 @@ namespace zalviBex
             {
                 // Any failure shows the not-found message and returns null, the same result as an
                 // unknown code.
-                var confirmed = MessageBox.Show(string.Format(Constantes.PRODUTONAOENCONTRADO_TEXTO, ex.InnerException));
+                MessageBox.Show(string.Format(Constantes.PRODUTONAOENCONTRADO_TEXTO, ex.InnerException));
                 return null;
             }
         }
@@ -88,7 +88,7 @@ namespace zalviBex
 
                 if (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar)
                 {
-                    var confirmed = MessageBox.Show(mensagem);
+                    MessageBox.Show(mensagem);
                     tributoAjustado = AppInfo.Configuracao.PercentualPadraoIBPT;
                 }
                 else throw new Exception(mensagem);
@@ -102,7 +102,7 @@ namespace zalviBex
 
                 if (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar)
                 {
-                    var confirmed = MessageBox.Show(mensagem);
+                    MessageBox.Show(mensagem);
                     tributoAjustado = AppInfo.Configuracao.PercentualPadraoIBPT;
                 }
                 else throw new Exception(mensagem);

@@ -117,7 +117,7 @@ namespace zalviBex
                 if (Help.ShowMessageBox(AppInfo.MsgParametrizarEquipamento, AppInfo.MsgPDV, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
                     frmParametros frmParametros = new frmParametros();
-                    DialogResult dialogResult = frmParametros.ShowDialog();
+                    frmParametros.ShowDialog();
                 }
             }
         }
@@ -216,7 +216,7 @@ namespace zalviBex
             else if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.NFCE) emissor = new EmissorNFCe();
             else emissor = new EmissorTestes();
 
-            bool b = emissor.InicializarEquipamento();
+            emissor.InicializarEquipamento();
         }
 
         public Boolean ProdutoBalanca(String codigoBarras)
