@@ -41,9 +41,7 @@ namespace zalviBex
         private void cmdAcrescimo_Click(object sender, EventArgs e)
         {
             this.ValorPorPorcentagem();
-            Label label = this.label12;
-            decimal num = this.TotalSemAcrescimoDesconto();
-            label.Text = num.ToString("C2");
+            this.label12.Text = this.TotalSemAcrescimoDesconto().ToString("C2");
             this.label11.Text = "R$ 0,00";
             this.lblPagamento.Text = this.label12.Text;
         }
@@ -71,24 +69,22 @@ namespace zalviBex
         private void ValorPorPorcentagem()
         {
             // Each edit recalculates from the base, so repeated changes never compound.
-            decimal num = this.TotalSemAcrescimoDesconto();
+            decimal total = this.TotalSemAcrescimoDesconto();
             if (this.Tipo == DescontoAcrescimoEnum.Acrescimo)
             {
                 this.label15.Text = "+%";
                 this.label1.Text = "Acréscimo R$";
-                decimal num2 = CalcularPorcentagem(this.txtAcrescimo.Text, num, 2);
-                this.label11.Text = num2.ToString("N2");
-                decimal num3 = num + num2;
-                this.lblPagamento.Text = num3.ToString("N2");
+                decimal acrescimo = CalcularPorcentagem(this.txtAcrescimo.Text, total, 2);
+                this.label11.Text = acrescimo.ToString("N2");
+                this.lblPagamento.Text = (total + acrescimo).ToString("N2");
             }
             else
             {
                 this.label15.Text = "-%";
                 this.label1.Text = "Desconto R$";
-                decimal num4 = CalcularPorcentagem(this.txtAcrescimo.Text, num, 2);
-                this.label11.Text = num4.ToString("N2");
-                decimal num5 = num - num4;
-                this.lblPagamento.Text = num5.ToString("N2");
+                decimal desconto = CalcularPorcentagem(this.txtAcrescimo.Text, total, 2);
+                this.label11.Text = desconto.ToString("N2");
+                this.lblPagamento.Text = (total - desconto).ToString("N2");
             }
         }
 
@@ -117,37 +113,37 @@ namespace zalviBex
             }
             else if (e.KeyCode == Keys.Enter)
             {
-                decimal num = this.TotalSemAcrescimoDesconto();
-                decimal num2 = CalcularPorcentagem(this.txtAcrescimo.Text, num, 2);
+                decimal total = this.TotalSemAcrescimoDesconto();
+                decimal valor = CalcularPorcentagem(this.txtAcrescimo.Text, total, 2);
                 if (AppInfo.Funcionario.FUN_LimiteDesconto > decimal.Zero)
                 {
                     decimal maximo = AppInfo.Funcionario.FUN_LimiteDesconto;
                     // Converting to text and back uses the same current culture, so the limit
                     // matches the percentage. For example, a maximum of 5 on a base of 100 gives a
                     // limit of 5.00.
-                    decimal limite = CalcularPorcentagem(maximo.ToString() + "%", num, 2);
+                    decimal limite = CalcularPorcentagem(maximo.ToString() + "%", total, 2);
                     // Math.Abs makes the limit apply to surcharges as well as discounts. A maximum
                     // of zero or below skips the check.
-                    if (Math.Abs(num2) > Math.Abs(limite))
+                    if (Math.Abs(valor) > Math.Abs(limite))
                     {
                         MessageBox.Show("Desconto máximo permitido: " + (AppInfo.Funcionario.FUN_LimiteDesconto + "%"), "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // Returns without a DialogResult so the dialog stays open for a smaller
                         // value, unless a user allowed to release the routine grants it.
-                        if (!zalviBex.Util.PermissaoUtil.SolicitarLiberacao(zalviBex.Util.RotinaConst.LIBERAR_DESCONTO_MAXIMO_EXCEDIDO, num2.ToString("C2")).Aplicar)
+                        if (!zalviBex.Util.PermissaoUtil.SolicitarLiberacao(zalviBex.Util.RotinaConst.LIBERAR_DESCONTO_MAXIMO_EXCEDIDO, valor.ToString("C2")).Aplicar)
                             return;
                     }
                 }
                 if (this.Tipo == DescontoAcrescimoEnum.Acrescimo)
                 {
-                    frmCaixa.Instancia.Venda.ValorAcrescimo = num2;
+                    frmCaixa.Instancia.Venda.ValorAcrescimo = valor;
                     frmCaixa.Instancia.Venda.ValorDesconto = 0;
-                    frmCaixa.Instancia.Venda.ValorLiquido = num + num2;
+                    frmCaixa.Instancia.Venda.ValorLiquido = total + valor;
                 }
                 else
                 {
-                    frmCaixa.Instancia.Venda.ValorDesconto = num2;
+                    frmCaixa.Instancia.Venda.ValorDesconto = valor;
                     frmCaixa.Instancia.Venda.ValorAcrescimo = 0;
-                    frmCaixa.Instancia.Venda.ValorLiquido = num - num2;
+                    frmCaixa.Instancia.Venda.ValorLiquido = total - valor;
                 }
                 base.DialogResult = DialogResult.OK;
             }
