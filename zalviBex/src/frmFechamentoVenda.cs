@@ -32,7 +32,7 @@ namespace zalviBex
         /// the prefilled balance is overwritten by the first keystroke. It is set back to true
         /// after each payment and on Escape in value mode.
         /// </summary>
-        private bool caixinhaD1;
+        private bool substituirValor;
         /// <summary>
         /// Decides where keystrokes go: CodCliente edits the title code in label1, Valor edits the
         /// amount in lblValorInputado.
@@ -67,7 +67,7 @@ namespace zalviBex
             parcelas = new List<VendaPag>();
             // frmCaixa.Instancia must already exist, and its current Venda is captured once here.
             venda = frmCaixa.Instancia.Venda;
-            caixinhaD1 = true;
+            substituirValor = true;
             tipoCursor = ToggleState.CodCliente;
             components = null;
 
@@ -303,7 +303,7 @@ namespace zalviBex
                 // Escape while entering an amount goes back to code entry without closing.
                 if (tipoCursor == ToggleState.Valor)
                 {
-                    caixinhaD1 = true;
+                    substituirValor = true;
                     lblNomeCliente.ResetText();
                     label1.ResetText();
                     tipoCursor = ToggleState.CodCliente;
@@ -479,7 +479,7 @@ namespace zalviBex
             // Reset so the next payment starts at code entry, with the first digit replacing the
             // field.
             tipoCursor = ToggleState.CodCliente;
-            caixinhaD1 = true;
+            substituirValor = true;
             return true;
         }
 
@@ -521,12 +521,12 @@ namespace zalviBex
                 else if (tipoCursor == ToggleState.Valor)
                 {
                     var digito = e.KeyChar.ToString();
-                    if (caixinhaD1)
+                    if (substituirValor)
                         lblValorInputado.Text = digito;
                     else
                         lblValorInputado.Text = String.Concat(lblValorInputado.Text, e.KeyChar.ToString());
 
-                    caixinhaD1 = false;
+                    substituirValor = false;
                 }
             }
         }
