@@ -292,9 +292,9 @@ namespace zalviBex
             // Totals and the summary are refreshed whatever the dialog result was.
             if (e.KeyData == (Keys)ArrayIndexHelper.GetArrayIndex(3684))
             {
-                var frmDescAcresBandChange = new frmDescontoAcrescimo();
-                var resultado = frmDescAcresBandChange.ShowDialog();
-                frmDescAcresBandChange.Dispose();
+                var frmDescontoAcrescimo = new frmDescontoAcrescimo();
+                frmDescontoAcrescimo.ShowDialog();
+                frmDescontoAcrescimo.Dispose();
                 AtualizarValores();
                 AtualizarBobina();
             }
