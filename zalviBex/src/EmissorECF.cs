@@ -1072,38 +1072,38 @@ namespace zalviBex
         /// </summary>
         private void PAF_A2(DateTime dataInicial, DateTime dataFinal)
         {
-            NHibernate.Criterion.ProjectionList _PArquivos = NHibernate.Criterion.Projections.ProjectionList();
-            _PArquivos.Add(NHibernate.Criterion.Projections.Sum("pag.ValorPago"));
-            _PArquivos.Add(NHibernate.Criterion.Projections.GroupProperty("fp.Descricao"));
-            _PArquivos.Add(NHibernate.Criterion.Projections.GroupProperty("Data"));
+            NHibernate.Criterion.ProjectionList _Projecoes = NHibernate.Criterion.Projections.ProjectionList();
+            _Projecoes.Add(NHibernate.Criterion.Projections.Sum("pag.ValorPago"));
+            _Projecoes.Add(NHibernate.Criterion.Projections.GroupProperty("fp.Descricao"));
+            _Projecoes.Add(NHibernate.Criterion.Projections.GroupProperty("Data"));
             // Max over the constants "1"/"0" yields "1" when at least one payment in the group
             // (form description plus sale date) went through TEF, that is, its title has a TEF
             // manager. Only that exact "1" is sent as true below.
-            _PArquivos.Add(NHibernate.Criterion.Projections.Max(NHibernate.Criterion.Projections.Conditional(
+            _Projecoes.Add(NHibernate.Criterion.Projections.Max(NHibernate.Criterion.Projections.Conditional(
                 Restrictions.Not(Property.ForName("fp.GerenciadorTEF").Eq(ACBrFramework.TEFD.TefTipo.gpNenhum)),
                 NHibernate.Criterion.Projections.Constant("1"),
                 NHibernate.Criterion.Projections.Constant("0"))));
 
             // Pesquisa as vendas pelo registro e data.
-            System.Collections.IList _Arquivos = _ConexaoLocal.CreateCriteria<Modelos.Venda>()
+            System.Collections.IList _Totais = _ConexaoLocal.CreateCriteria<Modelos.Venda>()
                 .CreateAlias("Pagamentos", "pag")
                 .CreateAlias("pag.Titulo", "fp")
-                .SetProjection(_PArquivos)
+                .SetProjection(_Projecoes)
                 .Add(NHibernate.Criterion.Expression.Eq("Status", Enums.StatusVendaEnum.Finalizada))
                 .Add(NHibernate.Criterion.Restrictions.Between("Data", dataInicial, dataFinal))
                 .List();
 
-            foreach (object item in _Arquivos)
+            foreach (object item in _Totais)
             {
                 if (item is object[])
                 {
-                    object[] r1 = item as object[];
-                    decimal PArquivosV = Convert.ToDecimal(Convert.ToString(r1[0]));
-                    string PArquivosVStr = Convert.ToString(r1[1]);
-                    DateTime PArquivosD = Convert.ToDateTime(Convert.ToString(r1[2]));
-                    int PArquivosQ = Convert.ToInt32(Convert.ToString(r1[3]));
+                    object[] _Linha = item as object[];
+                    decimal _ValorPago = Convert.ToDecimal(Convert.ToString(_Linha[0]));
+                    string _MeioPagamento = Convert.ToString(_Linha[1]);
+                    DateTime _Data = Convert.ToDateTime(Convert.ToString(_Linha[2]));
+                    int _TEF = Convert.ToInt32(Convert.ToString(_Linha[3]));
 
-                    _PAF.RegisterPayment("1", PArquivosVStr, PArquivosD.ToShortDateString(), PArquivosQ == 1, PArquivosV);
+                    _PAF.RegisterPayment("1", _MeioPagamento, _Data.ToShortDateString(), _TEF == 1, _ValorPago);
                 }
             }
         }
