@@ -14,30 +14,30 @@ namespace zalviBex
 {
     public partial class frmNovoParametro : JanelaPDV
     {
-        private void SaveParameter(object sender, EventArgs e)
+        private void ProcurarECF(object sender, EventArgs e)
         {
             // Validation failures are thrown as exceptions so that the catch block shows them as
             // messages.
             try
             {
                 // Index 0 counts as no model selected.
-                if (ModelCombo.SelectedIndex < 1)
+                if (cmbModeloECF.SelectedIndex < 1)
                 {
-                    ModelCombo.Focus();
+                    cmbModeloECF.Focus();
                     throw new Exception("Atenção: você precisa ter no mínimo porta COM1, para poder achar uma impressora ");
                 }
-                if (String.IsNullOrEmpty(ParameterCombo.Text))
+                if (String.IsNullOrEmpty(cmbPortaECF.Text))
                 {
-                    ParameterCombo.Focus();
+                    cmbPortaECF.Focus();
                     throw new Exception("Selecione ou digite a porta onde está a impressora!");
                 }
-                if (String.IsNullOrEmpty(SerialCombo.Text))
+                if (String.IsNullOrEmpty(cmbVelocidadeECF.Text))
                 {
-                    SerialCombo.Focus();
+                    cmbVelocidadeECF.Focus();
                     throw new Exception("Modelo / Classe da impressora não estava selecionava, uma busca genérica será realizada");
                 }
                 if (Help.ShowMessageBox(
-                    String.Format("Vou procurar a impressora:{0} na Porta {1} senão encontrar a mesma pode ficar travado! Deseja continuar?", ModelCombo.Text, ParameterCombo.Text),
+                    String.Format("Vou procurar a impressora:{0} na Porta {1} senão encontrar a mesma pode ficar travado! Deseja continuar?", cmbModeloECF.Text, cmbPortaECF.Text),
                     Mensagem.TituloPadrao, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes
                 )
                 {
@@ -48,11 +48,11 @@ namespace zalviBex
                     {
                         // If the combo text is not a ModeloECF name, Enum.Parse throws and the catch
                         // shows the message.
-                        ecf.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), ModelCombo.Text);
-                        ecf.Device.Porta = ParameterCombo.Text;
+                        ecf.Modelo = (ModeloECF)Enum.Parse(typeof(ModeloECF), cmbModeloECF.Text);
+                        ecf.Device.Porta = cmbPortaECF.Text;
                         ecf.Device.TimeOut = 3;
                         // Non-numeric speed text throws here, before the port is opened.
-                        ecf.Device.Baud = Convert.ToInt32(SerialCombo.Text);
+                        ecf.Device.Baud = Convert.ToInt32(cmbVelocidadeECF.Text);
                         ecf.Ativar();
                         numeroSerie = ecf.NumSerie;
                         grandeTotal = ecf.GrandeTotal;
@@ -84,7 +84,7 @@ namespace zalviBex
                     }
                     // The grid gets a fresh list, so it must be set again after every change to
                     // show it.
-                    ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
+                    grdECFs.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
                     Help.ShowMessageBox("Se sua ECF não estiver presente na lista feche o programa abra-o novamente e tente buscar novamente!"
 , Mensagem.TituloPadrao, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 }
@@ -116,7 +116,7 @@ namespace zalviBex
                 {
                     // If any of these elements is missing, the indexer returns null and the
                     // exception is swallowed, leaving the combo as it was.
-                    XmlTextCombo.SelectedItem = doc["tabela_ndc"]["uf_versao"]["registro"].GetAttribute("uf");
+                    cmbUF.SelectedItem = doc["tabela_ndc"]["uf_versao"]["registro"].GetAttribute("uf");
                 }
                 catch (Exception)
                 {
@@ -131,13 +131,13 @@ namespace zalviBex
 
             // The auxiliary file is opened only if it exists. Otherwise the flags below come from
             // acbrAac as it stands, and saving creates the file.
-            acbrAac.NomeArquivoAux = pendingDevicePath;
-            if (System.IO.File.Exists(pendingDevicePath))
+            acbrAac.NomeArquivoAux = caminhoArquivoAAC;
+            if (System.IO.File.Exists(caminhoArquivoAAC))
             {
                 acbrAac.AbrirArquivo();
             }
 
-            ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
+            grdECFs.DataSource = acbrAac.IdentPAF.ECFsAutorizados.ToList();
             chkRealizaPreVenda.Checked = acbrAac.IdentPAF.Paf.RealizaPreVenda;
 
             chkRealizaDAVECF.Checked = acbrAac.IdentPAF.Paf.RealizaDAVECF;
@@ -172,9 +172,9 @@ namespace zalviBex
 
             chkIntegradoComBombas.Checked = acbrAac.IdentPAF.Paf.IntegradoComBombas;
 
-            optionsCodeTextEdit.Text = acbrAac.IdentPAF.NumeroLaudo;
-            optionsNameTextEdit.Text = acbrAac.IdentPAF.Paf.Nome;
-            optionsDescriptionTextEdit.Text = acbrAac.IdentPAF.VersaoER;
+            txtNumeroLaudo.Text = acbrAac.IdentPAF.NumeroLaudo;
+            txtNomePAF.Text = acbrAac.IdentPAF.Paf.Nome;
+            txtVersaoER.Text = acbrAac.IdentPAF.VersaoER;
 
             // SingleOrDefault throws if more than one row exists. With no row, a new unsaved
             // Configuracao keeps the binding from being empty.

@@ -71,7 +71,7 @@ namespace zalviBex
                 optionsNode.Attributes.Append(optionsValue);
 
                 XmlElement textEntry = xmlDocument.CreateElement(StringTable.LookupName(15684));
-                XmlAttribute textEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), NormalizeValue(XmlTextCombo.Text));
+                XmlAttribute textEntryValue = AddXmlAttribute(xmlDocument, StringTable.LookupName(15695), NormalizeValue(cmbUF.Text));
                 textEntry.Attributes.Append(textEntryValue);
 
                 XmlElement lastEntry = xmlDocument.CreateElement(StringTable.LookupName(16690));
@@ -99,58 +99,58 @@ namespace zalviBex
                     throw new Exception(StringTable.LookupName(16722));
                 }
 
-                if (firstChoiceCombo.SelectedIndex == ArrayIndexHelper.GetArrayIndex(6252))
+                if (cmbSecao.SelectedIndex == ArrayIndexHelper.GetArrayIndex(6252))
                 {
-                    if (string.IsNullOrEmpty(lookupButtonEdit.Text))
+                    if (string.IsNullOrEmpty(edtCertificado.Text))
                     {
-                        mainTabControl.SelectedTabPage = choiceTabPage;
-                        lookupButtonEdit.Focus();
+                        mainTabControl.SelectedTabPage = tabTerminal;
+                        edtCertificado.Focus();
                         throw new Exception(StringTable.LookupName(16775));
                     }
 
-                    if (string.IsNullOrEmpty(rangeCombo.Text))
+                    if (string.IsNullOrEmpty(cmbAmbienteNFCe.Text))
                     {
-                        mainTabControl.SelectedTabPage = choiceTabPage;
-                        rangeCombo.Focus();
+                        mainTabControl.SelectedTabPage = tabTerminal;
+                        cmbAmbienteNFCe.Focus();
                         throw new Exception(StringTable.LookupName(16850));
                     }
 
-                    if (string.IsNullOrEmpty(codeEdit.Text))
+                    if (string.IsNullOrEmpty(txtSerieNFCe.Text))
                     {
-                        mainTabControl.SelectedTabPage = choiceTabPage;
-                        codeEdit.Focus();
+                        mainTabControl.SelectedTabPage = tabTerminal;
+                        txtSerieNFCe.Focus();
                         throw new Exception(StringTable.LookupName(16913));
                     }
                 }
 
-                if (firstChoiceCombo.SelectedIndex == ArrayIndexHelper.GetArrayIndex(6256))
+                if (cmbSecao.SelectedIndex == ArrayIndexHelper.GetArrayIndex(6256))
                 {
                     if (string.IsNullOrEmpty(cmbModelo.Text))
                     {
-                        mainTabControl.SelectedTabPage = serviceTabPage;
+                        mainTabControl.SelectedTabPage = tabImpressora;
                         cmbModelo.Focus();
                         throw new Exception(StringTable.LookupName(16960));
                     }
 
                     if (string.IsNullOrEmpty(cmbPorta.Text))
                     {
-                        mainTabControl.SelectedTabPage = serviceTabPage;
+                        mainTabControl.SelectedTabPage = tabImpressora;
                         cmbPorta.Focus();
                         throw new Exception(StringTable.LookupName(17041));
                     }
 
                     if (string.IsNullOrEmpty(cmbVelocidade.Text))
                     {
-                        mainTabControl.SelectedTabPage = serviceTabPage;
+                        mainTabControl.SelectedTabPage = tabImpressora;
                         cmbVelocidade.Focus();
                         throw new Exception(StringTable.LookupName(17096));
                     }
                 }
 
-                LoadIniSettings();
-                LoadConfiguration();
+                GravarNFeMap();
+                SalvarConfiguracao();
                 WriteParameterXml();
-                BindControlsToIni();
+                SalvarArquivoAAC();
                 this.DialogResult = (DialogResult)ArrayIndexHelper.GetArrayIndex(6260);
             }
             catch (Exception ex)
@@ -159,11 +159,11 @@ namespace zalviBex
             }
         }
 
-        private void ImportEcfOnKeyDown(object sender, KeyEventArgs e)
+        private void gvECFs_KeyDown(object sender, KeyEventArgs e)
         {
             if ((int)e.KeyCode == ArrayIndexHelper.GetArrayIndex(6272))
             {
-                AACECF ecf = itemsGridView.GetFocusedRow() as AACECF;
+                AACECF ecf = gvECFs.GetFocusedRow() as AACECF;
                 if (ecf != null)
                 {
                     if ((int)MessageBox.Show(StringTable.LookupName(17161), StringTable.LookupName(1922), (MessageBoxButtons)ArrayIndexHelper.GetArrayIndex(6276), (MessageBoxIcon)ArrayIndexHelper.GetArrayIndex(6280)) == ArrayIndexHelper.GetArrayIndex(6284))
@@ -174,7 +174,7 @@ namespace zalviBex
                         foreach (AACECF emitente in lstEmissores)
                             acbrAac.IdentPAF.ECFsAutorizados.Add(emitente);
 
-                        ParametersGrid.DataSource = acbrAac.IdentPAF.ECFsAutorizados;
+                        grdECFs.DataSource = acbrAac.IdentPAF.ECFsAutorizados;
                         MessageBox.Show(StringTable.LookupName(17220), StringTable.LookupName(1922), (MessageBoxButtons)ArrayIndexHelper.GetArrayIndex(6288), (MessageBoxIcon)ArrayIndexHelper.GetArrayIndex(6292));
                     }
                 }

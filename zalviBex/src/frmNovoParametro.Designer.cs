@@ -32,10 +32,10 @@ namespace zalviBex
             this.ConfigBindingSource.DataSource = typeof(Configuracao);
             this.mainTabControl = new XtraTabControl();
             this.generalTabPage = NovaAba("Geral");
-            this.choiceTabPage = NovaAba("Terminal");
-            this.optionsTabPage = NovaAba("Parâmetros PAF-ECF");
-            this.gridTabPage = NovaAba("ECFs autorizados");
-            this.serviceTabPage = NovaAba("Impressora fiscal");
+            this.tabTerminal = NovaAba("Terminal");
+            this.tabParametrosPAF = NovaAba("Parâmetros PAF-ECF");
+            this.tabECFs = NovaAba("ECFs autorizados");
+            this.tabImpressora = NovaAba("Impressora fiscal");
             this.SuspendLayout();
 
             // Geral: the parameter type, its value and the section to configure.
@@ -45,25 +45,25 @@ namespace zalviBex
             this.valueGroup.SetBounds(8, 46, 520, 60);
             this.editValor = Texto(valueGroup, this.valueLabel = new Label(), "Valor:", 24, null);
             this.generalTabPage.Controls.Add(this.valueGroup);
-            this.firstChoiceCombo = Combo(generalTabPage, this.detailsLabelOne = new Label(), "Seção:", 120, "Geral", "Terminal", "ECFs autorizados", "Parâmetros PAF-ECF");
-            this.firstChoiceCombo.SelectedIndexChanged += new EventHandler(this.OnParameterTypeChanged);
+            this.cmbSecao = Combo(generalTabPage, this.detailsLabelOne = new Label(), "Seção:", 120, "Geral", "Terminal", "ECFs autorizados", "Parâmetros PAF-ECF");
+            this.cmbSecao.SelectedIndexChanged += new EventHandler(this.OnParameterTypeChanged);
 
             // Terminal: name of the register and NFC-e data of the configuration.
-            this.typeOptionsGroup = new GroupControl { Text = "Terminal" };
-            this.typeOptionsGroup.SetBounds(8, 8, 520, 150);
-            this.defaultTextEdit = Texto(typeOptionsGroup, this.defaultLabel = new Label(), "Terminal:", 24, "Terminal");
-            this.codeEdit = Texto(typeOptionsGroup, this.maximumLabel = new Label(), "Série NFC-e:", 52, "SerieNFCe");
-            this.rangeCombo = Combo(typeOptionsGroup, this.rangeLabel = new Label(), "Ambiente NFC-e:", 80, Enum.GetValues(typeof(AmbienteNFCeEnum)).Cast<object>().ToArray());
-            this.rangeCombo.DataBindings.Add("Text", this.ConfigBindingSource, "AmbienteNFCe", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.lookupButtonEdit = new ButtonEdit();
-            Posicionar(typeOptionsGroup, this.searchLabel = new Label(), "Certificado:", this.lookupButtonEdit, 108);
-            this.lookupButtonEdit.DataBindings.Add("Text", this.ConfigBindingSource, "NFE_CertificadoDigital", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.choiceTabPage.Controls.Add(this.typeOptionsGroup);
+            this.grpTerminal = new GroupControl { Text = "Terminal" };
+            this.grpTerminal.SetBounds(8, 8, 520, 150);
+            this.txtTerminal = Texto(grpTerminal, this.defaultLabel = new Label(), "Terminal:", 24, "Terminal");
+            this.txtSerieNFCe = Texto(grpTerminal, this.maximumLabel = new Label(), "Série NFC-e:", 52, "SerieNFCe");
+            this.cmbAmbienteNFCe = Combo(grpTerminal, this.rangeLabel = new Label(), "Ambiente NFC-e:", 80, Enum.GetValues(typeof(AmbienteNFCeEnum)).Cast<object>().ToArray());
+            this.cmbAmbienteNFCe.DataBindings.Add("Text", this.ConfigBindingSource, "AmbienteNFCe", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.edtCertificado = new ButtonEdit();
+            Posicionar(grpTerminal, this.searchLabel = new Label(), "Certificado:", this.edtCertificado, 108);
+            this.edtCertificado.DataBindings.Add("Text", this.ConfigBindingSource, "NFE_CertificadoDigital", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.tabTerminal.Controls.Add(this.grpTerminal);
 
             // Parâmetros PAF-ECF: identification and the 17 flags of the AAC file.
-            this.optionsNameTextEdit = Texto(optionsTabPage, this.optionsNameLabel = new Label(), "Nome do PAF:", 8, null);
-            this.optionsCodeTextEdit = Texto(optionsTabPage, this.optionsCodeLabel = new Label(), "Nº do laudo:", 34, null);
-            this.optionsDescriptionTextEdit = Texto(optionsTabPage, this.optionsDescriptionLabel = new Label(), "Versão ER:", 60, null);
+            this.txtNomePAF = Texto(tabParametrosPAF, this.optionsNameLabel = new Label(), "Nome do PAF:", 8, null);
+            this.txtNumeroLaudo = Texto(tabParametrosPAF, this.optionsCodeLabel = new Label(), "Nº do laudo:", 34, null);
+            this.txtVersaoER = Texto(tabParametrosPAF, this.optionsDescriptionLabel = new Label(), "Versão ER:", 60, null);
             string[] flags = { "DAV não fiscal", "DAV impresso no ECF", "Pré-venda", "Cadastro de placa e bomba", "Bar/similar com ECF comum",
                 "Acumula volume diário", "Impede venda de valor zero", "Armazena encerrantes", "DAV-OS", "Usa impressora não fiscal",
                 "DAV discrimina fórmula", "DAV conforme anexo II", "Bar/similar com ECF restaurante", "Índice técnico de produção",
@@ -73,7 +73,7 @@ namespace zalviBex
             {
                 caixas[i] = new CheckEdit { Text = flags[i] };
                 caixas[i].SetBounds(12 + (i % 2) * 260, 92 + (i / 2) * 24, 250, 20);
-                this.optionsTabPage.Controls.Add(caixas[i]);
+                this.tabParametrosPAF.Controls.Add(caixas[i]);
             }
             this.chkRealizaDAVNaoFiscal = caixas[0];
             this.chkRealizaDAVECF = caixas[1];
@@ -95,45 +95,45 @@ namespace zalviBex
 
             // ECFs autorizados: detect a printer (model, port, speed) and list the AAC's ECFs;
             // Delete on the list removes the focused one.
-            this.ModelCombo = Combo(gridTabPage, this.gridLabelOne = new Label(), "Modelo:", 8, Enum.GetNames(typeof(ModeloECF)));
-            this.ParameterCombo = Combo(gridTabPage, this.gridLabelTwo = new Label(), "Porta:", 34, "COM1", "COM2", "COM3", "COM4");
-            this.SerialCombo = Combo(gridTabPage, this.footerLabelThree = new Label(), "Velocidade:", 60, "9600", "19200", "38400", "115200");
-            this.gridAddButton = new SimpleButton { Text = "Procurar ECF" };
-            this.gridAddButton.SetBounds(400, 58, 120, 24);
-            this.gridAddButton.Click += new EventHandler(this.SaveParameter);
-            this.gridTabPage.Controls.Add(this.gridAddButton);
-            this.ParametersGrid = new GridControl();
-            this.itemsGridView = new GridView();
-            this.valuesCodeColumn = new GridColumn { Caption = "Número de série", FieldName = "NumeroSerie", VisibleIndex = 0, Width = 250 };
-            this.valuesDescriptionColumn = new GridColumn { Caption = "Grande total", FieldName = "ValorGT", VisibleIndex = 1, Width = 200 };
-            ((System.ComponentModel.ISupportInitialize)(this.ParametersGrid)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.itemsGridView)).BeginInit();
-            this.itemsGridView.Columns.AddRange(new[] { this.valuesCodeColumn, this.valuesDescriptionColumn });
-            this.itemsGridView.OptionsBehavior.Editable = false;
-            this.itemsGridView.GridControl = this.ParametersGrid;
-            this.itemsGridView.KeyDown += new KeyEventHandler(this.ImportEcfOnKeyDown);
-            this.ParametersGrid.SetBounds(8, 92, 520, 190);
-            this.gridTabPage.Controls.Add(this.ParametersGrid);
-            ((System.ComponentModel.ISupportInitialize)(this.itemsGridView)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ParametersGrid)).EndInit();
+            this.cmbModeloECF = Combo(tabECFs, this.gridLabelOne = new Label(), "Modelo:", 8, Enum.GetNames(typeof(ModeloECF)));
+            this.cmbPortaECF = Combo(tabECFs, this.gridLabelTwo = new Label(), "Porta:", 34, "COM1", "COM2", "COM3", "COM4");
+            this.cmbVelocidadeECF = Combo(tabECFs, this.footerLabelThree = new Label(), "Velocidade:", 60, "9600", "19200", "38400", "115200");
+            this.btnProcurarECF = new SimpleButton { Text = "Procurar ECF" };
+            this.btnProcurarECF.SetBounds(400, 58, 120, 24);
+            this.btnProcurarECF.Click += new EventHandler(this.ProcurarECF);
+            this.tabECFs.Controls.Add(this.btnProcurarECF);
+            this.grdECFs = new GridControl();
+            this.gvECFs = new GridView();
+            this.colNumeroSerie = new GridColumn { Caption = "Número de série", FieldName = "NumeroSerie", VisibleIndex = 0, Width = 250 };
+            this.colValorGT = new GridColumn { Caption = "Grande total", FieldName = "ValorGT", VisibleIndex = 1, Width = 200 };
+            ((System.ComponentModel.ISupportInitialize)(this.grdECFs)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvECFs)).BeginInit();
+            this.gvECFs.Columns.AddRange(new[] { this.colNumeroSerie, this.colValorGT });
+            this.gvECFs.OptionsBehavior.Editable = false;
+            this.gvECFs.GridControl = this.grdECFs;
+            this.gvECFs.KeyDown += new KeyEventHandler(this.gvECFs_KeyDown);
+            this.grdECFs.SetBounds(8, 92, 520, 190);
+            this.tabECFs.Controls.Add(this.grdECFs);
+            ((System.ComponentModel.ISupportInitialize)(this.gvECFs)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdECFs)).EndInit();
 
             // Impressora fiscal: the printer of the configuration, tested by the button.
-            this.serviceGroup = new GroupControl { Text = "Impressora fiscal (ECF)" };
-            this.serviceGroup.SetBounds(8, 8, 520, 150);
-            this.cmbModelo = Combo(serviceGroup, this.serviceLabelOne = new Label(), "Modelo:", 24, Enum.GetValues(typeof(ModeloImpressoraEnum)).Cast<object>().ToArray());
+            this.grpImpressora = new GroupControl { Text = "Impressora fiscal (ECF)" };
+            this.grpImpressora.SetBounds(8, 8, 520, 150);
+            this.cmbModelo = Combo(grpImpressora, this.serviceLabelOne = new Label(), "Modelo:", 24, Enum.GetValues(typeof(ModeloImpressoraEnum)).Cast<object>().ToArray());
             this.cmbModelo.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmbModelo.DataBindings.Add("Text", this.ConfigBindingSource, "ModeloImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.cmbPorta = Combo(serviceGroup, this.serviceLabelFour = new Label(), "Porta:", 52, "COM1", "COM2", "COM3", "COM4");
+            this.cmbPorta = Combo(grpImpressora, this.serviceLabelFour = new Label(), "Porta:", 52, "COM1", "COM2", "COM3", "COM4");
             this.cmbPorta.DataBindings.Add("Text", this.ConfigBindingSource, "PortaImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.cmbVelocidade = Combo(serviceGroup, this.serviceLabelThree = new Label(), "Velocidade:", 80, "9600", "19200", "38400", "115200");
+            this.cmbVelocidade = Combo(grpImpressora, this.serviceLabelThree = new Label(), "Velocidade:", 80, "9600", "19200", "38400", "115200");
             this.cmbVelocidade.DataBindings.Add("Text", this.ConfigBindingSource, "VelocidadeImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.serviceCheckButton = new SimpleButton { Text = "Testar impressora" };
-            this.serviceCheckButton.SetBounds(120, 110, 150, 26);
-            this.serviceCheckButton.Click += new EventHandler(this.ApplyEcfConfiguration);
-            this.serviceGroup.Controls.Add(this.serviceCheckButton);
-            this.serviceTabPage.Controls.Add(this.serviceGroup);
+            this.btnTestarImpressora = new SimpleButton { Text = "Testar impressora" };
+            this.btnTestarImpressora.SetBounds(120, 110, 150, 26);
+            this.btnTestarImpressora.Click += new EventHandler(this.TestarImpressora);
+            this.grpImpressora.Controls.Add(this.btnTestarImpressora);
+            this.tabImpressora.Controls.Add(this.grpImpressora);
 
-            this.mainTabControl.TabPages.AddRange(new TabPage[] { generalTabPage, choiceTabPage, optionsTabPage, gridTabPage, serviceTabPage });
+            this.mainTabControl.TabPages.AddRange(new TabPage[] { generalTabPage, tabTerminal, tabParametrosPAF, tabECFs, tabImpressora });
             this.mainTabControl.SetBounds(8, 8, 548, 340);
 
             // Footer: the XML settings file (state) and the save/cancel buttons.
@@ -142,19 +142,19 @@ namespace zalviBex
             this.XmlEnabledCheck = new CheckEdit { Text = "Gravar" };
             this.XmlEnabledCheck.SetBounds(12, 22, 100, 20);
             this.footerGroup.Controls.Add(this.XmlEnabledCheck);
-            this.XmlTextCombo = Combo(footerGroup, this.footerLabelOne = new Label(), "UF:", 20, Cidade.ListaUF);
-            this.footerSaveButton = new SimpleButton { Text = "Salvar" };
-            this.footerSaveButton.SetBounds(376, 412, 88, 28);
-            this.footerSaveButton.Click += new EventHandler(this.ConfirmButtonClick);
-            this.footerCancelButton = new SimpleButton { Text = "Cancelar", DialogResult = DialogResult.Cancel };
-            this.footerCancelButton.SetBounds(468, 412, 88, 28);
+            this.cmbUF = Combo(footerGroup, this.footerLabelOne = new Label(), "UF:", 20, Cidade.ListaUF);
+            this.btnSalvar = new SimpleButton { Text = "Salvar" };
+            this.btnSalvar.SetBounds(376, 412, 88, 28);
+            this.btnSalvar.Click += new EventHandler(this.ConfirmButtonClick);
+            this.btnCancelar = new SimpleButton { Text = "Cancelar", DialogResult = DialogResult.Cancel };
+            this.btnCancelar.SetBounds(468, 412, 88, 28);
 
-            this.CancelButton = this.footerCancelButton;
+            this.CancelButton = this.btnCancelar;
             this.ClientSize = new System.Drawing.Size(564, 448);
             this.Controls.Add(this.mainTabControl);
             this.Controls.Add(this.footerGroup);
-            this.Controls.Add(this.footerSaveButton);
-            this.Controls.Add(this.footerCancelButton);
+            this.Controls.Add(this.btnSalvar);
+            this.Controls.Add(this.btnCancelar);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.Name = "frmNovoParametro";

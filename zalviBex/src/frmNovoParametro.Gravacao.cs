@@ -24,7 +24,7 @@ namespace zalviBex
             return propriedade;
         }
 
-        private void LoadIniSettings()
+        private void GravarNFeMap()
         {
             String CaminhoArqMap = Constantes.CaminhoPAF20 + "NFeProps.xml";
             Util.ArquivoINI a = new Util.ArquivoINI(CaminhoArqMap);
@@ -51,7 +51,7 @@ namespace zalviBex
             }
         }
 
-        private void LoadConfiguration()
+        private void SalvarConfiguracao()
         {
             ISession conexao = AppInfo.ConexaoLocal.Factory.OpenSession();
             // AppInfo.Configuracao is replaced only after Salvar returns. An exception there
@@ -67,7 +67,7 @@ namespace zalviBex
             AppInfo.Configuracao = (Configuracao) ConfigBindingSource.Current;
         }
 
-        private void BindControlsToIni()
+        private void SalvarArquivoAAC()
         {
             // Each check box is saved to the flag HandleFormLoad reads it from.
             acbrAac.IdentPAF.Paf.RealizaPreVenda = chkRealizaPreVenda.Checked;
@@ -88,9 +88,9 @@ namespace zalviBex
             acbrAac.IdentPAF.Paf.CadastroPlacaBomba = chkCadastroPlacaBomba.Checked;
             acbrAac.IdentPAF.Paf.IntegradoComBombas = chkIntegradoComBombas.Checked;
 
-            acbrAac.IdentPAF.NumeroLaudo = optionsCodeTextEdit.Text;
-            acbrAac.IdentPAF.Paf.Nome = optionsNameTextEdit.Text;
-            acbrAac.IdentPAF.VersaoER = optionsDescriptionTextEdit.Text;
+            acbrAac.IdentPAF.NumeroLaudo = txtNumeroLaudo.Text;
+            acbrAac.IdentPAF.Paf.Nome = txtNomePAF.Text;
+            acbrAac.IdentPAF.VersaoER = txtVersaoER.Text;
 
             acbrAac.IdentPAF.Empresa.CNPJ = StringTable.LookupName(15921);
             acbrAac.IdentPAF.Empresa.RazaoSocial = StringTable.LookupName(15970);

@@ -11,7 +11,7 @@ namespace zalviBex
 		/// <summary>
 		/// Salva os parâmetros de conexão
 		/// </summary>
-		private void SaveParameter2(object sender, EventArgs e)
+		private void SalvarConexaoServidor(object sender, EventArgs e)
 		{
 			try
 			{
@@ -44,7 +44,7 @@ namespace zalviBex
 		/// <summary>
 		/// Salva novo equipamento
 		/// </summary>
-		private void ApplyEcfConfiguration(object sender, EventArgs e)
+		private void TestarImpressora(object sender, EventArgs e)
 		{
 			// Every failure in this block ends in the error box below: an empty field, model text
 			// that does not parse as a ModeloECF name, speed text that is not numeric, or the

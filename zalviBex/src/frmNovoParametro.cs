@@ -19,32 +19,32 @@ namespace zalviBex
         private DevExpress.XtraEditors.GroupControl valueGroup;
         private System.Windows.Forms.Label valueLabel;
         private DevExpress.XtraEditors.TextEdit editValor;
-        private DevExpress.XtraTab.XtraTabPage choiceTabPage;
+        private DevExpress.XtraTab.XtraTabPage tabTerminal;
         private System.Windows.Forms.Label detailsLabelOne;
-        private DevExpress.XtraEditors.ComboBoxEdit firstChoiceCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbSecao;
         private System.Windows.Forms.Label typeLabel;
-        private DevExpress.XtraEditors.GroupControl typeOptionsGroup;
+        private DevExpress.XtraEditors.GroupControl grpTerminal;
         private DevExpress.XtraEditors.CheckEdit requiredCheck;
         private DevExpress.XtraEditors.ComboBoxEdit unitCombo;
         private System.Windows.Forms.Label unitLabel;
-        private DevExpress.XtraEditors.ComboBoxEdit rangeCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbAmbienteNFCe;
         private System.Windows.Forms.Label rangeLabel;
-        private DevExpress.XtraEditors.ButtonEdit lookupButtonEdit;
+        private DevExpress.XtraEditors.ButtonEdit edtCertificado;
         private System.Windows.Forms.Label searchLabel;
         private DevExpress.XtraEditors.TextEdit minimumTextEdit;
         private System.Windows.Forms.Label minimumLabel;
-        private DevExpress.XtraEditors.TextEdit codeEdit;
+        private DevExpress.XtraEditors.TextEdit txtSerieNFCe;
         private System.Windows.Forms.Label maximumLabel;
-        private DevExpress.XtraEditors.TextEdit defaultTextEdit;
+        private DevExpress.XtraEditors.TextEdit txtTerminal;
         private System.Windows.Forms.Label defaultLabel;
         private DevExpress.XtraEditors.TextEdit formatTextEdit;
         private System.Windows.Forms.Label formatLabel;
-        private DevExpress.XtraTab.XtraTabPage optionsTabPage;
-        private DevExpress.XtraEditors.TextEdit optionsNameTextEdit;
+        private DevExpress.XtraTab.XtraTabPage tabParametrosPAF;
+        private DevExpress.XtraEditors.TextEdit txtNomePAF;
         private System.Windows.Forms.Label optionsNameLabel;
-        private DevExpress.XtraEditors.TextEdit optionsCodeTextEdit;
+        private DevExpress.XtraEditors.TextEdit txtNumeroLaudo;
         private System.Windows.Forms.Label optionsCodeLabel;
-        private DevExpress.XtraEditors.TextEdit optionsDescriptionTextEdit;
+        private DevExpress.XtraEditors.TextEdit txtVersaoER;
         private System.Windows.Forms.Label optionsDescriptionLabel;
         private DevExpress.XtraEditors.CheckEdit chkRealizaDAVNaoFiscal;
         private DevExpress.XtraEditors.CheckEdit chkRealizaDAVECF;
@@ -69,21 +69,21 @@ namespace zalviBex
         private DevExpress.XtraEditors.GroupControl extraGroupTwo;
         private DevExpress.XtraEditors.GroupControl extraGroupThree;
         private DevExpress.XtraEditors.GroupControl extraGroupFour;
-        private DevExpress.XtraTab.XtraTabPage gridTabPage;
-        private DevExpress.XtraGrid.GridControl ParametersGrid;
-        private DevExpress.XtraGrid.Views.Grid.GridView itemsGridView;
-        private DevExpress.XtraGrid.Columns.GridColumn valuesCodeColumn;
-        private DevExpress.XtraGrid.Columns.GridColumn valuesDescriptionColumn;
+        private DevExpress.XtraTab.XtraTabPage tabECFs;
+        private DevExpress.XtraGrid.GridControl grdECFs;
+        private DevExpress.XtraGrid.Views.Grid.GridView gvECFs;
+        private DevExpress.XtraGrid.Columns.GridColumn colNumeroSerie;
+        private DevExpress.XtraGrid.Columns.GridColumn colValorGT;
         private System.Windows.Forms.GroupBox gridBox;
-        private DevExpress.XtraEditors.SimpleButton gridAddButton;
+        private DevExpress.XtraEditors.SimpleButton btnProcurarECF;
         private System.Windows.Forms.Label gridLabelOne;
         private System.Windows.Forms.Label gridLabelTwo;
-        private DevExpress.XtraEditors.ComboBoxEdit ParameterCombo;
-        private DevExpress.XtraEditors.ComboBoxEdit ModelCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbPortaECF;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbModeloECF;
         private DevExpress.XtraEditors.SimpleButton gridRemoveButton;
-        private DevExpress.XtraTab.XtraTabPage serviceTabPage;
-        private DevExpress.XtraEditors.GroupControl serviceGroup;
-        private DevExpress.XtraEditors.SimpleButton serviceCheckButton;
+        private DevExpress.XtraTab.XtraTabPage tabImpressora;
+        private DevExpress.XtraEditors.GroupControl grpImpressora;
+        private DevExpress.XtraEditors.SimpleButton btnTestarImpressora;
         private DevExpress.XtraEditors.ComboBoxEdit cmbModelo;
         private System.Windows.Forms.Label serviceLabelOne;
         private DevExpress.XtraEditors.TextEdit serviceTextEdit;
@@ -118,20 +118,20 @@ namespace zalviBex
         private DevExpress.XtraEditors.GroupControl footerGroup;
         private System.Windows.Forms.Label footerLabelOne;
         private System.Windows.Forms.Label footerLabelTwo;
-        private DevExpress.XtraEditors.ComboBoxEdit XmlTextCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbUF;
         private DevExpress.XtraEditors.CheckEdit XmlEnabledCheck;
         private System.Windows.Forms.Panel footerPanel;
-        private DevExpress.XtraEditors.SimpleButton footerSaveButton;
-        private DevExpress.XtraEditors.SimpleButton footerCancelButton;
+        private DevExpress.XtraEditors.SimpleButton btnSalvar;
+        private DevExpress.XtraEditors.SimpleButton btnCancelar;
         private System.Windows.Forms.BindingSource ConfigBindingSource;
         private System.Windows.Forms.Label footerLabelThree;
-        private DevExpress.XtraEditors.ComboBoxEdit SerialCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbVelocidadeECF;
         /// <summary>
         /// Field initializers run before the constructor body, so acbrAac already exists when the
         /// Chave handler is attached.
         /// </summary>
         private ACBrFramework.AAC.ACBrAAC acbrAac = new ACBrFramework.AAC.ACBrAAC();
-        private string pendingDevicePath = Path.Combine(AppInfo.DiretorioAplicacao, "acbrlib.ini");
+        private string caminhoArquivoAAC = Path.Combine(AppInfo.DiretorioAplicacao, "acbrlib.ini");
 
         /// <summary>
         /// Required designer variable.
@@ -206,11 +206,11 @@ namespace zalviBex
         /// </summary>
         void UpdateTabVisibility()
         {
-            // Each of these three is visible for exactly one index of firstChoiceCombo, so at most
+            // Each of these three is visible for exactly one index of cmbSecao, so at most
             // one shows at a time. Index 0, or -1 with nothing selected, hides all three.
-            typeOptionsGroup.Visible = firstChoiceCombo.SelectedIndex == 1;
-            gridTabPage.PageVisible = firstChoiceCombo.SelectedIndex == 2;
-            optionsTabPage.PageVisible = firstChoiceCombo.SelectedIndex == 3;
+            grpTerminal.Visible = cmbSecao.SelectedIndex == 1;
+            tabECFs.PageVisible = cmbSecao.SelectedIndex == 2;
+            tabParametrosPAF.PageVisible = cmbSecao.SelectedIndex == 3;
         }
 
         /// <summary>

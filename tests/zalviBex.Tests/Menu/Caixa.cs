@@ -249,9 +249,9 @@ namespace zalviBex.Tests.Menu
                 else if (f is frmNovoParametro)
                 {
                     Preencher(f, "editValor", "10");
-                    Campo<TabControl>(f, "mainTabControl").SelectedTab = Campo<TabPage>(f, "choiceTabPage");
-                    Preencher(f, "defaultTextEdit", terminal);
-                    Clicar(f, "footerSaveButton");
+                    Campo<TabControl>(f, "mainTabControl").SelectedTab = Campo<TabPage>(f, "tabTerminal");
+                    Preencher(f, "txtTerminal", terminal);
+                    Clicar(f, "btnSalvar");
                 }
             };
             using (var parametros = new frmParametros())
@@ -291,19 +291,19 @@ namespace zalviBex.Tests.Menu
             dialogos.AoAbrir = f =>
             {
                 Preencher(f, "editValor", "10");
-                Preencher(f, "optionsCodeTextEdit", laudo);
-                Preencher(f, "optionsNameTextEdit", nome);
-                Preencher(f, "optionsDescriptionTextEdit", versaoER);
+                Preencher(f, "txtNumeroLaudo", laudo);
+                Preencher(f, "txtNomePAF", nome);
+                Preencher(f, "txtVersaoER", versaoER);
                 for (int i = 0; i < marcas.Length; i++)
                     Campo<CheckBox>(f, FlagsPAF[i]).Checked = marcas[i];
-                Clicar(f, "footerSaveButton");
+                Clicar(f, "btnSalvar");
             };
             using (var novo = new frmNovoParametro())
                 novo.ShowDialog();
 
             string lido = null;
-            dialogos.AoAbrir = f => lido = string.Join("|", Campo<Control>(f, "optionsCodeTextEdit").Text, Campo<Control>(f, "optionsNameTextEdit").Text,
-                Campo<Control>(f, "optionsDescriptionTextEdit").Text, string.Concat(FlagsPAF.Select(n => Campo<CheckBox>(f, n).Checked ? "1" : "0")));
+            dialogos.AoAbrir = f => lido = string.Join("|", Campo<Control>(f, "txtNumeroLaudo").Text, Campo<Control>(f, "txtNomePAF").Text,
+                Campo<Control>(f, "txtVersaoER").Text, string.Concat(FlagsPAF.Select(n => Campo<CheckBox>(f, n).Checked ? "1" : "0")));
             using (var novo = new frmNovoParametro())
                 novo.ShowDialog();
             return lido;
