@@ -62,18 +62,18 @@ namespace zalviBex
             ShowChecklistMessage();
         }
 
-        private void OnCheckBoxChanged(object sender, EventArgs e)
+        private void chkSAT_CheckedChanged(object sender, EventArgs e)
         {
             // The combo can be used only while the checkbox is checked.
-            comboBoxSelection.Enabled = checkBoxEnabled.Checked;
+            cmbModeloDF.Enabled = chkSAT.Checked;
         }
 
-        private void OnConfirmClick(object sender, EventArgs e)
+        private void btnPortas_Click(object sender, EventArgs e)
         {
             CarregarPortas();
         }
 
-        private void OnSaveClick(object sender, EventArgs e)
+        private void btnTestar_Click(object sender, EventArgs e)
         {
             try
             {
@@ -81,7 +81,7 @@ namespace zalviBex
 
                 // The text must name a ModeloECF member; Enum.TryParse is case-sensitive here and
                 // also accepts numeric text.
-                if (!Enum.TryParse(baudRateCombo.Text, out modeloEcf))
+                if (!Enum.TryParse(cmbModeloImpressora.Text, out modeloEcf))
                 {
                     throw new Exception("Atualize o modelo da impressora!");
                 }
@@ -91,7 +91,7 @@ namespace zalviBex
                 if (String.IsNullOrWhiteSpace(comboBoxPort.Text))
                     throw new Exception("Porta hardware não informada!");
 
-                if (String.IsNullOrWhiteSpace(comboBoxBaudRate.Text))
+                if (String.IsNullOrWhiteSpace(cmbVelocidadeImpressora.Text))
                     throw new Exception("Porta software não informada!");
 
                 // The socket is stopped before the ECF is created, and SocketInit runs on both the
@@ -107,9 +107,9 @@ namespace zalviBex
                     acBrEcf.Device.Porta = comboBoxPort.Text;
                     // Non-numeric text makes Convert.ToInt32 throw a FormatException, which is
                     // reported as an error.
-                    acBrEcf.Device.Baud = Convert.ToInt32(comboBoxBaudRate.Text);
+                    acBrEcf.Device.Baud = Convert.ToInt32(cmbVelocidadeImpressora.Text);
                     // A blank field gives a timeout of 3. Non-numeric text throws and is reported.
-                    acBrEcf.Device.TimeOut = (!String.IsNullOrWhiteSpace(serialNumberEdit.Text) ? Convert.ToInt32(serialNumberEdit.Text) : 3);
+                    acBrEcf.Device.TimeOut = (!String.IsNullOrWhiteSpace(txtTimeoutImpressora.Text) ? Convert.ToInt32(txtTimeoutImpressora.Text) : 3);
 
                     // Ativar followed by Desativar opens and closes communication without
                     // printing. If Ativar throws, the finally still disposes the ECF before the

@@ -16,37 +16,37 @@ namespace zalviBex
     {
         #region CONTROLES
         private XtraTabControl tabControl;
-        private XtraTabPage generalTab;
-        private XtraTabPage securityTab;
+        private XtraTabPage tabEquipamentos;
+        private XtraTabPage tabNFCe;
         private Panel panel;
-        private GroupControl groupCertificate;
-        private ComboBoxEdit certificateCombo;
-        private Label certificateLabel;
+        private GroupControl grpNFCe;
+        private ComboBoxEdit cmbAmbienteNFCe;
+        private Label lblAmbienteNFCe;
         private ButtonEdit certificatePathEdit;
-        private Label pathLabel;
+        private Label lblCertificado;
         private GroupControl groupPrinter;
         private Label printerLabel;
         private ComboBoxEdit printerCombo;
         private BindingSource configurationBinding;
-        private TextEdit serialNumberEdit;
+        private TextEdit txtTimeoutImpressora;
         private Label serialLabel;
         private ComboBoxEdit comboBoxPort;
         private Label portLabel;
-        private ComboBoxEdit baudRateCombo;
-        private Label baudRateLabel;
+        private ComboBoxEdit cmbModeloImpressora;
+        private Label lblModeloImpressora;
         private GroupControl groupScale;
-        private TextEdit scaleEdit;
-        private Label scaleLabel;
+        private TextEdit txtVelocidadeBalanca;
+        private Label lblVelocidadeBalanca;
         private ComboBoxEdit scalePortCombo;
         private Label scalePortLabel;
         private ComboBoxEdit scaleModelCombo;
         private Label scaleModelLabel;
-        private CheckEdit printEnabledCheck;
+        private CheckEdit chkVisualizarAntesImpressao;
         private SimpleButton saveButton;
         private SimpleButton cancelButton;
         private GroupControl groupNetwork;
-        private Label hostLabel;
-        private TextEdit hostEdit;
+        private Label lblWebServices;
+        private TextEdit txtWebServices;
         private Label portNumberLabel;
         private TextEdit portNumberEdit;
         private Label timeoutLabel;
@@ -55,33 +55,33 @@ namespace zalviBex
         private Label protocolLabel;
         private ComboBoxEdit encodingCombo;
         private Label encodingLabel;
-        private ComboBoxEdit comboBoxBaudRate;
-        private Label logLevelLabel;
+        private ComboBoxEdit cmbVelocidadeImpressora;
+        private Label lblVelocidadeImpressora;
         private GroupControl groupBackup;
         private SimpleButton browseButton;
         private ComboBoxEdit backupFolderCombo;
         private Label backupFolderLabel;
         private Label backupIntervalLabel;
         private TextEdit backupIntervalEdit;
-        private SimpleButton testButton;
+        private SimpleButton btnTestar;
         private ComboBoxEdit backupModeCombo;
         private Label backupModeLabel;
-        private SimpleButton resetButton;
+        private SimpleButton btnPAFECF;
         private Label retentionLabel;
         private TextEdit retentionEdit;
-        private SimpleButton refreshButton;
+        private SimpleButton btnPortas;
         private GroupControl groupDisplay;
         private TextEdit displayWidthEdit;
         private Label displayWidthLabel;
         private TextEdit displayHeightEdit;
         private Label displayHeightLabel;
         private XtraTabPage pageDisplay;
-        private CheckEdit checkBoxEnabled;
+        private CheckEdit chkSAT;
         private Label fiscalLabel1;
         private Label fiscalLabel2;
-        private ComboBoxEdit comboBoxSelection;
+        private ComboBoxEdit cmbModeloDF;
         private SimpleButton selectCertButton;
-        private CheckEdit autoPrintCheck;
+        private CheckEdit chkCapturaAutomaticaBalanca;
         private ComboBoxEdit fiscalModeCombo;
         private Label fiscalModeLabel;
         #endregion
@@ -162,7 +162,7 @@ namespace zalviBex
                 xml.Load(caminhoArquivo);
                 // The box is checked when the numeroSessao text differs from "0". The outcome for
                 // a missing node depends on the SingleNode and NotNull extensions.
-                checkBoxEnabled.Checked = xml.SingleNode("//SAT/numeroSessao").NotNull(n => n.InnerText != "0");
+                chkSAT.Checked = xml.SingleNode("//SAT/numeroSessao").NotNull(n => n.InnerText != "0");
                 try
                 {
                     // The indexer returns null for a missing element, so an absent SATCFG, Config
@@ -170,7 +170,7 @@ namespace zalviBex
                     // other failure, leaving the combo's previous selection. The attribute text is
                     // assigned as the item itself, so it is selected only when an item equal to
                     // that string exists.
-                    comboBoxSelection.SelectedItem = xml["SATCFG"]["Config"]["NF"].GetAttribute("ModeloDF");
+                    cmbModeloDF.SelectedItem = xml["SATCFG"]["Config"]["NF"].GetAttribute("ModeloDF");
                 }
                 catch (Exception) { }
             }
@@ -239,7 +239,7 @@ namespace zalviBex
             XmlElement SATNF = xml.CreateElement("NF");
             // This is the only value taken from the form. The combo text goes through
             // NormalizeValue first, so "65" is written as "NFC-e".
-            XmlAttribute SATNFAtributo1 = CreateXmlAttribute(xml, "ModeloDF", NormalizeValue(comboBoxSelection.Text));
+            XmlAttribute SATNFAtributo1 = CreateXmlAttribute(xml, "ModeloDF", NormalizeValue(cmbModeloDF.Text));
             SATNF.Attributes.Append(SATNFAtributo1);
 
             XmlElement SATElemento6 = xml.CreateElement("Elemento6");

@@ -242,8 +242,8 @@ namespace zalviBex.Tests.Menu
                 if (f is frmParametros)
                 {
                     Preencher(f, "scalePortCombo", porta);
-                    Preencher(f, "scaleEdit", velocidade);
-                    Campo<CheckBox>(f, "printEnabledCheck").Checked = true;
+                    Preencher(f, "txtVelocidadeBalanca", velocidade);
+                    Campo<CheckBox>(f, "chkVisualizarAntesImpressao").Checked = true;
                     Clicar(f, "saveButton");
                 }
                 else if (f is frmNovoParametro)
