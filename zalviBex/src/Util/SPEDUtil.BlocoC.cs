@@ -23,8 +23,8 @@ namespace zalviBex.Util
 
             #region Registro C001
 
-            var reg101 = spedFiscal.BlocoC.RegistroC001;
-            reg101.IND_MOV = IndMovEnum.imComDados;
+            var registroC001 = spedFiscal.BlocoC.RegistroC001;
+            registroC001.IND_MOV = IndMovEnum.imComDados;
 
             // Between includes both endpoints. Only authorized (sent) and cancelled invoices are listed,
             // and every other status is left out.
@@ -172,12 +172,12 @@ namespace zalviBex.Util
 
                     foreach (var vd in listR02Vendas)
                     {
-                        var regC470 = spedFiscal.BlocoC.NovoRegistroC460();
-                        regC470.CPF_CNPJ = "";
-                        regC470.COD_SIT = CodSitEnum.sdRegular;
-                        regC470.NOME_ADQ = vd.ClienteNome;
-                        regC470.DT_DOC = vd.Data;
-                        regC470.NUM_DOC = vd.COO;
+                        var registroC460 = spedFiscal.BlocoC.NovoRegistroC460();
+                        registroC460.CPF_CNPJ = "";
+                        registroC460.COD_SIT = CodSitEnum.sdRegular;
+                        registroC460.NOME_ADQ = vd.ClienteNome;
+                        registroC460.DT_DOC = vd.Data;
+                        registroC460.NUM_DOC = vd.COO;
 
                         foreach (var item in vd.Items.Where(i => !i.Cancelado))
                         {

@@ -24,9 +24,7 @@ namespace zalviBex.Util {
 
 
 
-            string str = spedFiscal.Gerar();
-
-            return str;
+            return spedFiscal.Gerar();
         }
 
         
