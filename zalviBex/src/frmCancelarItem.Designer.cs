@@ -58,18 +58,18 @@ namespace zalviBex
         {
             if (this.txtNumeroItem.Text.Equals(string.Empty))
 			{
-				global::System.Windows.Forms.DialogResult erro = global::zalviBex.Help.ShowMessageBox(Mensagem.InformeNumeroItem);				
+				global::zalviBex.Help.ShowMessageBox(Mensagem.InformeNumeroItem);				
 			}
 			else
 			{
-				int num = 0;
-				if(!int.TryParse(this.txtNumeroItem.Text, out num))
+				int posicao = 0;
+				if(!int.TryParse(this.txtNumeroItem.Text, out posicao))
 				{
-					global::System.Windows.Forms.DialogResult erro = global::zalviBex.Help.ShowMessageBox(Mensagem.NumeroInformadoNumerico);
+					global::zalviBex.Help.ShowMessageBox(Mensagem.NumeroInformadoNumerico);
 				}				
 				else
 				{			
-					Modelos.VendaItem vi = frmCaixa.Instancia.ProdutoNaPosicao(num);
+					Modelos.VendaItem vi = frmCaixa.Instancia.ProdutoNaPosicao(posicao);
 					
 					if (vi == null)
 						Help.ShowMessageBox(Mensagem.ItemInformadoInexistente);
@@ -81,7 +81,7 @@ namespace zalviBex
 						{
 							if (Help.ShowMessageBox(Mensagem.ConfirmarCancelamentoItem, Mensagem.SimNao, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 							{
-								this.Posicao = num;
+								this.Posicao = posicao;
 								this.DialogResult = global::System.Windows.Forms.DialogResult.OK;
 							}
 						}
