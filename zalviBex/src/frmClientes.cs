@@ -105,20 +105,20 @@ namespace zalviBex
                 ICriteria criteria = localSession.CreateCriteria<Correntista>();
 
                 string busca = txtBusca.Text;
-                int iCode = 0;
+                int codigo = 0;
 
-                ICriterion busca2 = Restrictions.Or(
+                ICriterion buscaNomeEmail = Restrictions.Or(
                     Restrictions.Like("RazaoSocial", busca, MatchMode.Anywhere),
                     Restrictions.Like("Email", busca, MatchMode.Anywhere));
 
                 // A purely numeric search also matches the customer code exactly, on top of the
                 // name and e-mail matches. For example, "123" finds code 123 and any name or
                 // e-mail containing "123".
-                if (int.TryParse(busca, out iCode))
-                    criteria.Add(Restrictions.Or(busca2,
-                        Restrictions.Eq("Id", iCode)));
+                if (int.TryParse(busca, out codigo))
+                    criteria.Add(Restrictions.Or(buscaNomeEmail,
+                        Restrictions.Eq("Id", codigo)));
                 else
-                    criteria.Add(busca2);
+                    criteria.Add(buscaNomeEmail);
 
                 // Only customers whose Inativo is false are listed, so inactive ones can never be
                 // picked.
@@ -130,7 +130,7 @@ namespace zalviBex
                 IList<Correntista> lstClientes = criteria.List<Correntista>();
                 if (lstClientes.Count == 0)
                 {
-                    DialogResult q = MessageBox.Show("Nenhum cliente correspondente a pesquisa informada foi encontrado!");
+                    MessageBox.Show("Nenhum cliente correspondente a pesquisa informada foi encontrado!");
                     ActiveControl = txtBusca;
                 }
                 else
@@ -138,7 +138,7 @@ namespace zalviBex
                     grdDados.DataSource = lstClientes;
                     // Focus moves to the grid after a successful search, so the next Enter
                     // confirms a customer instead of searching again.
-                    bool lFoco = grdDados.Focus();
+                    grdDados.Focus();
                 }
             }
         #endregion
