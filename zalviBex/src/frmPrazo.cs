@@ -65,7 +65,7 @@ namespace zalviBex
         /// Wired to PageInit of the instalments page, so it runs each time that page is entered.
         /// Clearing first keeps repeated Back/Next from adding duplicate entries.
         /// </summary>
-        private void wzdPrazo_FinishClick(object sender, EventArgs e)
+        private void GerarParcelas(object sender, EventArgs e)
         {
             ListaParcelas.Clear();
 
@@ -108,12 +108,12 @@ namespace zalviBex
 
                     // A down payment counts as one of the plan's QuantidadeParcelas entries. E.g.
                     // QuantidadeParcelas 4 with a down payment gives 3 dated instalments.
-                    int prazoMedio = vlEntrada > 0 ? dPlanoPagamento.QuantidadeParcelas - 1 : dPlanoPagamento.QuantidadeParcelas;
+                    int parcelasPrazo = vlEntrada > 0 ? dPlanoPagamento.QuantidadeParcelas - 1 : dPlanoPagamento.QuantidadeParcelas;
 
                     // The zero guard avoids dividing by zero; the loop below then adds nothing.
-                    decimal vlParcela = prazoMedio > 0 ? Global.Arredondar(m_dSaldoReceber / prazoMedio, 2, true) : m_dSaldoReceber;
+                    decimal vlParcela = parcelasPrazo > 0 ? Global.Arredondar(m_dSaldoReceber / parcelasPrazo, 2, true) : m_dSaldoReceber;
 
-                    for (int i = 1; i <= prazoMedio; i++)
+                    for (int i = 1; i <= parcelasPrazo; i++)
                     {
                         vp = new zalviBex.Modelos.VendaPag();
                         vp.ValorPago = vlParcela;
@@ -149,7 +149,7 @@ namespace zalviBex
         /// Wired to the instalments page's PageValidating; only moving forward is checked, so Back
         /// is never blocked.
         /// </summary>
-        private void frmPrazo_Finish(object sender, WizardPageValidatingEventArgs e)
+        private void ValidarLimiteCredito(object sender, WizardPageValidatingEventArgs e)
         {
             if (e.Direction == Direction.Forward)
             {
@@ -424,8 +424,8 @@ namespace zalviBex
             this.wpgParcelas.Name = "wpgParcelas";
             this.wpgParcelas.Size = new System.Drawing.Size(540, 238);
             this.wpgParcelas.Text = "Parcelas";
-            this.wpgParcelas.PageValidating += new DevExpress.XtraWizard.WizardPageValidatingEventHandler(this.frmPrazo_Finish);
-            this.wpgParcelas.PageInit += new System.EventHandler(this.wzdPrazo_FinishClick);
+            this.wpgParcelas.PageValidating += new DevExpress.XtraWizard.WizardPageValidatingEventHandler(this.ValidarLimiteCredito);
+            this.wpgParcelas.PageInit += new System.EventHandler(this.GerarParcelas);
             // 
             // grdDetalhesParcelas
             // 
