@@ -28,7 +28,7 @@ namespace zalviBex
 				AppInfo.ConexaoServidor.SalvarSenha = true;
 
 				HelperMensagem.EscondeMensagemAguarde();
-				DialogResult dr = MessageBox.Show(Resources.frmNovoParametro.msg_ParametroSalvo, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(Resources.frmNovoParametro.msg_ParametroSalvo, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 
 			catch (Exception ex)
@@ -37,7 +37,7 @@ namespace zalviBex
 				// box.
 				HelperMensagem.EscondeMensagemAguarde();
 				string sException = (ex.InnerException == null ? ex.Message : ex.InnerException.Message);
-				DialogResult dr = MessageBox.Show(Resources.frmNovoParametro.msg_ErroSalvarPArametro + sException, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(Resources.frmNovoParametro.msg_ErroSalvarPArametro + sException, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace zalviBex
 
 			catch (Exception ex)
 			{
-				DialogResult dr = MessageBox.Show(ex.Message, Resources.frmNovoParametro.msg_TitleMessageBox, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(ex.Message, Resources.frmNovoParametro.msg_TitleMessageBox, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

@@ -177,10 +177,10 @@ namespace zalviBex
                         // Both the missing-service path and the failure path hide the loading
                         // screen before showing a dialog.
                         LimparCache.OcultarTelaCarregando();
-                        DialogResult resdial11 = LimparCache.MostrarMensagem("Atenção!\n Este serviço não está instalado no sistema.\n Para que o serviço fique ativo e o sistema permaneça inativo só até que seja aberto,  é necessário instalar o serviço.", "Aviso", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        DialogResult resposta = LimparCache.MostrarMensagem("Atenção!\n Este serviço não está instalado no sistema.\n Para que o serviço fique ativo e o sistema permaneça inativo só até que seja aberto,  é necessário instalar o serviço.", "Aviso", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         // Only Yes starts the install. No, or closing the dialog, shows the
                         // manual-install notice and leaves the service absent.
-                        if (resdial11 == DialogResult.Yes)
+                        if (resposta == DialogResult.Yes)
                         {
                             InstalarServicos();
                         }
@@ -195,7 +195,7 @@ namespace zalviBex
                     // loading screen is hidden and the message is shown, and nothing is rethrown,
                     // so the form stays open.
                     LimparCache.OcultarTelaCarregando();
-                    DialogResult dlgresult2 = LimparCache.MostrarMensagem(ex.Message, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Question);
+                    LimparCache.MostrarMensagem(ex.Message, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Question);
                 }
             }
         }
