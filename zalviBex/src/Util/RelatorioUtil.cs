@@ -13,7 +13,7 @@ namespace zalviBex.Util
     public class RelatorioUtil
     {
         /// <summary>
-        /// Registra o adaptador SQLite (004) antes do primeiro relatório: o motor acha por ele o tipo do banco dos arquivos.
+        /// Registra o adaptador SQLite (Stimulsoft.Report.SQLite) antes do primeiro relatório: o motor acha por ele o tipo do banco dos arquivos.
         /// </summary>
         static RelatorioUtil()
         {

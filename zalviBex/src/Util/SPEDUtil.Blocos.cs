@@ -60,7 +60,7 @@ namespace zalviBex.Util {
         }
 
         private static void WriteBlockBHeader() {
-            // Block B is not written: the SPED writer (003) has no block B.
+            // Block B is not written: the SPED writer (Cybevia.SINPED.Interop) has no block B.
         }
 
         private static void WriteBlock1Header() {
