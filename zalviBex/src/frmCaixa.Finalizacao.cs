@@ -42,7 +42,7 @@ namespace zalviBex
                 if (!AddPayment(pagamento))
                     return false;
 
-            Venda.ValorPago = SumPaymentsByType(pagamentos);
+            Venda.ValorPago = SumPayments(pagamentos);
 
             bool emitido = emissor.Subtotalizar(Venda.ValorDesconto, Venda.ValorAcrescimo);
             foreach (VendaPag pagamento in GroupPaymentsByType(pagamentos))

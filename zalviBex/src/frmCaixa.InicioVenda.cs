@@ -45,7 +45,7 @@ namespace zalviBex
 		/// <summary>
 		/// Equals the sum of all values. The example above gives 17, and an empty list gives 0.
 		/// </summary>
-		private decimal SumPaymentsByType(List<VendaPag> pagamentos)
+		private decimal SumPayments(List<VendaPag> pagamentos)
 		{
 			var grupos = pagamentos.GroupBy(p => p.Titulo.TipoTitulo).ToList();
 			decimal total = 0m;
@@ -72,7 +72,7 @@ namespace zalviBex
 		{
 		}
 
-		private void ApplyControlLayout(Control ctrl)
+		private void AnexarAoFundo(Control ctrl)
 		{
 			// Placing the control on the background picture lets its transparent back color show
 			// the image.
@@ -98,7 +98,7 @@ namespace zalviBex
 				};
 				foreach (Control ctrl in controlesLayout)
 				{
-					ApplyControlLayout(ctrl);
+					AnexarAoFundo(ctrl);
 				}
 
 				Control[] controlesRemovidos = new Control[]
