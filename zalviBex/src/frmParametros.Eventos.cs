@@ -53,7 +53,7 @@ namespace zalviBex
             messageBoxText += "\n";
             messageBoxText += "Deseja testar?\n\n";
 
-            DialogResult resultado = MessageBox.Show(messageBoxText,
+            MessageBox.Show(messageBoxText,
                 "ACBr: teste de comunicação ", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
 
@@ -127,13 +127,13 @@ namespace zalviBex
 
                 AcbrSocketHelper.SocketInit();
 
-                var resultado2 = MessageBox.Show("Comunicação com a impressora fiscal OK.", "ACBr: teste de comunicação ", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Comunicação com a impressora fiscal OK.", "ACBr: teste de comunicação ", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
                 AcbrSocketHelper.SocketInit();
 
-                var resultado2 = MessageBox.Show("ERRO: " + ex.Message, "ACBr: teste de comunicação ", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("ERRO: " + ex.Message, "ACBr: teste de comunicação ", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

@@ -242,12 +242,12 @@ namespace zalviBex.Util
 
                     if (rgb.Length >= 3)
                     {
-                        bool result = int.TryParse(rgb[0], out red);
+                        int.TryParse(rgb[0], out red);
                     }
 
                     if (rgb.Length >= 3)
                     {
-                        bool result2 = int.TryParse(rgb[1], out green);
+                        int.TryParse(rgb[1], out green);
                     }
 
                     if (rgb.Length >= 3)
