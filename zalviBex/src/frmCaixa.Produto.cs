@@ -35,7 +35,7 @@ namespace zalviBex
                 produto = session.QueryOver(() => conversao).JoinAlias(() => conversao.Referencias, () => referencia).Where(() => referencia.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).Take(1).SingleOrDefault();
                 if (produto != null) return produto;
 
-				var id = default(long);
+				long id;
 
 				// The id lookup runs only when the code parses as a long.
 				if (long.TryParse(codigoBarra, out id))
@@ -78,7 +78,7 @@ namespace zalviBex
 
         public decimal CalcularValorTributo(Modelos.Produto produto, decimal valorTotal)
         {
-            decimal tributoAjustado = default(decimal);
+            decimal tributoAjustado = 0;
             // Avisar warns and uses the tabulated percentage, Bloquear throws, and any other
             // setting goes on silently.
             if (string.IsNullOrEmpty(produto.NCM) && (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar || AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Bloquear))
