@@ -39,24 +39,24 @@ namespace zalviBex
             this.SuspendLayout();
 
             // Geral: the parameter type, its value and the section to configure.
-            this.comboTipoParametro = Combo(generalTabPage, this.parameterTypeLabel = new Label(), "Tipo:", 16, "NF-e 3.0", "NF-e 3.0 com serviço de abertura do caixa", "NF-e 3.0 com exportação");
+            this.comboTipoParametro = Combo(generalTabPage, this.lblTipo = new Label(), "Tipo:", 16, "NF-e 3.0", "NF-e 3.0 com serviço de abertura do caixa", "NF-e 3.0 com exportação");
             this.comboTipoParametro.SelectedIndexChanged += new EventHandler(this.CheckServiceStatus);
             this.valueGroup = new GroupControl { Text = "Mostrar" };
             this.valueGroup.SetBounds(8, 46, 520, 60);
             this.editValor = Texto(valueGroup, this.valueLabel = new Label(), "Valor:", 24, null);
             this.generalTabPage.Controls.Add(this.valueGroup);
-            this.cmbSecao = Combo(generalTabPage, this.detailsLabelOne = new Label(), "Seção:", 120, "Geral", "Terminal", "ECFs autorizados", "Parâmetros PAF-ECF");
+            this.cmbSecao = Combo(generalTabPage, this.lblSecao = new Label(), "Seção:", 120, "Geral", "Terminal", "ECFs autorizados", "Parâmetros PAF-ECF");
             this.cmbSecao.SelectedIndexChanged += new EventHandler(this.OnParameterTypeChanged);
 
             // Terminal: name of the register and NFC-e data of the configuration.
             this.grpTerminal = new GroupControl { Text = "Terminal" };
             this.grpTerminal.SetBounds(8, 8, 520, 150);
-            this.txtTerminal = Texto(grpTerminal, this.defaultLabel = new Label(), "Terminal:", 24, "Terminal");
-            this.txtSerieNFCe = Texto(grpTerminal, this.maximumLabel = new Label(), "Série NFC-e:", 52, "SerieNFCe");
-            this.cmbAmbienteNFCe = Combo(grpTerminal, this.rangeLabel = new Label(), "Ambiente NFC-e:", 80, Enum.GetValues(typeof(AmbienteNFCeEnum)).Cast<object>().ToArray());
+            this.txtTerminal = Texto(grpTerminal, this.lblTerminal = new Label(), "Terminal:", 24, "Terminal");
+            this.txtSerieNFCe = Texto(grpTerminal, this.lblSerieNFCe = new Label(), "Série NFC-e:", 52, "SerieNFCe");
+            this.cmbAmbienteNFCe = Combo(grpTerminal, this.lblAmbienteNFCe = new Label(), "Ambiente NFC-e:", 80, Enum.GetValues(typeof(AmbienteNFCeEnum)).Cast<object>().ToArray());
             this.cmbAmbienteNFCe.DataBindings.Add("Text", this.ConfigBindingSource, "AmbienteNFCe", true, DataSourceUpdateMode.OnPropertyChanged);
             this.edtCertificado = new ButtonEdit();
-            Posicionar(grpTerminal, this.searchLabel = new Label(), "Certificado:", this.edtCertificado, 108);
+            Posicionar(grpTerminal, this.lblCertificado = new Label(), "Certificado:", this.edtCertificado, 108);
             this.edtCertificado.DataBindings.Add("Text", this.ConfigBindingSource, "NFE_CertificadoDigital", true, DataSourceUpdateMode.OnPropertyChanged);
             this.tabTerminal.Controls.Add(this.grpTerminal);
 
@@ -95,9 +95,9 @@ namespace zalviBex
 
             // ECFs autorizados: detect a printer (model, port, speed) and list the AAC's ECFs;
             // Delete on the list removes the focused one.
-            this.cmbModeloECF = Combo(tabECFs, this.gridLabelOne = new Label(), "Modelo:", 8, Enum.GetNames(typeof(ModeloECF)));
-            this.cmbPortaECF = Combo(tabECFs, this.gridLabelTwo = new Label(), "Porta:", 34, "COM1", "COM2", "COM3", "COM4");
-            this.cmbVelocidadeECF = Combo(tabECFs, this.footerLabelThree = new Label(), "Velocidade:", 60, "9600", "19200", "38400", "115200");
+            this.cmbModeloECF = Combo(tabECFs, this.lblModeloECF = new Label(), "Modelo:", 8, Enum.GetNames(typeof(ModeloECF)));
+            this.cmbPortaECF = Combo(tabECFs, this.lblPortaECF = new Label(), "Porta:", 34, "COM1", "COM2", "COM3", "COM4");
+            this.cmbVelocidadeECF = Combo(tabECFs, this.lblVelocidadeECF = new Label(), "Velocidade:", 60, "9600", "19200", "38400", "115200");
             this.btnProcurarECF = new SimpleButton { Text = "Procurar ECF" };
             this.btnProcurarECF.SetBounds(400, 58, 120, 24);
             this.btnProcurarECF.Click += new EventHandler(this.ProcurarECF);
@@ -120,12 +120,12 @@ namespace zalviBex
             // Impressora fiscal: the printer of the configuration, tested by the button.
             this.grpImpressora = new GroupControl { Text = "Impressora fiscal (ECF)" };
             this.grpImpressora.SetBounds(8, 8, 520, 150);
-            this.cmbModelo = Combo(grpImpressora, this.serviceLabelOne = new Label(), "Modelo:", 24, Enum.GetValues(typeof(ModeloImpressoraEnum)).Cast<object>().ToArray());
+            this.cmbModelo = Combo(grpImpressora, this.lblModeloImpressora = new Label(), "Modelo:", 24, Enum.GetValues(typeof(ModeloImpressoraEnum)).Cast<object>().ToArray());
             this.cmbModelo.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmbModelo.DataBindings.Add("Text", this.ConfigBindingSource, "ModeloImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.cmbPorta = Combo(grpImpressora, this.serviceLabelFour = new Label(), "Porta:", 52, "COM1", "COM2", "COM3", "COM4");
+            this.cmbPorta = Combo(grpImpressora, this.lblPortaImpressora = new Label(), "Porta:", 52, "COM1", "COM2", "COM3", "COM4");
             this.cmbPorta.DataBindings.Add("Text", this.ConfigBindingSource, "PortaImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.cmbVelocidade = Combo(grpImpressora, this.serviceLabelThree = new Label(), "Velocidade:", 80, "9600", "19200", "38400", "115200");
+            this.cmbVelocidade = Combo(grpImpressora, this.lblVelocidadeImpressora = new Label(), "Velocidade:", 80, "9600", "19200", "38400", "115200");
             this.cmbVelocidade.DataBindings.Add("Text", this.ConfigBindingSource, "VelocidadeImpressora", true, DataSourceUpdateMode.OnPropertyChanged);
             this.btnTestarImpressora = new SimpleButton { Text = "Testar impressora" };
             this.btnTestarImpressora.SetBounds(120, 110, 150, 26);
@@ -137,12 +137,12 @@ namespace zalviBex
             this.mainTabControl.SetBounds(8, 8, 548, 340);
 
             // Footer: the XML settings file (state) and the save/cancel buttons.
-            this.footerGroup = new GroupControl { Text = "Arquivo XML de configuração" };
-            this.footerGroup.SetBounds(8, 352, 548, 52);
+            this.grpArquivoXML = new GroupControl { Text = "Arquivo XML de configuração" };
+            this.grpArquivoXML.SetBounds(8, 352, 548, 52);
             this.XmlEnabledCheck = new CheckEdit { Text = "Gravar" };
             this.XmlEnabledCheck.SetBounds(12, 22, 100, 20);
-            this.footerGroup.Controls.Add(this.XmlEnabledCheck);
-            this.cmbUF = Combo(footerGroup, this.footerLabelOne = new Label(), "UF:", 20, Cidade.ListaUF);
+            this.grpArquivoXML.Controls.Add(this.XmlEnabledCheck);
+            this.cmbUF = Combo(grpArquivoXML, this.lblUF = new Label(), "UF:", 20, Cidade.ListaUF);
             this.btnSalvar = new SimpleButton { Text = "Salvar" };
             this.btnSalvar.SetBounds(376, 412, 88, 28);
             this.btnSalvar.Click += new EventHandler(this.ConfirmButtonClick);
@@ -152,7 +152,7 @@ namespace zalviBex
             this.CancelButton = this.btnCancelar;
             this.ClientSize = new System.Drawing.Size(564, 448);
             this.Controls.Add(this.mainTabControl);
-            this.Controls.Add(this.footerGroup);
+            this.Controls.Add(this.grpArquivoXML);
             this.Controls.Add(this.btnSalvar);
             this.Controls.Add(this.btnCancelar);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

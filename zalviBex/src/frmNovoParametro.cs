@@ -14,13 +14,13 @@ namespace zalviBex
         private DevExpress.XtraTab.XtraTabControl mainTabControl;
         private DevExpress.XtraTab.XtraTabPage generalTabPage;
         private DevExpress.XtraEditors.ComboBoxEdit comboTipoParametro;
-        private System.Windows.Forms.Label parameterTypeLabel;
+        private System.Windows.Forms.Label lblTipo;
         private System.Windows.Forms.Label generalLabelOne;
         private DevExpress.XtraEditors.GroupControl valueGroup;
         private System.Windows.Forms.Label valueLabel;
         private DevExpress.XtraEditors.TextEdit editValor;
         private DevExpress.XtraTab.XtraTabPage tabTerminal;
-        private System.Windows.Forms.Label detailsLabelOne;
+        private System.Windows.Forms.Label lblSecao;
         private DevExpress.XtraEditors.ComboBoxEdit cmbSecao;
         private System.Windows.Forms.Label typeLabel;
         private DevExpress.XtraEditors.GroupControl grpTerminal;
@@ -28,15 +28,15 @@ namespace zalviBex
         private DevExpress.XtraEditors.ComboBoxEdit unitCombo;
         private System.Windows.Forms.Label unitLabel;
         private DevExpress.XtraEditors.ComboBoxEdit cmbAmbienteNFCe;
-        private System.Windows.Forms.Label rangeLabel;
+        private System.Windows.Forms.Label lblAmbienteNFCe;
         private DevExpress.XtraEditors.ButtonEdit edtCertificado;
-        private System.Windows.Forms.Label searchLabel;
+        private System.Windows.Forms.Label lblCertificado;
         private DevExpress.XtraEditors.TextEdit minimumTextEdit;
         private System.Windows.Forms.Label minimumLabel;
         private DevExpress.XtraEditors.TextEdit txtSerieNFCe;
-        private System.Windows.Forms.Label maximumLabel;
+        private System.Windows.Forms.Label lblSerieNFCe;
         private DevExpress.XtraEditors.TextEdit txtTerminal;
-        private System.Windows.Forms.Label defaultLabel;
+        private System.Windows.Forms.Label lblTerminal;
         private DevExpress.XtraEditors.TextEdit formatTextEdit;
         private System.Windows.Forms.Label formatLabel;
         private DevExpress.XtraTab.XtraTabPage tabParametrosPAF;
@@ -76,8 +76,8 @@ namespace zalviBex
         private DevExpress.XtraGrid.Columns.GridColumn colValorGT;
         private System.Windows.Forms.GroupBox gridBox;
         private DevExpress.XtraEditors.SimpleButton btnProcurarECF;
-        private System.Windows.Forms.Label gridLabelOne;
-        private System.Windows.Forms.Label gridLabelTwo;
+        private System.Windows.Forms.Label lblModeloECF;
+        private System.Windows.Forms.Label lblPortaECF;
         private DevExpress.XtraEditors.ComboBoxEdit cmbPortaECF;
         private DevExpress.XtraEditors.ComboBoxEdit cmbModeloECF;
         private DevExpress.XtraEditors.SimpleButton gridRemoveButton;
@@ -85,13 +85,13 @@ namespace zalviBex
         private DevExpress.XtraEditors.GroupControl grpImpressora;
         private DevExpress.XtraEditors.SimpleButton btnTestarImpressora;
         private DevExpress.XtraEditors.ComboBoxEdit cmbModelo;
-        private System.Windows.Forms.Label serviceLabelOne;
+        private System.Windows.Forms.Label lblModeloImpressora;
         private DevExpress.XtraEditors.TextEdit serviceTextEdit;
         private System.Windows.Forms.Label serviceLabelTwo;
         private DevExpress.XtraEditors.ComboBoxEdit cmbVelocidade;
-        private System.Windows.Forms.Label serviceLabelThree;
+        private System.Windows.Forms.Label lblVelocidadeImpressora;
         private DevExpress.XtraEditors.ComboBoxEdit cmbPorta;
-        private System.Windows.Forms.Label serviceLabelFour;
+        private System.Windows.Forms.Label lblPortaImpressora;
         private DevExpress.XtraEditors.GroupControl serviceOptionsGroup;
         private DevExpress.XtraEditors.ComboBoxEdit serviceOptionsCombo;
         private System.Windows.Forms.Label serviceOptionsLabel;
@@ -115,8 +115,8 @@ namespace zalviBex
         private System.Windows.Forms.Label actionsLabelThree;
         private System.Windows.Forms.Label actionsLabelFour;
         private DevExpress.XtraEditors.TextEdit actionsTextEdit2;
-        private DevExpress.XtraEditors.GroupControl footerGroup;
-        private System.Windows.Forms.Label footerLabelOne;
+        private DevExpress.XtraEditors.GroupControl grpArquivoXML;
+        private System.Windows.Forms.Label lblUF;
         private System.Windows.Forms.Label footerLabelTwo;
         private DevExpress.XtraEditors.ComboBoxEdit cmbUF;
         private DevExpress.XtraEditors.CheckEdit XmlEnabledCheck;
@@ -124,7 +124,7 @@ namespace zalviBex
         private DevExpress.XtraEditors.SimpleButton btnSalvar;
         private DevExpress.XtraEditors.SimpleButton btnCancelar;
         private System.Windows.Forms.BindingSource ConfigBindingSource;
-        private System.Windows.Forms.Label footerLabelThree;
+        private System.Windows.Forms.Label lblVelocidadeECF;
         private DevExpress.XtraEditors.ComboBoxEdit cmbVelocidadeECF;
         /// <summary>
         /// Field initializers run before the constructor body, so acbrAac already exists when the
