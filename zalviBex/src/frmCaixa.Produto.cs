@@ -28,11 +28,11 @@ namespace zalviBex
 				produto = session.QueryOver<Modelos.Produto>().Where(p => p.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).SingleOrDefault();
                 if (produto != null) return produto;
 
-				Modelos.Produto conversao = null;
+				Modelos.Produto aliasProduto = null;
                 Modelos.ProdutoReferencia referencia = null;
                 // Take(1) keeps SingleOrDefault from throwing when several references share one
                 // code; the first match is used.
-                produto = session.QueryOver(() => conversao).JoinAlias(() => conversao.Referencias, () => referencia).Where(() => referencia.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).Take(1).SingleOrDefault();
+                produto = session.QueryOver(() => aliasProduto).JoinAlias(() => aliasProduto.Referencias, () => referencia).Where(() => referencia.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).Take(1).SingleOrDefault();
                 if (produto != null) return produto;
 
 				long id;
