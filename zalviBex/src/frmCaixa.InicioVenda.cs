@@ -146,18 +146,15 @@ namespace zalviBex
 			statusPdv = StatusPDVEnum.Venda;
 			Modelos.Venda venda = new Modelos.Venda();
 			venda.Data = DateTime.Today;
-			DateTime now = DateTime.Now;
-			venda.Hora = now.ToString("HH:mm:ss");
+			venda.Hora = DateTime.Now.ToString("HH:mm:ss");
 			venda.Cliente = cliente;
 			Venda = venda;
 			// With an ECF, the printer's clock replaces the local date and time so the sale
 			// matches the fiscal printer. With no printer the local clock stays.
 			if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF && (Emissor as EmissorECF)?.ECF != null)
 			{
-				DateTime value = (Emissor as EmissorECF).ECF.DataHora;
-				Venda.Data = value.Date;
-				value = (Emissor as EmissorECF).ECF.DataHora;
-				Venda.Hora = value.ToString("HH:mm:ss");
+				Venda.Data = (Emissor as EmissorECF).ECF.DataHora.Date;
+				Venda.Hora = (Emissor as EmissorECF).ECF.DataHora.ToString("HH:mm:ss");
 			}
 			DAV_PV = davPV;
 			// Saved now, so the items sold next can refer to it.

@@ -181,10 +181,8 @@ namespace zalviBex.Emissor
             SuperNF.Interfaces.INFeIde _ide = this._nota.Ide;
             // Both timestamps use the current culture's default format. They are read separately,
             // so they can differ slightly.
-            DateTime _d = DateTime.Now;
-            _ide.dhEmi = _d.ToString();
-            _d = DateTime.Now;
-            this._nota.Ide.dhSaiEnt = _d.ToString();
+            _ide.dhEmi = DateTime.Now.ToString();
+            this._nota.Ide.dhSaiEnt = DateTime.Now.ToString();
 
             if (!LValidationUtils.IsNullOrEmpty(_config.NFE_CertificadoDigital))
             {
@@ -297,8 +295,7 @@ namespace zalviBex.Emissor
                 // Signing comes after these fields, and after any nNF change, so the signature
                 // covers them.
                 this._nota.Ide.tpEmis = 9;
-                _d = DateTime.Now;
-                this._nota.Ide.dhCont = _d.ToString();
+                this._nota.Ide.dhCont = DateTime.Now.ToString();
                 this._nota.Ide.xJust = "FALHA DE COMUNICACAO COM A SEFAZ";
                 bool assinada = this._nota.Gerar();
                 this._nota.URLNFCE = this._nota.GetURL();
