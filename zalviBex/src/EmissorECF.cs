@@ -1338,12 +1338,9 @@ namespace zalviBex
                 _R02.COO = _COO.ToString();
                 _R02.CRO = _CRO.ToString();
 
-                DateTime _Data = _ECF.DadosReducaoZClass.DataDoMovimento;
-                _R02.DataMovimento = _Data.Date;
-                _Data = _ECF.DadosReducaoZClass.DataDaImpressora;
-                _R02.DataEmissao = _Data.Date;
-                _Data = _ECF.DadosReducaoZClass.DataDaImpressora;
-                _R02.HoraEmissao = _Data.TimeOfDay;
+                _R02.DataMovimento = _ECF.DadosReducaoZClass.DataDoMovimento.Date;
+                _R02.DataEmissao = _ECF.DadosReducaoZClass.DataDaImpressora.Date;
+                _R02.HoraEmissao = _ECF.DadosReducaoZClass.DataDaImpressora.TimeOfDay;
 
                 _R02.VendaBruta = _ECF.DadosReducaoZClass.ValorVendaBruta;
                 _R02.GrandeTotal = _ECF.DadosReducaoZClass.ValorGrandeTotal;
@@ -1406,10 +1403,8 @@ namespace zalviBex
             _R06.COO = ECF.NumCOO;
             _R06.GNF = _ECF.NumGNF;
 
-            DateTime _Data = ECF.DataHora;
-            _R06.DataEmissao = _Data.Date;
-            _Data = ECF.DataHora;
-            _R06.HoraEmissao = _Data.TimeOfDay;
+            _R06.DataEmissao = ECF.DataHora.Date;
+            _R06.HoraEmissao = ECF.DataHora.TimeOfDay;
 
             _R06.Denominacao = documento.ToString();
             _R06.GRG = ECF.NumGRG;

@@ -42,8 +42,7 @@ namespace zalviBex.Util {
                 registroE116.DT_VCTO = venda.Data;
                 registroE116.COD_REC = StringTable.LookupName(47528);
                 registroE116.IND_PROC = OrigemProcessoEnum.opSefaz;
-                DateTime dataHora = venda.Data;
-                registroE116.MES_REF = dataHora.ToString(StringTable.LookupName(47537));
+                registroE116.MES_REF = venda.Data.ToString(StringTable.LookupName(47537));
             }
             // The closing credit balance, the base and the total debit all take this one sum of
             // the E116 entries under this E110. For example, days worth 100 and 250 give 350 in
