@@ -14,84 +14,84 @@ namespace zalviBex
         private DevExpress.XtraTab.XtraTabControl mainTabControl;
         private DevExpress.XtraTab.XtraTabPage generalTabPage;
         private DevExpress.XtraEditors.ComboBoxEdit comboTipoParametro;
-        private System.Windows.Forms.Label parameterTypeLabel;
+        private System.Windows.Forms.Label lblTipo;
         private System.Windows.Forms.Label generalLabelOne;
         private DevExpress.XtraEditors.GroupControl valueGroup;
         private System.Windows.Forms.Label valueLabel;
         private DevExpress.XtraEditors.TextEdit editValor;
-        private DevExpress.XtraTab.XtraTabPage choiceTabPage;
-        private System.Windows.Forms.Label detailsLabelOne;
-        private DevExpress.XtraEditors.ComboBoxEdit firstChoiceCombo;
+        private DevExpress.XtraTab.XtraTabPage tabTerminal;
+        private System.Windows.Forms.Label lblSecao;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbSecao;
         private System.Windows.Forms.Label typeLabel;
-        private DevExpress.XtraEditors.GroupControl typeOptionsGroup;
+        private DevExpress.XtraEditors.GroupControl grpTerminal;
         private DevExpress.XtraEditors.CheckEdit requiredCheck;
         private DevExpress.XtraEditors.ComboBoxEdit unitCombo;
         private System.Windows.Forms.Label unitLabel;
-        private DevExpress.XtraEditors.ComboBoxEdit rangeCombo;
-        private System.Windows.Forms.Label rangeLabel;
-        private DevExpress.XtraEditors.ButtonEdit lookupButtonEdit;
-        private System.Windows.Forms.Label searchLabel;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbAmbienteNFCe;
+        private System.Windows.Forms.Label lblAmbienteNFCe;
+        private DevExpress.XtraEditors.ButtonEdit edtCertificado;
+        private System.Windows.Forms.Label lblCertificado;
         private DevExpress.XtraEditors.TextEdit minimumTextEdit;
         private System.Windows.Forms.Label minimumLabel;
-        private DevExpress.XtraEditors.TextEdit codeEdit;
-        private System.Windows.Forms.Label maximumLabel;
-        private DevExpress.XtraEditors.TextEdit defaultTextEdit;
-        private System.Windows.Forms.Label defaultLabel;
+        private DevExpress.XtraEditors.TextEdit txtSerieNFCe;
+        private System.Windows.Forms.Label lblSerieNFCe;
+        private DevExpress.XtraEditors.TextEdit txtTerminal;
+        private System.Windows.Forms.Label lblTerminal;
         private DevExpress.XtraEditors.TextEdit formatTextEdit;
         private System.Windows.Forms.Label formatLabel;
-        private DevExpress.XtraTab.XtraTabPage optionsTabPage;
-        private DevExpress.XtraEditors.TextEdit optionsNameTextEdit;
+        private DevExpress.XtraTab.XtraTabPage tabParametrosPAF;
+        private DevExpress.XtraEditors.TextEdit txtNomePAF;
         private System.Windows.Forms.Label optionsNameLabel;
-        private DevExpress.XtraEditors.TextEdit optionsCodeTextEdit;
+        private DevExpress.XtraEditors.TextEdit txtNumeroLaudo;
         private System.Windows.Forms.Label optionsCodeLabel;
-        private DevExpress.XtraEditors.TextEdit optionsDescriptionTextEdit;
+        private DevExpress.XtraEditors.TextEdit txtVersaoER;
         private System.Windows.Forms.Label optionsDescriptionLabel;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck01;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck02;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck03;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck04;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck05;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck06;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck07;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck08;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck09;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck10;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck11;
+        private DevExpress.XtraEditors.CheckEdit chkRealizaDAVNaoFiscal;
+        private DevExpress.XtraEditors.CheckEdit chkRealizaDAVECF;
+        private DevExpress.XtraEditors.CheckEdit chkRealizaPreVenda;
+        private DevExpress.XtraEditors.CheckEdit chkCadastroPlacaBomba;
+        private DevExpress.XtraEditors.CheckEdit chkBarSimiliarECFComum;
+        private DevExpress.XtraEditors.CheckEdit chkAcumulaVolumeDiario;
+        private DevExpress.XtraEditors.CheckEdit chkImpedeVendaVlrZero;
+        private DevExpress.XtraEditors.CheckEdit chkArmazenaEncerranteIniFinal;
+        private DevExpress.XtraEditors.CheckEdit chkRealizaDAVOS;
+        private DevExpress.XtraEditors.CheckEdit chkUsaImpressoraNaoFiscal;
+        private DevExpress.XtraEditors.CheckEdit chkDAVDiscrFormula;
         private DevExpress.XtraEditors.TextEdit extraTextEdit;
         private System.Windows.Forms.Label extraLabel;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck12;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck13;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck14;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck15;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck16;
-        private DevExpress.XtraEditors.CheckEdit ParamCheck17;
+        private DevExpress.XtraEditors.CheckEdit chkDAVConfAnexoII;
+        private DevExpress.XtraEditors.CheckEdit chkBarSimiliarECFRestaurante;
+        private DevExpress.XtraEditors.CheckEdit chkIndiceTecnicoProd;
+        private DevExpress.XtraEditors.CheckEdit chkIntegradoComBombas;
+        private DevExpress.XtraEditors.CheckEdit chkBarSimiliarBalanca;
+        private DevExpress.XtraEditors.CheckEdit chkRealizaLancamentoMesa;
         private DevExpress.XtraEditors.GroupControl extraGroupOne;
         private DevExpress.XtraEditors.GroupControl extraGroupTwo;
         private DevExpress.XtraEditors.GroupControl extraGroupThree;
         private DevExpress.XtraEditors.GroupControl extraGroupFour;
-        private DevExpress.XtraTab.XtraTabPage gridTabPage;
-        private DevExpress.XtraGrid.GridControl ParametersGrid;
-        private DevExpress.XtraGrid.Views.Grid.GridView itemsGridView;
-        private DevExpress.XtraGrid.Columns.GridColumn valuesCodeColumn;
-        private DevExpress.XtraGrid.Columns.GridColumn valuesDescriptionColumn;
+        private DevExpress.XtraTab.XtraTabPage tabECFs;
+        private DevExpress.XtraGrid.GridControl grdECFs;
+        private DevExpress.XtraGrid.Views.Grid.GridView gvECFs;
+        private DevExpress.XtraGrid.Columns.GridColumn colNumeroSerie;
+        private DevExpress.XtraGrid.Columns.GridColumn colValorGT;
         private System.Windows.Forms.GroupBox gridBox;
-        private DevExpress.XtraEditors.SimpleButton gridAddButton;
-        private System.Windows.Forms.Label gridLabelOne;
-        private System.Windows.Forms.Label gridLabelTwo;
-        private DevExpress.XtraEditors.ComboBoxEdit ParameterCombo;
-        private DevExpress.XtraEditors.ComboBoxEdit ModelCombo;
+        private DevExpress.XtraEditors.SimpleButton btnProcurarECF;
+        private System.Windows.Forms.Label lblModeloECF;
+        private System.Windows.Forms.Label lblPortaECF;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbPortaECF;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbModeloECF;
         private DevExpress.XtraEditors.SimpleButton gridRemoveButton;
-        private DevExpress.XtraTab.XtraTabPage serviceTabPage;
-        private DevExpress.XtraEditors.GroupControl serviceGroup;
-        private DevExpress.XtraEditors.SimpleButton serviceCheckButton;
+        private DevExpress.XtraTab.XtraTabPage tabImpressora;
+        private DevExpress.XtraEditors.GroupControl grpImpressora;
+        private DevExpress.XtraEditors.SimpleButton btnTestarImpressora;
         private DevExpress.XtraEditors.ComboBoxEdit cmbModelo;
-        private System.Windows.Forms.Label serviceLabelOne;
+        private System.Windows.Forms.Label lblModeloImpressora;
         private DevExpress.XtraEditors.TextEdit serviceTextEdit;
         private System.Windows.Forms.Label serviceLabelTwo;
         private DevExpress.XtraEditors.ComboBoxEdit cmbVelocidade;
-        private System.Windows.Forms.Label serviceLabelThree;
+        private System.Windows.Forms.Label lblVelocidadeImpressora;
         private DevExpress.XtraEditors.ComboBoxEdit cmbPorta;
-        private System.Windows.Forms.Label serviceLabelFour;
+        private System.Windows.Forms.Label lblPortaImpressora;
         private DevExpress.XtraEditors.GroupControl serviceOptionsGroup;
         private DevExpress.XtraEditors.ComboBoxEdit serviceOptionsCombo;
         private System.Windows.Forms.Label serviceOptionsLabel;
@@ -115,23 +115,23 @@ namespace zalviBex
         private System.Windows.Forms.Label actionsLabelThree;
         private System.Windows.Forms.Label actionsLabelFour;
         private DevExpress.XtraEditors.TextEdit actionsTextEdit2;
-        private DevExpress.XtraEditors.GroupControl footerGroup;
-        private System.Windows.Forms.Label footerLabelOne;
+        private DevExpress.XtraEditors.GroupControl grpArquivoXML;
+        private System.Windows.Forms.Label lblUF;
         private System.Windows.Forms.Label footerLabelTwo;
-        private DevExpress.XtraEditors.ComboBoxEdit XmlTextCombo;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbUF;
         private DevExpress.XtraEditors.CheckEdit XmlEnabledCheck;
         private System.Windows.Forms.Panel footerPanel;
-        private DevExpress.XtraEditors.SimpleButton footerSaveButton;
-        private DevExpress.XtraEditors.SimpleButton footerCancelButton;
+        private DevExpress.XtraEditors.SimpleButton btnSalvar;
+        private DevExpress.XtraEditors.SimpleButton btnCancelar;
         private System.Windows.Forms.BindingSource ConfigBindingSource;
-        private System.Windows.Forms.Label footerLabelThree;
-        private DevExpress.XtraEditors.ComboBoxEdit SerialCombo;
+        private System.Windows.Forms.Label lblVelocidadeECF;
+        private DevExpress.XtraEditors.ComboBoxEdit cmbVelocidadeECF;
         /// <summary>
         /// Field initializers run before the constructor body, so acbrAac already exists when the
         /// Chave handler is attached.
         /// </summary>
         private ACBrFramework.AAC.ACBrAAC acbrAac = new ACBrFramework.AAC.ACBrAAC();
-        private string pendingDevicePath = Path.Combine(AppInfo.DiretorioAplicacao, "acbrlib.ini");
+        private string caminhoArquivoAAC = Path.Combine(AppInfo.DiretorioAplicacao, "acbrlib.ini");
 
         /// <summary>
         /// Required designer variable.
@@ -177,10 +177,10 @@ namespace zalviBex
                         // Both the missing-service path and the failure path hide the loading
                         // screen before showing a dialog.
                         LimparCache.OcultarTelaCarregando();
-                        DialogResult resdial11 = LimparCache.MostrarMensagem("Atenção!\n Este serviço não está instalado no sistema.\n Para que o serviço fique ativo e o sistema permaneça inativo só até que seja aberto,  é necessário instalar o serviço.", "Aviso", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        DialogResult resposta = LimparCache.MostrarMensagem("Atenção!\n Este serviço não está instalado no sistema.\n Para que o serviço fique ativo e o sistema permaneça inativo só até que seja aberto,  é necessário instalar o serviço.", "Aviso", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         // Only Yes starts the install. No, or closing the dialog, shows the
                         // manual-install notice and leaves the service absent.
-                        if (resdial11 == DialogResult.Yes)
+                        if (resposta == DialogResult.Yes)
                         {
                             InstalarServicos();
                         }
@@ -195,7 +195,7 @@ namespace zalviBex
                     // loading screen is hidden and the message is shown, and nothing is rethrown,
                     // so the form stays open.
                     LimparCache.OcultarTelaCarregando();
-                    DialogResult dlgresult2 = LimparCache.MostrarMensagem(ex.Message, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Question);
+                    LimparCache.MostrarMensagem(ex.Message, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Question);
                 }
             }
         }
@@ -206,11 +206,11 @@ namespace zalviBex
         /// </summary>
         void UpdateTabVisibility()
         {
-            // Each of these three is visible for exactly one index of firstChoiceCombo, so at most
+            // Each of these three is visible for exactly one index of cmbSecao, so at most
             // one shows at a time. Index 0, or -1 with nothing selected, hides all three.
-            typeOptionsGroup.Visible = firstChoiceCombo.SelectedIndex == 1;
-            gridTabPage.PageVisible = firstChoiceCombo.SelectedIndex == 2;
-            optionsTabPage.PageVisible = firstChoiceCombo.SelectedIndex == 3;
+            grpTerminal.Visible = cmbSecao.SelectedIndex == 1;
+            tabECFs.PageVisible = cmbSecao.SelectedIndex == 2;
+            tabParametrosPAF.PageVisible = cmbSecao.SelectedIndex == 3;
         }
 
         /// <summary>

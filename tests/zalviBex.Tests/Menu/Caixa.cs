@@ -242,16 +242,16 @@ namespace zalviBex.Tests.Menu
                 if (f is frmParametros)
                 {
                     Preencher(f, "scalePortCombo", porta);
-                    Preencher(f, "scaleEdit", velocidade);
-                    Campo<CheckBox>(f, "printEnabledCheck").Checked = true;
+                    Preencher(f, "txtVelocidadeBalanca", velocidade);
+                    Campo<CheckBox>(f, "chkVisualizarAntesImpressao").Checked = true;
                     Clicar(f, "saveButton");
                 }
                 else if (f is frmNovoParametro)
                 {
                     Preencher(f, "editValor", "10");
-                    Campo<TabControl>(f, "mainTabControl").SelectedTab = Campo<TabPage>(f, "choiceTabPage");
-                    Preencher(f, "defaultTextEdit", terminal);
-                    Clicar(f, "footerSaveButton");
+                    Campo<TabControl>(f, "mainTabControl").SelectedTab = Campo<TabPage>(f, "tabTerminal");
+                    Preencher(f, "txtTerminal", terminal);
+                    Clicar(f, "btnSalvar");
                 }
             };
             using (var parametros = new frmParametros())
@@ -272,28 +272,38 @@ namespace zalviBex.Tests.Menu
             return string.Join("|", c.PortaBalanca, c.VelocidadeBalanca, c.VisualizarAntesImpressao, c.Terminal);
         }
 
+        /// <summary>The form's 17 PAF-ECF flag check boxes, in the order they are shown.</summary>
+        private static readonly string[] FlagsPAF =
+        {
+            "chkRealizaDAVNaoFiscal", "chkRealizaDAVECF", "chkRealizaPreVenda", "chkCadastroPlacaBomba", "chkBarSimiliarECFComum",
+            "chkAcumulaVolumeDiario", "chkImpedeVendaVlrZero", "chkArmazenaEncerranteIniFinal", "chkRealizaDAVOS", "chkUsaImpressoraNaoFiscal",
+            "chkDAVDiscrFormula", "chkDAVConfAnexoII", "chkBarSimiliarECFRestaurante", "chkIndiceTecnicoProd", "chkIntegradoComBombas",
+            "chkBarSimiliarBalanca", "chkRealizaLancamentoMesa"
+        };
+
         /// <summary>
         /// frmNovoParametro saved with the given AAC identification and the 17 PAF-ECF flags
-        /// (ParamCheck01..17); then opened again. Returns what the new form shows.
+        /// (FlagsPAF, in the order of the form's check boxes); then opened again. Returns what the
+        /// new form shows.
         /// </summary>
         public string Aac(string laudo, string nome, string versaoER, bool[] marcas)
         {
             dialogos.AoAbrir = f =>
             {
                 Preencher(f, "editValor", "10");
-                Preencher(f, "optionsCodeTextEdit", laudo);
-                Preencher(f, "optionsNameTextEdit", nome);
-                Preencher(f, "optionsDescriptionTextEdit", versaoER);
+                Preencher(f, "txtNumeroLaudo", laudo);
+                Preencher(f, "txtNomePAF", nome);
+                Preencher(f, "txtVersaoER", versaoER);
                 for (int i = 0; i < marcas.Length; i++)
-                    Campo<CheckBox>(f, "ParamCheck" + (i + 1).ToString("00")).Checked = marcas[i];
-                Clicar(f, "footerSaveButton");
+                    Campo<CheckBox>(f, FlagsPAF[i]).Checked = marcas[i];
+                Clicar(f, "btnSalvar");
             };
             using (var novo = new frmNovoParametro())
                 novo.ShowDialog();
 
             string lido = null;
-            dialogos.AoAbrir = f => lido = string.Join("|", Campo<Control>(f, "optionsCodeTextEdit").Text, Campo<Control>(f, "optionsNameTextEdit").Text,
-                Campo<Control>(f, "optionsDescriptionTextEdit").Text, string.Concat(Enumerable.Range(1, 17).Select(i => Campo<CheckBox>(f, "ParamCheck" + i.ToString("00")).Checked ? "1" : "0")));
+            dialogos.AoAbrir = f => lido = string.Join("|", Campo<Control>(f, "txtNumeroLaudo").Text, Campo<Control>(f, "txtNomePAF").Text,
+                Campo<Control>(f, "txtVersaoER").Text, string.Concat(FlagsPAF.Select(n => Campo<CheckBox>(f, n).Checked ? "1" : "0")));
             using (var novo = new frmNovoParametro())
                 novo.ShowDialog();
             return lido;

@@ -42,8 +42,7 @@ namespace zalviBex.Util {
                 registroE116.DT_VCTO = venda.Data;
                 registroE116.COD_REC = StringTable.LookupName(47528);
                 registroE116.IND_PROC = OrigemProcessoEnum.opSefaz;
-                DateTime dataHora = venda.Data;
-                registroE116.MES_REF = dataHora.ToString(StringTable.LookupName(47537));
+                registroE116.MES_REF = venda.Data.ToString(StringTable.LookupName(47537));
             }
             // The closing credit balance, the base and the total debit all take this one sum of
             // the E116 entries under this E110. For example, days worth 100 and 250 give 350 in
@@ -60,7 +59,7 @@ namespace zalviBex.Util {
         }
 
         private static void WriteBlockBHeader() {
-            // Block B is not written: the SPED writer (003) has no block B.
+            // Block B is not written: the SPED writer (Cybevia.SINPED.Interop) has no block B.
         }
 
         private static void WriteBlock1Header() {

@@ -23,19 +23,19 @@ namespace zalviBex
                 codigoBarra = codigoBarraAnalisado.Codigo;
 
                 // Alternative barcodes return here and skip the direct, reference and id lookups.
-                if (ProdutoBalanca(codigoBarra)) return FindProductByAlternativeBarcode(codigoBarra);
+                if (ProdutoBalanca(codigoBarra)) return FindProductByScaleLabel(codigoBarra);
 
 				produto = session.QueryOver<Modelos.Produto>().Where(p => p.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).SingleOrDefault();
                 if (produto != null) return produto;
 
-				Modelos.Produto conversao = null;
+				Modelos.Produto aliasProduto = null;
                 Modelos.ProdutoReferencia referencia = null;
                 // Take(1) keeps SingleOrDefault from throwing when several references share one
                 // code; the first match is used.
-                produto = session.QueryOver(() => conversao).JoinAlias(() => conversao.Referencias, () => referencia).Where(() => referencia.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).Take(1).SingleOrDefault();
+                produto = session.QueryOver(() => aliasProduto).JoinAlias(() => aliasProduto.Referencias, () => referencia).Where(() => referencia.CodigoBarra == codigoBarra).CacheMode(CacheMode.Ignore).Take(1).SingleOrDefault();
                 if (produto != null) return produto;
 
-				var id = default(long);
+				long id;
 
 				// The id lookup runs only when the code parses as a long.
 				if (long.TryParse(codigoBarra, out id))
@@ -56,7 +56,7 @@ namespace zalviBex
             {
                 // Any failure shows the not-found message and returns null, the same result as an
                 // unknown code.
-                var confirmed = MessageBox.Show(string.Format(Constantes.PRODUTONAOENCONTRADO_TEXTO, ex.InnerException));
+                MessageBox.Show(string.Format(Constantes.PRODUTONAOENCONTRADO_TEXTO, ex.InnerException));
                 return null;
             }
         }
@@ -66,7 +66,7 @@ namespace zalviBex
         /// inicial, com o tamanho configurado, e o peso ou o valor da etiqueta vai para a
         /// quantidade (AtribuirDadosBalanca). Null quando nenhum produto tem esse código.
         /// </summary>
-        private Modelos.Produto FindProductByAlternativeBarcode(string codigoBarra)
+        private Modelos.Produto FindProductByScaleLabel(string codigoBarra)
         {
             int id;
             if (!int.TryParse(codigoBarra.Substring(1, AppInfo.Configuracao.TamanhoCodigoProdutoBalanca), out id)) return null;
@@ -78,7 +78,7 @@ namespace zalviBex
 
         public decimal CalcularValorTributo(Modelos.Produto produto, decimal valorTotal)
         {
-            decimal tributoAjustado = default(decimal);
+            decimal tributoAjustado = 0;
             // Avisar warns and uses the tabulated percentage, Bloquear throws, and any other
             // setting goes on silently.
             if (string.IsNullOrEmpty(produto.NCM) && (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar || AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Bloquear))
@@ -88,7 +88,7 @@ namespace zalviBex
 
                 if (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar)
                 {
-                    var confirmed = MessageBox.Show(mensagem);
+                    MessageBox.Show(mensagem);
                     tributoAjustado = AppInfo.Configuracao.PercentualPadraoIBPT;
                 }
                 else throw new Exception(mensagem);
@@ -102,7 +102,7 @@ namespace zalviBex
 
                 if (AppInfo.Configuracao.AcaoPadraoIBPT == AcaoItemIBPTEnum.Alertar)
                 {
-                    var confirmed = MessageBox.Show(mensagem);
+                    MessageBox.Show(mensagem);
                     tributoAjustado = AppInfo.Configuracao.PercentualPadraoIBPT;
                 }
                 else throw new Exception(mensagem);

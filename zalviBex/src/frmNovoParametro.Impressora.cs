@@ -11,7 +11,7 @@ namespace zalviBex
 		/// <summary>
 		/// Salva os parâmetros de conexão
 		/// </summary>
-		private void SaveParameter2(object sender, EventArgs e)
+		private void SalvarConexaoServidor(object sender, EventArgs e)
 		{
 			try
 			{
@@ -28,7 +28,7 @@ namespace zalviBex
 				AppInfo.ConexaoServidor.SalvarSenha = true;
 
 				HelperMensagem.EscondeMensagemAguarde();
-				DialogResult dr = MessageBox.Show(Resources.frmNovoParametro.msg_ParametroSalvo, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(Resources.frmNovoParametro.msg_ParametroSalvo, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 
 			catch (Exception ex)
@@ -37,14 +37,14 @@ namespace zalviBex
 				// box.
 				HelperMensagem.EscondeMensagemAguarde();
 				string sException = (ex.InnerException == null ? ex.Message : ex.InnerException.Message);
-				DialogResult dr = MessageBox.Show(Resources.frmNovoParametro.msg_ErroSalvarPArametro + sException, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(Resources.frmNovoParametro.msg_ErroSalvarPArametro + sException, "Parametros", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
 		/// <summary>
 		/// Salva novo equipamento
 		/// </summary>
-		private void ApplyEcfConfiguration(object sender, EventArgs e)
+		private void TestarImpressora(object sender, EventArgs e)
 		{
 			// Every failure in this block ends in the error box below: an empty field, model text
 			// that does not parse as a ModeloECF name, speed text that is not numeric, or the
@@ -96,7 +96,7 @@ namespace zalviBex
 
 			catch (Exception ex)
 			{
-				DialogResult dr = MessageBox.Show(ex.Message, Resources.frmNovoParametro.msg_TitleMessageBox, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(ex.Message, Resources.frmNovoParametro.msg_TitleMessageBox, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

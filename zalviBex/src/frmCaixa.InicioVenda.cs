@@ -45,7 +45,7 @@ namespace zalviBex
 		/// <summary>
 		/// Equals the sum of all values. The example above gives 17, and an empty list gives 0.
 		/// </summary>
-		private decimal SumPaymentsByType(List<VendaPag> pagamentos)
+		private decimal SumPayments(List<VendaPag> pagamentos)
 		{
 			var grupos = pagamentos.GroupBy(p => p.Titulo.TipoTitulo).ToList();
 			decimal total = 0m;
@@ -61,22 +61,22 @@ namespace zalviBex
 
 		public void LimparCampos()
 		{
-			amountLabel.ResetText();
+			lblEntrada.ResetText();
 			lblPeso.ResetText();
 			lblDesconto.ResetText();
 			lblTroco.ResetText();
 			lblPeso.Text = StringTable.LookupName(2933);
 		}
 
-		private void OnFormStartup(object sender, EventArgs e, string[] args)
+		private void bobina_OnAtualizarBobina(object sender, EventArgs e, string[] args)
 		{
 		}
 
-		private void ApplyControlLayout(Control ctrl)
+		private void AnexarAoFundo(Control ctrl)
 		{
 			// Placing the control on the background picture lets its transparent back color show
 			// the image.
-			ctrl.Parent = picStatusNf;
+			ctrl.Parent = picFundo;
 			ctrl.BackColor = Color.Transparent;
 			ctrl.BringToFront();
 		}
@@ -85,35 +85,35 @@ namespace zalviBex
 		{
 			try
 			{
-				picStatusNf.Image = Image.FromFile(Info.Layout.ImagemFundoVenda);
+				picFundo.Image = Image.FromFile(Info.Layout.ImagemFundoVenda);
 				logoPictureBox.Image = Image.FromFile(Info.Layout.ImagemLogoPrincipal);
 				Size = new Size(Info.Layout.ResolucaoW, Info.Layout.ResolucaoH);
 
 				Control[] controlesLayout = new Control[]
 				{
-					receiptRollControl, labelControl, logoPictureBox, changeLabel, discountLabel,
-					lblCaption, lblFuncionario, iconPictureBox, picSeparador, amountLabel,
+					receiptRollControl, labelControl, logoPictureBox, lblData, lblHora,
+					lblCaption, lblFuncionario, iconPictureBox, picSeparador, lblEntrada,
 					lblPeso, customerLabel, lblDesconto, lblTroco, totalLabel,
-					lblCliente, emptyGridLabel, itemsGrid
+					lblCliente, lblCursor, itemsGrid
 				};
 				foreach (Control ctrl in controlesLayout)
 				{
-					ApplyControlLayout(ctrl);
+					AnexarAoFundo(ctrl);
 				}
 
 				Control[] controlesRemovidos = new Control[]
 				{
-					labelControl, totalLabel, changeLabel, discountLabel, lblCaption,
-					lblFuncionario, iconPictureBox, picSeparador, amountLabel, lblPeso,
+					labelControl, totalLabel, lblData, lblHora, lblCaption,
+					lblFuncionario, iconPictureBox, picSeparador, lblEntrada, lblPeso,
 					customerLabel, lblDesconto, lblTroco, receiptRollControl, lblCliente,
-					emptyGridLabel, itemsGrid
+					lblCursor, itemsGrid
 				};
 				foreach (Control ctrl in controlesRemovidos)
 				{
 					Controls.Remove(ctrl);
 				}
 
-				emptyGridLabel.BringToFront();
+				lblCursor.BringToFront();
 			}
 			catch (Exception ex)
 			{
@@ -146,18 +146,15 @@ namespace zalviBex
 			statusPdv = StatusPDVEnum.Venda;
 			Modelos.Venda venda = new Modelos.Venda();
 			venda.Data = DateTime.Today;
-			DateTime now = DateTime.Now;
-			venda.Hora = now.ToString("HH:mm:ss");
+			venda.Hora = DateTime.Now.ToString("HH:mm:ss");
 			venda.Cliente = cliente;
 			Venda = venda;
 			// With an ECF, the printer's clock replaces the local date and time so the sale
 			// matches the fiscal printer. With no printer the local clock stays.
 			if (AppInfo.Configuracao.ModoTrabalhoFiscal == ModoTrabalhoFiscalEnum.PAFECF && (Emissor as EmissorECF)?.ECF != null)
 			{
-				DateTime value = (Emissor as EmissorECF).ECF.DataHora;
-				Venda.Data = value.Date;
-				value = (Emissor as EmissorECF).ECF.DataHora;
-				Venda.Hora = value.ToString("HH:mm:ss");
+				Venda.Data = (Emissor as EmissorECF).ECF.DataHora.Date;
+				Venda.Hora = (Emissor as EmissorECF).ECF.DataHora.ToString("HH:mm:ss");
 			}
 			DAV_PV = davPV;
 			// Saved now, so the items sold next can refer to it.

@@ -24,7 +24,7 @@ namespace zalviBex
             return propriedade;
         }
 
-        private void LoadIniSettings()
+        private void GravarNFeMap()
         {
             String CaminhoArqMap = Constantes.CaminhoPAF20 + "NFeProps.xml";
             Util.ArquivoINI a = new Util.ArquivoINI(CaminhoArqMap);
@@ -51,7 +51,7 @@ namespace zalviBex
             }
         }
 
-        private void LoadConfiguration()
+        private void SalvarConfiguracao()
         {
             ISession conexao = AppInfo.ConexaoLocal.Factory.OpenSession();
             // AppInfo.Configuracao is replaced only after Salvar returns. An exception there
@@ -67,31 +67,30 @@ namespace zalviBex
             AppInfo.Configuracao = (Configuracao) ConfigBindingSource.Current;
         }
 
-        private void BindControlsToIni()
+        private void SalvarArquivoAAC()
         {
-            // Check box numbers don't follow property order. Each check box is saved to the flag
-            // HandleFormLoad reads it from.
-            acbrAac.IdentPAF.Paf.RealizaPreVenda = ParamCheck03.Checked;
-            acbrAac.IdentPAF.Paf.RealizaDAVECF = ParamCheck02.Checked;
-            acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal = ParamCheck01.Checked;
-            acbrAac.IdentPAF.Paf.RealizaDAVOS = ParamCheck09.Checked;
-            acbrAac.IdentPAF.Paf.DAVConfAnexoII = ParamCheck12.Checked;
-            acbrAac.IdentPAF.Paf.RealizaLancamentoMesa = ParamCheck17.Checked;
-            acbrAac.IdentPAF.Paf.IndiceTecnicoProd = ParamCheck14.Checked;
-            acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante = ParamCheck13.Checked;
-            acbrAac.IdentPAF.Paf.BarSimiliarECFComum = ParamCheck05.Checked;
-            acbrAac.IdentPAF.Paf.BarSimiliarBalanca = ParamCheck16.Checked;
-            acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal = ParamCheck10.Checked;
-            acbrAac.IdentPAF.Paf.DAVDiscrFormula = ParamCheck11.Checked;
-            acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero = ParamCheck07.Checked;
-            acbrAac.IdentPAF.Paf.AcumulaVolumeDiario = ParamCheck06.Checked;
-            acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal = ParamCheck08.Checked;
-            acbrAac.IdentPAF.Paf.CadastroPlacaBomba = ParamCheck04.Checked;
-            acbrAac.IdentPAF.Paf.IntegradoComBombas = ParamCheck15.Checked;
+            // Each check box is saved to the flag HandleFormLoad reads it from.
+            acbrAac.IdentPAF.Paf.RealizaPreVenda = chkRealizaPreVenda.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVECF = chkRealizaDAVECF.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVNaoFiscal = chkRealizaDAVNaoFiscal.Checked;
+            acbrAac.IdentPAF.Paf.RealizaDAVOS = chkRealizaDAVOS.Checked;
+            acbrAac.IdentPAF.Paf.DAVConfAnexoII = chkDAVConfAnexoII.Checked;
+            acbrAac.IdentPAF.Paf.RealizaLancamentoMesa = chkRealizaLancamentoMesa.Checked;
+            acbrAac.IdentPAF.Paf.IndiceTecnicoProd = chkIndiceTecnicoProd.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarECFRestaurante = chkBarSimiliarECFRestaurante.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarECFComum = chkBarSimiliarECFComum.Checked;
+            acbrAac.IdentPAF.Paf.BarSimiliarBalanca = chkBarSimiliarBalanca.Checked;
+            acbrAac.IdentPAF.Paf.UsaImpressoraNaoFiscal = chkUsaImpressoraNaoFiscal.Checked;
+            acbrAac.IdentPAF.Paf.DAVDiscrFormula = chkDAVDiscrFormula.Checked;
+            acbrAac.IdentPAF.Paf.ImpedeVendaVlrZero = chkImpedeVendaVlrZero.Checked;
+            acbrAac.IdentPAF.Paf.AcumulaVolumeDiario = chkAcumulaVolumeDiario.Checked;
+            acbrAac.IdentPAF.Paf.ArmazenaEncerranteIniFinal = chkArmazenaEncerranteIniFinal.Checked;
+            acbrAac.IdentPAF.Paf.CadastroPlacaBomba = chkCadastroPlacaBomba.Checked;
+            acbrAac.IdentPAF.Paf.IntegradoComBombas = chkIntegradoComBombas.Checked;
 
-            acbrAac.IdentPAF.NumeroLaudo = optionsCodeTextEdit.Text;
-            acbrAac.IdentPAF.Paf.Nome = optionsNameTextEdit.Text;
-            acbrAac.IdentPAF.VersaoER = optionsDescriptionTextEdit.Text;
+            acbrAac.IdentPAF.NumeroLaudo = txtNumeroLaudo.Text;
+            acbrAac.IdentPAF.Paf.Nome = txtNomePAF.Text;
+            acbrAac.IdentPAF.VersaoER = txtVersaoER.Text;
 
             acbrAac.IdentPAF.Empresa.CNPJ = StringTable.LookupName(15921);
             acbrAac.IdentPAF.Empresa.RazaoSocial = StringTable.LookupName(15970);
